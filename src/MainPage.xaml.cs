@@ -113,27 +113,27 @@ namespace handScan
             IsolatedStorageFileStream isStream = null;
             foreach (string directory in directories)
             {
-                if (!directory.EndsWith("_thumbnail") && directory != "trial" && directory != "designs" && fs.FileExists(directory + "/about.xml"))
+                if (!directory.EndsWith("_thumbnail") && directory != "trial" && directory != "designs" && fs.FileExists(directory + "/pages.xml"))
                 {
-                    isStream = new IsolatedStorageFileStream(directory + "/about.xml", FileMode.Open, fs);
+                    isStream = new IsolatedStorageFileStream(directory + "/pages.xml", FileMode.Open, fs);
 
                     document = XDocument.Load(isStream);
                     isStream.Close();
 
-                    var element = document.Element("about");
+                    var element = document.Element("pages");
                     BitmapImage imgSource = new BitmapImage();
 
                     try
                     {
-                        isStream = new IsolatedStorageFileStream(element.Attribute("name").Value + "_thumbnail/" + "1.png", FileMode.Open, fs);
+                        isStream = new IsolatedStorageFileStream(directory + "/thumb.jpg", FileMode.Open, fs);
                         imgSource = new BitmapImage();
                         imgSource.SetSource(isStream);
                         isStream.Close();
                     }
                     catch { }
 
-                    string numpages =  element.Descendants("img").Count() == 1 ? AppResources.onepage : string.Format(AppResources.numpages,element.Descendants("img").Count().ToString());
-                    docslist dcs = new docslist() { docname = element.Attribute("name").Value, _date = (DateTime)element.Attribute("date"), numpages = numpages + " in " + element.Attribute("time").Value + " Sec", thumb = imgSource, edit="edit" };
+                    string numpages =  element.Descendants("page").Count() == 1 ? AppResources.onepage : string.Format(AppResources.numpages,element.Descendants("page").Count().ToString());
+                    docslist dcs = new docslist() { docname = element.Attribute("name").Value, _date = (DateTime)element.Attribute("updated"), numpages = numpages, thumb = imgSource, edit="edit" };
                     _list.Add(dcs);
                     dcs.PropertyChanged += new PropertyChangedEventHandler(doc_PropertyChanged);                    
                 }
@@ -260,7 +260,7 @@ namespace handScan
 
         private void ApplicationBarMenuItem_Click(object sender, EventArgs e)
         {
-            NavigationService.Navigate(new Uri("/AboutPage.xaml", UriKind.Relative));
+            NavigationService.Navigate(new Uri("/about.xaml", UriKind.Relative));
         }
 
         private void contact_Click(object sender, EventArgs e)
@@ -308,14 +308,14 @@ namespace handScan
         private void settings_Click(object sender, EventArgs e)
         {
             rotator.Begin();
-            NavigationService.Navigate(new Uri("/settings.xaml", UriKind.Relative));
+            NavigationService.Navigate(new Uri("/settingsui.xaml", UriKind.Relative));
         }
 
         private void import_Click(object sender, EventArgs e)
         {
             App.document = "";
             rotator.Begin();
-            NavigationService.Navigate(new Uri("/import.xaml", UriKind.Relative));
+            NavigationService.Navigate(new Uri("/viewpage.xaml?import=yes", UriKind.Relative));
         }
 
         private void ApplicationBarIconButton_Click(object sender, EventArgs e)

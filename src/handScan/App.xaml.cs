@@ -24,6 +24,7 @@ namespace handScan
         public static Stream capturedImage;
         public static pages PAGES;
         public static string document = "";
+        public static string editor = "editor";
         public static settings settings = new settings();
         public static IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
         public static bool scaning;

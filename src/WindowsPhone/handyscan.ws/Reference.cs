@@ -1,5 +1,191 @@
 namespace handScan.ws {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://tempuri.org/", ConfigurationName="ws.appSoap")]
+    public interface appSoap {
+
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/aget", ReplyAction="*")]
+        System.IAsyncResult Beginaget(agetRequest request, System.AsyncCallback callback, object asyncState);
+
+        agetResponse Endaget(System.IAsyncResult result);
+
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/adget", ReplyAction="*")]
+        System.IAsyncResult Beginadget(adgetRequest request, System.AsyncCallback callback, object asyncState);
+
+        adgetResponse Endadget(System.IAsyncResult result);
+
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/cilsah", ReplyAction="*")]
+        System.IAsyncResult Begincilsah(cilsahRequest request, System.AsyncCallback callback, object asyncState);
+
+        cilsahResponse Endcilsah(System.IAsyncResult result);
+
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/cilger", ReplyAction="*")]
+        System.IAsyncResult Begincilger(cilgerRequest request, System.AsyncCallback callback, object asyncState);
+
+        cilgerResponse Endcilger(System.IAsyncResult result);
+
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/survey", ReplyAction="*")]
+        System.IAsyncResult Beginsurvey(surveyRequest request, System.AsyncCallback callback, object asyncState);
+
+        surveyResponse Endsurvey(System.IAsyncResult result);
+
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/getother", ReplyAction="*")]
+        System.IAsyncResult Begingetother(getotherRequest request, System.AsyncCallback callback, object asyncState);
+
+        getotherResponse Endgetother(System.IAsyncResult result);
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public sealed class agetCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+
+        private object[] results;
+
+        public agetCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+
+        public string Result {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((string)(this.results[4]));
+            }
+        }
+
+        public string uri {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((string)(this.results[0]));
+            }
+        }
+
+        public bool PP {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((bool)(this.results[1]));
+            }
+        }
+
+        public string sale {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((string)(this.results[2]));
+            }
+        }
+
+        public string ppID {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((string)(this.results[3]));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public sealed class adgetCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+
+        private object[] results;
+
+        public adgetCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+
+        public byte[] Result {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((byte[])(this.results[4]));
+            }
+        }
+
+        public string uri {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((string)(this.results[0]));
+            }
+        }
+
+        public bool PP {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((bool)(this.results[1]));
+            }
+        }
+
+        public string sale {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((string)(this.results[2]));
+            }
+        }
+
+        public string ppID {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((string)(this.results[3]));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public sealed class cilsahCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+
+        private object[] results;
+
+        public cilsahCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+
+        public bool Result {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((bool)(this.results[0]));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public sealed class cilgerCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+
+        private object[] results;
+
+        public cilgerCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+
+        public bool Result {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((bool)(this.results[0]));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public sealed class getotherCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+
+        private object[] results;
+
+        public getotherCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+
+        public ArrayOfString Result {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((ArrayOfString)(this.results[0]));
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public sealed class appSoapClient : System.ServiceModel.ClientBase<appSoap>, appSoap {
         private BeginOperationDelegate onBegingetOperationDelegate;
@@ -50,19 +236,31 @@ namespace handScan.ws {
 
         private System.Threading.SendOrPostCallback onCloseCompletedDelegate;
 
-        public appSoapClient() {
+        public appSoapClient() : 
+                this(appSoapClient.ConfiguredBinding(), appSoapClient.ConfiguredAddress("ws.appSoap")) {
+        }
+
+        // .NET's WCF reads no config file: endpoints (by contract or name) come from ServiceReferences.ClientConfig, embedded in the app.
+        internal static System.ServiceModel.BasicHttpBinding ConfiguredBinding() {
+            return new System.ServiceModel.BasicHttpBinding() { MaxReceivedMessageSize = int.MaxValue, MaxBufferSize = int.MaxValue, ReaderQuotas = System.Xml.XmlDictionaryReaderQuotas.Max };
+        }
+
+        internal static System.ServiceModel.EndpointAddress ConfiguredAddress(string contractOrName) {
+            using (System.IO.Stream config = typeof(appSoapClient).Assembly.GetManifestResourceStream("ServiceReferences.ClientConfig")) {
+                return new System.ServiceModel.EndpointAddress(System.Linq.Enumerable.First(System.Xml.Linq.XDocument.Load(config).Descendants("endpoint"), e => (string)e.Attribute("contract") == contractOrName || (string)e.Attribute("name") == contractOrName).Attribute("address").Value);
+            }
         }
 
         public appSoapClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
+                this(appSoapClient.ConfiguredBinding(), appSoapClient.ConfiguredAddress(endpointConfigurationName)) {
         }
 
         public appSoapClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                this(appSoapClient.ConfiguredBinding(), new System.ServiceModel.EndpointAddress(remoteAddress)) {
         }
 
         public appSoapClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                this(appSoapClient.ConfiguredBinding(), remoteAddress) {
         }
 
         public appSoapClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
