@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.IsolatedStorage;
 using System.Windows.Media.Imaging;
 using handScan;
 using PhoneHost;
@@ -19,9 +18,25 @@ namespace handScan.Tests
             App.settings = new settings();
         }
 
+        private static handScan.Server.Server server;
+
+        // the app with the server replacement on this machine
         public static Phone Start()
         {
+            if (server == null)
+                server = handScan.Server.Server.Start("http://127.0.0.1:8731/", Path.Combine(Path.GetTempPath(), "handscan-tests-server"));
             return new Phone(new App());
+        }
+
+        // what the phone prints (message boxes, launchers) while it runs a step
+        public static string Printed(Action step)
+        {
+            TextWriter console = Console.Out;
+            StringWriter printed = new StringWriter();
+            Console.SetOut(printed);
+            try { step(); }
+            finally { Console.SetOut(console); }
+            return printed.ToString();
         }
 
         private static void Clean(string dir)

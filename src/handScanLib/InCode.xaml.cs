@@ -175,4 +175,40 @@ namespace handScan
             this.c3 = ((global::System.Windows.Shapes.Rectangle)(this.FindName("c3")));
         }
     }
+    public partial class about
+    {
+        internal Storyboard A;
+        internal TextBlock F;
+        internal TextBlock E;
+        internal TextBlock G;
+        internal Border H;
+        internal TextBlock I;
+        internal ListBox M;
+        internal ProgressBar N;
+        internal WebBrowser T;
+        internal Grid U;
+
+        private bool _contentLoaded;
+
+        [System.Diagnostics.DebuggerNonUserCodeAttribute]
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+            {
+                return;
+            }
+            _contentLoaded = true;
+            global::System.Windows.Application.LoadComponent(this, new global::System.Uri("/handScan;component/about.xaml", global::System.UriKind.Relative));
+            this.A = ((global::System.Windows.Media.Animation.Storyboard)(this.FindName("A")));
+            this.F = ((global::System.Windows.Controls.TextBlock)(this.FindName("F")));
+            this.E = ((global::System.Windows.Controls.TextBlock)(this.FindName("E")));
+            this.G = ((global::System.Windows.Controls.TextBlock)(this.FindName("G")));
+            this.H = ((global::System.Windows.Controls.Border)(this.FindName("H")));
+            this.I = ((global::System.Windows.Controls.TextBlock)(this.FindName("I")));
+            this.M = ((global::System.Windows.Controls.ListBox)(this.FindName("M")));
+            this.N = ((global::System.Windows.Controls.ProgressBar)(this.FindName("N")));
+            this.T = ((global::Microsoft.Phone.Controls.WebBrowser)(this.FindName("T")));
+            this.U = ((global::System.Windows.Controls.Grid)(this.FindName("U")));
+        }
+    }
 }

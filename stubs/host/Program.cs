@@ -1,5 +1,5 @@
-// The phone host (stand-in): creates handScan.App, raises Launching, shows /MainPage.xaml,
-// then plays the phone's part from the commands typed on standard input.
+// The phone host (stand-in): starts the server replacement on this machine, creates handScan.App,
+// raises Launching, shows /MainPage.xaml, then plays the phone's part from the commands typed on standard input.
 using System;
 using PhoneHost;
 
@@ -7,6 +7,7 @@ static class Program
 {
     static void Main()
     {
+        using var server = handScan.Server.Server.Start("http://127.0.0.1:8731/", "server-data");
         Phone phone = new Phone(new handScan.App());
         Console.WriteLine(Phone.Help);
         Console.Write(phone.Screen());

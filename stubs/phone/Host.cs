@@ -30,6 +30,7 @@ namespace PhoneHost
         public Phone(Application app)
         {
             this.app = app;
+            SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext());
             frame = (PhoneApplicationFrame)app.GetType().GetProperty("RootFrame").GetValue(app);
             Launch();
             frame.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));

@@ -135,17 +135,25 @@ namespace System.Windows.Media
 
 namespace System.Windows.Media.Animation
 {
-    // no animation: Begin ends at once and raises Completed from the dispatcher
+    public struct RepeatBehavior
+    {
+        private bool forever;
+        public static RepeatBehavior Forever { get { return new RepeatBehavior { forever = true }; } }
+    }
+
+    // no animation: Begin ends at once (unless it repeats forever) and raises Completed from the dispatcher
     [ContentProperty("Children")]
     public class Storyboard : DependencyObject
     {
         public Collection<DependencyObject> Children { get; } = new Collection<DependencyObject>();
-        public bool running;
+        private bool running;
+        public RepeatBehavior RepeatBehavior { get; set; }
         public event EventHandler Completed;
 
         public void Begin()
         {
             running = true;
+            if (RepeatBehavior.Equals(RepeatBehavior.Forever)) return;
             Deployment.Current.Dispatcher.BeginInvoke(() => { if (running && Completed != null) Completed(this, EventArgs.Empty); });
         }
         public void Stop() { running = false; }

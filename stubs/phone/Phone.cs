@@ -68,6 +68,16 @@ namespace Microsoft.Phone.Controls
         public PageOrientation Orientation { get; set; }
     }
 
+    public delegate void LoadCompletedEventHandler(object sender, NavigationEventArgs e);
+
+    // shows no web page: it keeps the address it was given
+    public class WebBrowser : Control
+    {
+        public Uri Source { get; set; }
+        public event LoadCompletedEventHandler LoadCompleted;
+        public void Navigate(Uri uri) { Source = uri; }
+    }
+
     public class PhoneApplicationPage : Page
     {
         private readonly Dictionary<string, object> state = new Dictionary<string, object>();
@@ -255,6 +265,25 @@ namespace Microsoft.Phone.Tasks
         public string ContentIdentifier { get; set; }
         public MarketplaceContentType ContentType { get; set; }
         public void Show() { Console.WriteLine("[marketplace] details of " + ContentIdentifier); }
+    }
+
+    public class MarketplaceReviewTask
+    {
+        public void Show() { Console.WriteLine("[marketplace] review of this app"); }
+    }
+
+    public class WebBrowserTask
+    {
+        public Uri Uri { get; set; }
+        public void Show() { Console.WriteLine("[browser] " + Uri); }
+    }
+
+    public class ShareLinkTask
+    {
+        public string Title { get; set; }
+        public Uri LinkUri { get; set; }
+        public string Message { get; set; }
+        public void Show() { Console.WriteLine("[share] " + Title + " " + LinkUri + "\n" + Message); }
     }
 }
 

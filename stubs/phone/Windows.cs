@@ -359,6 +359,15 @@ namespace System.Windows.Threading
         }
     }
 
+    // answers of asynchronous calls started on the host's thread come back through the dispatcher, as on the phone
+    public class DispatcherSynchronizationContext : System.Threading.SynchronizationContext
+    {
+        public override void Post(System.Threading.SendOrPostCallback d, object state)
+        {
+            Deployment.Current.Dispatcher.BeginInvoke(() => d(state));
+        }
+    }
+
     public class DispatcherTimer
     {
         internal DateTime due;

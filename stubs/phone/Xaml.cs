@@ -218,7 +218,7 @@ namespace System.Windows
             Type u = Nullable.GetUnderlyingType(t);
             if (u != null) return Convert(value, u);
             if (t == typeof(string)) return value.ToString();
-            string s = value as string;
+            string s = value is Uri ? ((Uri)value).OriginalString : value as string;
             if (s == null) return System.Convert.ChangeType(value, t, CultureInfo.InvariantCulture);
             if (t == typeof(object)) return s;
             if (t.IsEnum) return Enum.Parse(t, s, true);

@@ -238,6 +238,7 @@ namespace handScan.ws {
 
         public appSoapClient() : 
                 this(appSoapClient.ConfiguredBinding(), appSoapClient.ConfiguredAddress("ws.appSoap")) {
+            ((System.ServiceModel.ICommunicationObject)(this)).Open();
         }
 
         // .NET's WCF reads no config file: endpoints (by contract or name) come from ServiceReferences.ClientConfig, embedded in the app.

@@ -9,8 +9,6 @@ using System.Windows.Navigation;
 using System.Windows.Documents;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Tasks;
-using Microsoft.Phone.Applications.Common;
-using handScan.FGwebService;
 using handScan.locals;
 using System.Windows.Resources;
 using System.Threading;
