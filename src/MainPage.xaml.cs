@@ -113,7 +113,7 @@ namespace handScan
             IsolatedStorageFileStream isStream = null;
             foreach (string directory in directories)
             {
-                if (!directory.EndsWith("_thumbnail") && directory != "trial" && directory != "designs" && fs.FileExists(directory + "/pages.xml"))
+                if (!directory.EndsWith("_thumbnail") && directory != "trial" && directory != "designs" && directory != "bkg" && fs.FileExists(directory + "/pages.xml"))
                 {
                     isStream = new IsolatedStorageFileStream(directory + "/pages.xml", FileMode.Open, fs);
 

@@ -87,7 +87,7 @@ namespace A
                 case 8723: return "email";
                 case 8125: return "chooserStarted";
                 case 8775: return "signPicker";
-                case 7172: return "pagesButton";
+                case 7172: return "addButton"; // the view's app-bar button for adding a page, shown once there are two pages
                 case 8563: return "text";
                 case 8601: return "sign";
                 case 8570: return "Courier New";

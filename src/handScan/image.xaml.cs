@@ -1204,7 +1204,7 @@ namespace handScan
         private void StartText()
         {
             btnApply.Visibility = Visibility.Visible;
-            if (cboSize.G.Items.Count == 0)
+            if (cboSize.list.Items.Count == 0)
             {
                 cboSize.comboClosed += cboSize_comboClosed;
             }
@@ -1220,7 +1220,7 @@ namespace handScan
             cboSize.addItem(global::A.XB.B(8551), 80d, "");
             cboSize.addItem(global::A.XB.B(8556), 100d, "");
             cboSize.selectedIndex = 2;
-            if (cboColor.G.Items.Count == 0)
+            if (cboColor.list.Items.Count == 0)
             {
                 int index = 0;
                 foreach (string hex in inkColors)
@@ -1262,10 +1262,10 @@ namespace handScan
                 if (drawing.type == global::A.XB.B(8563))
                 {
                     typewriter text = new typewriter();
-                    text.B.Text = drawing.text;
-                    text.B.FontSize = drawing.pen * scale;
-                    text.B.Foreground = new SolidColorBrush(drawing.color);
-                    text.B.FontFamily = new FontFamily(global::A.XB.B(8570));
+                    text.text.Text = drawing.text;
+                    text.text.FontSize = drawing.pen * scale;
+                    text.text.Foreground = new SolidColorBrush(drawing.color);
+                    text.text.FontFamily = new FontFamily(global::A.XB.B(8570));
                     text.Margin = new Thickness(scale * drawing.X1 + offsetX + translateX, scale * drawing.Y1 + offsetY + translateY, 0, 0);
                     canvas.Children.Add(text);
                 }
@@ -1278,10 +1278,10 @@ namespace handScan
             }
             currentText = new typewriter();
             currentText.Margin = new Thickness(20);
-            currentText.B.FontSize = cboSize.selectedValue * zoomFactor;
+            currentText.text.FontSize = cboSize.selectedValue * zoomFactor;
             currentText.selected = true;
             canvas.Children.Add(currentText);
-            currentText.B.Foreground = new SolidColorBrush(ParseColor(inkColors[(int)cboColor.selectedValue]));
+            currentText.text.Foreground = new SolidColorBrush(ParseColor(inkColors[(int)cboColor.selectedValue]));
             ThreadPool.QueueUserWorkItem(FocusTextAsync);
         }
 
@@ -1294,7 +1294,7 @@ namespace handScan
                     typewriter text = (typewriter)element;
                     if (text.selected)
                     {
-                        text.B.Foreground = new SolidColorBrush(ParseColor(inkColors[(int)cboColor.selectedValue]));
+                        text.text.Foreground = new SolidColorBrush(ParseColor(inkColors[(int)cboColor.selectedValue]));
                     }
                 }
             }
@@ -1311,7 +1311,7 @@ namespace handScan
                         typewriter text = (typewriter)element;
                         if (text.selected)
                         {
-                            text.B.FontSize = cboSize.selectedValue;
+                            text.text.FontSize = cboSize.selectedValue;
                         }
                     }
                 }
@@ -1364,12 +1364,12 @@ namespace handScan
                     currentText.selected = false;
                 }
                 currentText = new typewriter();
-                currentText.B.FontSize = cboSize.selectedValue * zoomFactor;
+                currentText.text.FontSize = cboSize.selectedValue * zoomFactor;
                 currentText.selected = true;
                 currentText.Margin = new Thickness(startPoint.X, startPoint.Y, 0, 0);
                 canvas.Children.Add(currentText);
-                currentText.B.Foreground = new SolidColorBrush(ParseColor(inkColors[(int)cboColor.selectedValue]));
-                currentText.B.Focus();
+                currentText.text.Foreground = new SolidColorBrush(ParseColor(inkColors[(int)cboColor.selectedValue]));
+                currentText.text.Focus();
                 return;
             }
             if (editMode == EditMode.Crop && cropZoomState == 1)
@@ -2604,7 +2604,7 @@ namespace handScan
         {
             if (btnGray.Visibility == Visibility.Collapsed)
             {
-                btnBW.D.Source = new BitmapImage(new Uri(global::A.XB.B(8886), UriKind.Relative));
+                btnBW.img.Source = new BitmapImage(new Uri(global::A.XB.B(8886), UriKind.Relative));
                 btnGray.Visibility = btnBW.Visibility = Visibility.Visible;
                 btnRotateL.Visibility = btnCrop.Visibility = btnText.Visibility = btnSign.Visibility = Visibility.Collapsed;
                 return;
@@ -2634,7 +2634,7 @@ namespace handScan
             }
             App.PAGES[currentPage].colorMode = 2;
             Dispatcher.BeginInvoke(() => viewer.Source = RenderPreview());
-            btnBW.D.Source = new BitmapImage(new Uri(global::A.XB.B(8913), UriKind.Relative));
+            btnBW.img.Source = new BitmapImage(new Uri(global::A.XB.B(8913), UriKind.Relative));
             btnBW2.Visibility = Visibility.Visible;
             App.PAGES[currentPage].ink = 80;
         }
@@ -2748,7 +2748,7 @@ namespace handScan
         private void FocusTextAsync(object state)
         {
             Thread.Sleep(500);
-            Dispatcher.BeginInvoke(() => currentText.B.Focus());
+            Dispatcher.BeginInvoke(() => currentText.text.Focus());
         }
 
         private void SendEmailAsync(object state)
@@ -2826,15 +2826,15 @@ namespace handScan
                         if (element.GetType() == currentText.GetType())
                         {
                             typewriter text = (typewriter)element;
-                            if (text.B.Text != "")
+                            if (text.text.Text != "")
                             {
                                 page._drawing drawing = new page._drawing();
                                 drawing.type = global::A.XB.B(8563);
                                 drawing.X1 = (text.Margin.Left - offsetX - translateX) / scale;
                                 drawing.Y1 = (text.Margin.Top - offsetY - translateY) / scale;
-                                drawing.text = text.B.Text;
-                                drawing.pen = text.B.FontSize / scale;
-                                drawing.color = ((SolidColorBrush)text.B.Foreground).Color;
+                                drawing.text = text.text.Text;
+                                drawing.pen = text.text.FontSize / scale;
+                                drawing.color = ((SolidColorBrush)text.text.Foreground).Color;
                                 App.PAGES[currentPage].drawings.Add(drawing);
                             }
                         }

@@ -52,10 +52,10 @@ namespace handScan
         void settingsui_Loaded(object sender, RoutedEventArgs e)
         {
             IsolatedStorageFile fichStore = IsolatedStorageFile.GetUserStoreForApplication();
-            bkgSet = fichStore.FileExists("bkg.jpg");
+            bkgSet = fichStore.DirectoryExists("bkg");
             ((ContentControl)this.btnsign).Content = bkgSet ? AppResources.editsign : AppResources.scansign;
             string save = App.settings.getSetting("save_dest", "none");
-            if (save == "skydrive")
+            if (save == "yes")
             {
                 ((ToggleButton)this.skydrive_ckb).IsChecked = new Nullable<bool>(true);
                 ((FrameworkElement)this.sync_buttons).Visibility = Visibility.Visible;
@@ -88,7 +88,7 @@ namespace handScan
             if (bkgSet)
                 App.document = "bkg";
             App.FLAG = false;
-            NavigationService.Navigate(new Uri("/main.xaml", UriKind.Relative));
+            NavigationService.Navigate(new Uri("/viewpage.xaml", UriKind.Relative));
         }
 
         private void btnsave_Click(object sender, EventArgs e)
@@ -157,7 +157,7 @@ namespace handScan
                     return;
                 }
             }
-            App.settings.setSetting("save_dest", ((ToggleButton)this.none_ckb).IsChecked.Value ? "none" : ((ToggleButton)this.dropbox_ckb).IsChecked.Value ? "dropbox" : "skydrive");
+            App.settings.setSetting("save_dest", ((ToggleButton)this.none_ckb).IsChecked.Value ? "none" : ((ToggleButton)this.dropbox_ckb).IsChecked.Value ? "dropbox" : "yes");
             App.settings.setSetting("logging", ((ToggleButton)this.logging).IsChecked.Value ? "yes" : "");
             App.settings.setSetting("update_qs", ((ToggleButton)this.update_qs_ckb).IsChecked.Value ? "yes" : "");
             App.settings.setSetting("optimize", ((ToggleButton)this.optimize).IsChecked.Value ? "yes" : "");
@@ -238,7 +238,7 @@ namespace handScan
             dir.ItemsSource = null;
             dir.ItemsSource = direcs;
             newDir.Visibility = System.Windows.Visibility.Collapsed;
-            opNewDir.image.Source = new BitmapImage(new Uri("/Toolkit.Content/folder.png", UriKind.Relative));
+            opNewDir.img.Source = new BitmapImage(new Uri("/Toolkit.Content/folder.png", UriKind.Relative));
         }
 
         public void rebuildThumbs(bool bigThumbs)
@@ -248,7 +248,7 @@ namespace handScan
             string[] carpetas = fichStore.GetDirectoryNames();
             foreach (string dir in carpetas)
             {
-                if (!dir.EndsWith("bkg") && dir!="throttle" && dir != "backup" && fichStore.FileExists(dir + "/docente.xml"))
+                if (!dir.EndsWith("bkg") && dir!="throttle" && dir != "backup" && fichStore.FileExists(dir + "/pages.xml"))
                 {
                     App.document = dir;
                     App.PAGES = new pages();
@@ -260,7 +260,7 @@ namespace handScan
                     page p = App.PAGES.First();
                     try
                     {
-                        lecturaImagen = new IsolatedStorageFileStream(App.document + "/pdf/" + p.num.ToString() + ".jpg", FileMode.Open, fichStore);
+                        lecturaImagen = new IsolatedStorageFileStream(App.document + "/" + p.num.ToString() + ".jpg", FileMode.Open, fichStore);
                         BitmapImage bi = new BitmapImage();
                         bi.SetSource(lecturaImagen);
                         lecturaImagen.Close();
@@ -427,13 +427,13 @@ namespace handScan
             pendingDirs = new List<string>();
             foreach (string dir in carpetas)
             {
-                if (!dir.EndsWith("bkg") && dir != "throttle" && fichStore.FileExists(dir + "/docente.xml"))
+                if (!dir.EndsWith("bkg") && dir != "throttle" && fichStore.FileExists(dir + "/pages.xml"))
                 {
-                    IsolatedStorageFileStream docFile = new IsolatedStorageFileStream(dir + "/docente.xml", System.IO.FileMode.Open, fichStore); 
+                    IsolatedStorageFileStream docFile = new IsolatedStorageFileStream(dir + "/pages.xml", System.IO.FileMode.Open, fichStore); 
 
                     XDocument docXml = XDocument.Load(docFile);
                     docFile.Close();
-                    bool issent = (bool)docXml.Element("root").Attribute("sent");
+                    bool issent = (bool)docXml.Element("pages").Attribute("bkp");
                     if (!issent)
                     {
                         pendingDirs.Add(dir);
@@ -502,14 +502,14 @@ namespace handScan
         {
             if (switchBool)
             {
-                opNewDir.image.Source = new BitmapImage(new Uri("/Toolkit.Content/ic_check_yes.png", UriKind.Relative));
+                opNewDir.img.Source = new BitmapImage(new Uri("/Toolkit.Content/ic_check_yes.png", UriKind.Relative));
                 this.newDir.Visibility = Visibility.Visible;
                 this.ApplicationBar.IsVisible = false;
                 newDir.Focus();
             }
             else
             {
-                opNewDir.image.Source = new BitmapImage(new Uri("/Toolkit.Content/folder.png", UriKind.Relative));
+                opNewDir.img.Source = new BitmapImage(new Uri("/Toolkit.Content/folder.png", UriKind.Relative));
                 this.newDir.Visibility = System.Windows.Visibility.Collapsed;
                 this.ApplicationBar.IsVisible = true;
             }
@@ -784,9 +784,10 @@ namespace handScan
             new IsolatedFastZip().CreateZip("backup/backup.zip", pendingDirs[index], false, null);
             isoStream = fichStore.OpenFile("backup/backup.zip", System.IO.FileMode.Open, System.IO.FileAccess.Read);
             skydrive.session.UploadAsync(bkpDir, pendingDirs[index] + ".zip", true, isoStream, null);
+            string uploading = pendingDirs[index] + "\n" + AppResources.uploading;
             Dispatcher.BeginInvoke(() =>
             {
-                txtUploadActual.Text = pendingDirs[index] + "\n" + AppResources.uploading;
+                txtUploadActual.Text = uploading;
             });
         }
 
@@ -832,9 +833,10 @@ namespace handScan
             new IsolatedFastZip().CreateZip("backup/backup.zip", pendingDirs[index], false, null);
             isoStream = fichStore.OpenFile("backup/backup.zip", System.IO.FileMode.Open, System.IO.FileAccess.Read);
             dropbox.postFile(isoStream, bkpDir, pendingDirs[index] + ".zip");
+            string uploading = pendingDirs[index] + "\n" + AppResources.uploading;
             Dispatcher.BeginInvoke(() =>
             {
-                txtUploadActual.Text = pendingDirs[index] + "\n" + AppResources.uploading;
+                txtUploadActual.Text = uploading;
             });
         }
 

@@ -64,7 +64,7 @@ namespace System.Windows.Input
     public delegate void MouseEventHandler(object sender, MouseEventArgs e);
     public delegate void MouseButtonEventHandler(object sender, MouseButtonEventArgs e);
     public delegate void KeyEventHandler(object sender, KeyEventArgs e);
-    public enum InputScopeNameValue { Default, EmailNameOrAddress, Number, Text, Url }
+    public enum InputScopeNameValue { Default, EmailNameOrAddress, EmailSmtpAddress, Number, Text, Url }
 }
 
 namespace System.Windows.Documents
@@ -202,12 +202,19 @@ namespace System.Windows.Controls
     public class RadioButton : ToggleButton
     {
         public string GroupName { get; set; }
+        // checked by a tap or by code, it unchecks the others of its group
+        public RadioButton()
+        {
+            Checked += (s, e) =>
+            {
+                if (Parent is Panel)
+                    foreach (RadioButton r in ((Panel)Parent).Children.OfType<RadioButton>())
+                        if (r != this && r.GroupName == GroupName) r.IsChecked = false;
+            };
+        }
         internal override void Toggle()
         {
             IsChecked = true;
-            if (Parent is Panel)
-                foreach (RadioButton r in ((Panel)Parent).Children.OfType<RadioButton>())
-                    if (r != this && r.GroupName == GroupName) r.IsChecked = false;
         }
     }
 
@@ -385,13 +392,18 @@ namespace System.Windows.Controls
             FrameworkElement c;
             if (item == null || !containers.TryGetValue(item, out c))
             {
-                c = ItemTemplate == null ? new TextBlock { Text = item == null ? "" : item.ToString() } : (FrameworkElement)ItemTemplate.LoadContent();
+                c = Realize(item);
                 c.Parent = this;
                 c.DataContext = item;
                 Xaml.ApplyBindings(c, item);
                 if (item != null) containers[item] = c;
             }
             return c;
+        }
+
+        internal virtual FrameworkElement Realize(object item)
+        {
+            return ItemTemplate == null ? new TextBlock { Text = item == null ? "" : item.ToString() } : (FrameworkElement)ItemTemplate.LoadContent();
         }
     }
 

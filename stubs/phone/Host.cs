@@ -19,8 +19,9 @@ namespace PhoneHost
     public sealed class Phone
     {
         public const string Help =
-            "screen | tap PATH | hold PATH | type PATH TEXT | check PATH | select PATH INDEX | drag PATH DX DY\n" +
+            "screen | tap PATH [X Y] | hold PATH | type PATH TEXT | check PATH | select PATH INDEX | drag PATH DX DY\n" +
             "bar N | menu N | back | answer ok|cancel | wait MS | quit\n" +
+            "picture FILE|- (what the camera or the photo chooser returns) | address ADDRESS|- (the e-mail chooser) | shutter\n" +
             "PATH: a name on the page, then names or item numbers inside it, e.g. listScanned/0/btndel";
 
         private readonly Application app;
@@ -44,12 +45,12 @@ namespace PhoneHost
             foreach (PhoneApplicationService s in app.ApplicationLifetimeObjects.OfType<PhoneApplicationService>()) s.RaiseLaunching();
         }
 
-        // runs the dispatcher's queue and due timers until nothing happened for idleMs
-        public void Pump(int idleMs = 300)
+        // runs the dispatcher's queue and due timers until nothing happened for idleMs, or for maxMs at most
+        public void Pump(int idleMs = 150, int maxMs = 3000)
         {
             Dispatcher d = Deployment.Current.Dispatcher;
-            DateTime quiet = DateTime.Now.AddMilliseconds(idleMs);
-            while (DateTime.Now < quiet && !Closed)
+            DateTime quiet = DateTime.Now.AddMilliseconds(idleMs), end = DateTime.Now.AddMilliseconds(maxMs);
+            while (DateTime.Now < quiet && DateTime.Now < end && !Closed)
             {
                 Action a = d.Next();
                 if (a == null)
@@ -87,6 +88,8 @@ namespace PhoneHost
                 int index;
                 if (current is ItemsControl && int.TryParse(part, out index))
                     current = index >= Shown((ItemsControl)current).Count() ? null : ((ItemsControl)current).ContainerOf(Shown((ItemsControl)current).ElementAt(index));
+                else if (current is Panel && int.TryParse(part, out index))
+                    current = index >= ((Panel)current).Children.Count ? null : ((Panel)current).Children[index];
                 else if (current is FrameworkElement)
                     current = ((FrameworkElement)current).FindName(part);
                 else current = null;
@@ -114,10 +117,29 @@ namespace PhoneHost
             switch (w[0])
             {
                 case "screen": Console.Write(Screen()); return null;
-                case "tap": { object o = Find(arg); return () => Tap(o); }
+                case "tap":
+                    {
+                        object o = Find(arg);
+                        if (o is Control && !((Control)o).IsEnabled) throw new InvalidOperationException(arg + " is not enabled");
+                        string[] xy = w.Length > 2 ? w[2].Split(' ') : new[] { "0", "0" };
+                        Point at = new Point(double.Parse(xy[0]), double.Parse(xy[1]));
+                        return () => Tap(o, at);
+                    }
                 case "hold": { UIElement o = (UIElement)Find(arg); return o.RaiseHold; }
-                case "type": { TextBox box = (TextBox)Find(arg); return () => { box.Focus(); box.Text = w.Length > 2 ? w[2] : ""; }; }
-                case "check": { ToggleButton o = (ToggleButton)Find(arg); return o.OnClick; }
+                case "type":
+                    {
+                        Control box = (Control)Find(arg);
+                        string text = w.Length > 2 ? w[2] : "";
+                        if (box is PasswordBox) return () => { box.Focus(); ((PasswordBox)box).Password = text; };
+                        return () => { box.Focus(); ((TextBox)box).Text = text; };
+                    }
+                case "check":
+                    {
+                        FrameworkElement o = (FrameworkElement)Find(arg);
+                        Telerik.Windows.Controls.RadDataBoundListBox list = o.Parent as Telerik.Windows.Controls.RadDataBoundListBox;
+                        if (list == null) return ((ToggleButton)o).OnClick;
+                        return () => { if (!list.CheckedItems.Remove(o.DataContext)) list.CheckedItems.Add(o.DataContext); };
+                    }
                 case "select":
                     {
                         Selector s = (Selector)Find(arg);
@@ -131,10 +153,35 @@ namespace PhoneHost
                         return () => o.RaiseDrag(double.Parse(d[0]), double.Parse(d[1]));
                     }
                 case "bar": return Item(Page.ApplicationBar.Buttons, arg).RaiseClick;
-                case "menu": return Item(Page.ApplicationBar.MenuItems, arg).RaiseClick;
+                case "menu":
+                    {
+                        ApplicationBarMenuItem item = Item(Page.ApplicationBar.MenuItems, arg);
+                        ApplicationBar bar = (ApplicationBar)Page.ApplicationBar;
+                        return () => { bar.RaiseStateChanged(true); bar.RaiseStateChanged(false); item.RaiseClick(); };
+                    }
+                case "picture":
+                    {
+                        string file = arg == "-" ? null : System.IO.Path.GetFullPath(arg);
+                        if (file != null && !System.IO.File.Exists(file)) throw new ArgumentException("no file " + file);
+                        Microsoft.Devices.PhotoCamera.picture = file;
+                        if (Microsoft.Devices.PhotoCamera.waiting != null && file != null) return Microsoft.Devices.PhotoCamera.waiting.CaptureImage;
+                        var chooser = Microsoft.Phone.Tasks.ChooserBase<Microsoft.Phone.Tasks.PhotoResult>.pending;
+                        if (chooser == null) return null;
+                        return () => chooser.Complete(new Microsoft.Phone.Tasks.PhotoResult {
+                            TaskResult = file == null ? Microsoft.Phone.Tasks.TaskResult.Cancel : Microsoft.Phone.Tasks.TaskResult.OK,
+                            ChosenPhoto = file == null ? null : new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file)), OriginalFileName = file });
+                    }
+                case "address":
+                    {
+                        var chooser = Microsoft.Phone.Tasks.ChooserBase<Microsoft.Phone.Tasks.EmailResult>.pending;
+                        if (chooser == null) throw new InvalidOperationException("no e-mail chooser is open");
+                        return () => chooser.Complete(new Microsoft.Phone.Tasks.EmailResult {
+                            TaskResult = arg == "-" ? Microsoft.Phone.Tasks.TaskResult.Cancel : Microsoft.Phone.Tasks.TaskResult.OK, Email = arg == "-" ? null : arg });
+                    }
+                case "shutter": return Microsoft.Devices.CameraButtons.Press;
                 case "back": return Back;
                 case "answer": MessageBox.next = arg == "cancel" ? MessageBoxResult.Cancel : MessageBoxResult.OK; return null;
-                case "wait": Pump(int.Parse(arg)); return null;
+                case "wait": Pump(int.Parse(arg), int.Parse(arg)); return null;
                 case "quit": Quit(); return null;
                 default: Console.WriteLine(Help); return null;
             }
@@ -147,11 +194,11 @@ namespace PhoneHost
             return item;
         }
 
-        private static void Tap(object o)
+        private static void Tap(object o, Point at)
         {
             FrameworkElement e = (FrameworkElement)o;
             if (e is Control) ((Control)e).Focus();
-            bool handled = e.RaiseTap();
+            bool handled = e.RaiseTap(at);
             if (e is ButtonBase) ((ButtonBase)e).OnClick();
             else if (!handled)
             {
@@ -172,6 +219,14 @@ namespace PhoneHost
 
         public void Quit()
         {
+            if (Closed) return;
+            PhoneApplicationPage page = Page;
+            if (page != null)
+            {
+                var away = new Uri("app://external/", UriKind.Absolute);
+                page.NavigatingFrom(new System.Windows.Navigation.NavigatingCancelEventArgs(away, System.Windows.Navigation.NavigationMode.Back));
+                page.NavigatedFrom(new System.Windows.Navigation.NavigationEventArgs(null, away, System.Windows.Navigation.NavigationMode.Back));
+            }
             foreach (PhoneApplicationService s in app.ApplicationLifetimeObjects.OfType<PhoneApplicationService>()) s.RaiseClosing();
             app.RaiseExit();
             Closed = true;
@@ -218,7 +273,7 @@ namespace PhoneHost
 
         private void Print(FrameworkElement e, FrameworkElement root, StringBuilder s, string indent)
         {
-            if (e.Visibility == Visibility.Collapsed || (e is Popup && !((Popup)e).IsOpen)) return;
+            if (e.Visibility == Visibility.Collapsed || e.Opacity == 0 || (e is Popup && !((Popup)e).IsOpen)) return;
             bool named = e.Name != null && e != root && root.nameScope != null && root.nameScope.ContainsKey(e.Name);
             if (named) s.AppendLine(indent + e.Name + ": " + e.GetType().Name + State(e));
             if (e.nameScope != null && e != root) return;
@@ -234,12 +289,22 @@ namespace PhoneHost
                     foreach (object item in g)
                     {
                         FrameworkElement c = list.ContainerOf(item);
-                        s.AppendLine(indent + "  " + n++ + ": " + string.Join(" | ", Texts(c)));
+                        // an element held as an item (a pivot item) shows its named elements
+                        if (c == item) Print(c, root, s, indent + "  ");
+                        else s.AppendLine(indent + "  " + n++ + ": " + string.Join(" | ", Texts(c)));
                     }
                 }
                 return;
             }
-            foreach (FrameworkElement c in Xaml.Children(e)) Print(c, root, s, named ? indent + "  " : indent);
+            int index = 0;
+            foreach (FrameworkElement c in Xaml.Children(e))
+            {
+                // a control placed by code, such as a note on the page: its number in the panel
+                if (e is Panel && named && c.Name == null && (c.nameScope != null || c is TextBlock || c is ButtonBase) && c.Visibility == Visibility.Visible)
+                    s.AppendLine(indent + "  " + index + ": " + c.GetType().Name + State(c));
+                else Print(c, root, s, named ? indent + "  " : indent);
+                index++;
+            }
         }
 
         private static string State(FrameworkElement e)
@@ -255,11 +320,13 @@ namespace PhoneHost
                 BitmapSource b = (BitmapSource)((Image)e).Source;
                 state = " " + b.PixelWidth + "x" + b.PixelHeight + (b is BitmapImage && ((BitmapImage)b).UriSource != null ? " " + ((BitmapImage)b).UriSource : "");
             }
+            if (e is Telerik.Windows.Controls.PanAndZoomImage && ((Telerik.Windows.Controls.PanAndZoomImage)e).Source is BitmapSource)
+                state += " picture " + ((BitmapSource)((Telerik.Windows.Controls.PanAndZoomImage)e).Source).PixelWidth + "x" + ((BitmapSource)((Telerik.Windows.Controls.PanAndZoomImage)e).Source).PixelHeight;
             if (e is Selector) state += " selected " + ((Selector)e).SelectedIndex;
             if (e is Slider) state += " " + ((Slider)e).Value;
             if (e is ProgressBar) state += ((ProgressBar)e).IsIndeterminate ? " busy" : " " + ((ProgressBar)e).Value;
             if (e is Control && !((Control)e).IsEnabled) state += " (off)";
-            if (e.nameScope != null && !(e is ItemsControl)) state += " " + string.Join(" | ", Texts(e));
+            if (e.nameScope != null && !(e is ItemsControl)) state += " " + string.Join(" | ", Xaml.Children(e).SelectMany(Texts));
             return state;
         }
 
@@ -271,7 +338,7 @@ namespace PhoneHost
             else if (e is TextBox) yield return "\"" + ((TextBox)e).Text + "\"";
             else if (e is Image && ((Image)e).Source is BitmapSource && ((BitmapSource)((Image)e).Source).PixelWidth > 0)
                 yield return "picture " + ((BitmapSource)((Image)e).Source).PixelWidth + "x" + ((BitmapSource)((Image)e).Source).PixelHeight;
-            else if (e.Name != null && (e is ButtonBase || e.nameScope != null)) yield return "(" + e.Name + ")";
+            else if (e.Name != null && e.nameScope != null) yield return "(" + e.Name + ")";
             if (e.nameScope != null && e.Name != null) yield break;
             foreach (FrameworkElement c in Xaml.Children(e))
                 foreach (string t in Texts(c)) yield return t;

@@ -4,8 +4,18 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Media.Imaging;
 using SkiaSharp;
+
+namespace System.Windows
+{
+    public class PropertyPath
+    {
+        public PropertyPath(string path) { Path = path; }
+        public string Path { get; private set; }
+    }
+}
 
 namespace System.Windows.Media
 {
@@ -50,6 +60,8 @@ namespace System.Windows.Media
     }
 
     public class ImageSource : DependencyObject { }
+
+    public class VideoBrush : Brush { }
 
     public enum Stretch { None, Fill, Uniform, UniformToFill }
     public enum TextWrapping { NoWrap, Wrap }
@@ -141,11 +153,38 @@ namespace System.Windows.Media.Animation
         public static RepeatBehavior Forever { get { return new RepeatBehavior { forever = true }; } }
     }
 
-    // no animation: Begin ends at once (unless it repeats forever) and raises Completed from the dispatcher
-    [ContentProperty("Children")]
-    public class Storyboard : DependencyObject
+    public class Timeline : DependencyObject
     {
-        public Collection<DependencyObject> Children { get; } = new Collection<DependencyObject>();
+        public bool AutoReverse { get; set; }
+    }
+
+    public class DoubleAnimation : Timeline
+    {
+        public double? To { get; set; }
+    }
+
+    public class DiscreteObjectKeyFrame : DependencyObject
+    {
+        public object Value { get; set; }
+        public TimeSpan KeyTime { get; set; }
+    }
+
+    [ContentProperty("KeyFrames")]
+    public class ObjectAnimationUsingKeyFrames : Timeline
+    {
+        public Collection<DiscreteObjectKeyFrame> KeyFrames { get; } = new Collection<DiscreteObjectKeyFrame>();
+    }
+
+    // no animation: Begin sets the animations' last values at once (unless it repeats forever or reverses)
+    // and raises Completed from the dispatcher
+    [ContentProperty("Children")]
+    public class Storyboard : Timeline
+    {
+        internal Dictionary<string, object> scope;
+        public Collection<Timeline> Children { get; } = new Collection<Timeline>();
+
+        public static void SetTargetName(Timeline element, string name) { element.Set("Storyboard.TargetName", name); }
+        public static void SetTargetProperty(Timeline element, PropertyPath path) { element.Set("Storyboard.TargetProperty", path); }
         private bool running;
         public RepeatBehavior RepeatBehavior { get; set; }
         public event EventHandler Completed;
@@ -154,6 +193,16 @@ namespace System.Windows.Media.Animation
         {
             running = true;
             if (RepeatBehavior.Equals(RepeatBehavior.Forever)) return;
+            if (!AutoReverse)
+                foreach (Timeline t in Children)
+                {
+                    object target;
+                    PropertyPath path = t.Get<PropertyPath>("Storyboard.TargetProperty");
+                    if (scope == null || path == null || !scope.TryGetValue(t.Get<string>("Storyboard.TargetName") ?? "", out target)) continue;
+                    System.Reflection.PropertyInfo p = target.GetType().GetProperty(path.Path);
+                    object value = t is DoubleAnimation ? (object)((DoubleAnimation)t).To : ((ObjectAnimationUsingKeyFrames)t).KeyFrames.Last().Value;
+                    if (p != null && value != null) p.SetValue(target, Xaml.Convert(value, p.PropertyType));
+                }
             Deployment.Current.Dispatcher.BeginInvoke(() => { if (running && Completed != null) Completed(this, EventArgs.Empty); });
         }
         public void Stop() { running = false; }
@@ -172,8 +221,10 @@ namespace System.Windows.Media.Imaging
         public int PixelWidth { get; internal set; }
         public int PixelHeight { get; internal set; }
 
+        // the phone reads the whole picture, wherever the stream stands
         public void SetSource(Stream streamSource)
         {
+            if (streamSource.CanSeek) streamSource.Position = 0;
             MemoryStream m = new MemoryStream();
             streamSource.CopyTo(m);
             using (SKBitmap b = SKBitmap.Decode(m.ToArray()))
@@ -195,9 +246,9 @@ namespace System.Windows.Media.Imaging
             }
         }
 
-        internal SKBitmap ToSkia()
+        internal SKBitmap ToSkia(SKAlphaType alpha = SKAlphaType.Premul)
         {
-            SKBitmap b = new SKBitmap(new SKImageInfo(PixelWidth, PixelHeight, SKColorType.Bgra8888, SKAlphaType.Premul));
+            SKBitmap b = new SKBitmap(new SKImageInfo(PixelWidth, PixelHeight, SKColorType.Bgra8888, alpha));
             System.Runtime.InteropServices.Marshal.Copy(pixels, 0, b.GetPixels(), pixels.Length);
             return b;
         }
@@ -232,15 +283,124 @@ namespace System.Windows.Media.Imaging
             pixels = (int[])source.pixels.Clone();
         }
 
+        // the element drawn at its size
+        public WriteableBitmap(UIElement element, Transform transform)
+        {
+            Size size = Renderer.SizeOf(element);
+            PixelWidth = (int)size.Width;
+            PixelHeight = (int)size.Height;
+            pixels = new int[PixelWidth * PixelHeight];
+            Render(element, transform);
+        }
+
         public int[] Pixels { get { return pixels; } }
         public void Invalidate() { }
+
+        public void Render(UIElement element, Transform transform)
+        {
+            using (SKBitmap b = ToSkia())
+            {
+                using (SKCanvas c = new SKCanvas(b))
+                {
+                    c.SetMatrix(Renderer.Matrix(transform));
+                    Renderer.Draw(c, element, 1);
+                }
+                FromSkia(b);
+            }
+        }
+    }
+
+    // draws Image, TextBlock, shapes and panels' children with their margins and transforms
+    internal static class Renderer
+    {
+        internal static Size SizeOf(UIElement e)
+        {
+            FrameworkElement f = e as FrameworkElement;
+            double w = f == null ? 0 : f.Width, h = f == null ? 0 : f.Height;
+            BitmapSource source = e is System.Windows.Controls.Image ? ((System.Windows.Controls.Image)e).Source as BitmapSource : null;
+            if (double.IsNaN(w)) w = source != null ? source.PixelWidth : f.ActualWidth;
+            if (double.IsNaN(h)) h = source != null ? source.PixelHeight : f.ActualHeight;
+            return new Size(Math.Max(1, Math.Round(w)), Math.Max(1, Math.Round(h)));
+        }
+
+        internal static SKMatrix Matrix(Transform t)
+        {
+            if (t is TranslateTransform) return SKMatrix.CreateTranslation((float)((TranslateTransform)t).X, (float)((TranslateTransform)t).Y);
+            if (t is ScaleTransform)
+            {
+                ScaleTransform s = (ScaleTransform)t;
+                return SKMatrix.CreateScale((float)s.ScaleX, (float)s.ScaleY, (float)s.CenterX, (float)s.CenterY);
+            }
+            if (t is RotateTransform)
+            {
+                RotateTransform r = (RotateTransform)t;
+                return SKMatrix.CreateRotationDegrees((float)r.Angle, (float)r.CenterX, (float)r.CenterY);
+            }
+            if (t is CompositeTransform)
+            {
+                CompositeTransform c = (CompositeTransform)t;
+                return SKMatrix.CreateScale((float)c.ScaleX, (float)c.ScaleY, (float)c.CenterX, (float)c.CenterY)
+                    .PostConcat(SKMatrix.CreateRotationDegrees((float)c.Rotation, (float)c.CenterX, (float)c.CenterY))
+                    .PostConcat(SKMatrix.CreateTranslation((float)c.TranslateX, (float)c.TranslateY));
+            }
+            SKMatrix m = SKMatrix.Identity;
+            if (t is TransformGroup) foreach (Transform child in ((TransformGroup)t).Children) m = m.PostConcat(Matrix(child));
+            return m;
+        }
+
+        private static SKPaint Paint(Brush brush, double opacity)
+        {
+            Color c = brush is SolidColorBrush ? ((SolidColorBrush)brush).Color : Colors.Transparent;
+            return new SKPaint { Color = new SKColor(c.R, c.G, c.B, (byte)(c.A * opacity * brush.Opacity)), IsAntialias = true };
+        }
+
+        internal static void Draw(SKCanvas c, UIElement e, double opacity)
+        {
+            if (e == null || e.Visibility == Visibility.Collapsed) return;
+            opacity *= e.Opacity;
+            FrameworkElement f = e as FrameworkElement;
+            c.Save();
+            if (f != null) c.Translate((float)(f.Margin.Left + System.Windows.Controls.Canvas.GetLeft(f)), (float)(f.Margin.Top + System.Windows.Controls.Canvas.GetTop(f)));
+            if (e.RenderTransform != null) c.Concat(Matrix(e.RenderTransform));
+            Size size = SizeOf(e);
+            SKRect rect = new SKRect(0, 0, (float)size.Width, (float)size.Height);
+            if (e is System.Windows.Controls.Image && ((System.Windows.Controls.Image)e).Source is BitmapSource && ((BitmapSource)((System.Windows.Controls.Image)e).Source).PixelWidth > 0)
+            {
+                using (SKBitmap b = ((BitmapSource)((System.Windows.Controls.Image)e).Source).ToSkia())
+                using (SKPaint p = new SKPaint { Color = new SKColor(255, 255, 255, (byte)(255 * opacity)) })
+                    c.DrawBitmap(b, rect, p);
+            }
+            else if (e is System.Windows.Controls.TextBlock)
+            {
+                System.Windows.Controls.TextBlock t = (System.Windows.Controls.TextBlock)e;
+                using (SKPaint p = Paint(t.Foreground ?? new SolidColorBrush(Colors.White), opacity))
+                using (SKFont font = new SKFont(SKTypeface.FromFamilyName(t.FontFamily == null ? null : t.FontFamily.Source), (float)t.FontSize))
+                    c.DrawText(t.Text, 0, (float)t.FontSize, font, p);
+            }
+            else if (e is System.Windows.Shapes.Shape)
+            {
+                System.Windows.Shapes.Shape s = (System.Windows.Shapes.Shape)e;
+                if (s.Fill != null)
+                    using (SKPaint p = Paint(s.Fill, opacity))
+                        if (s is System.Windows.Shapes.Ellipse) c.DrawOval(rect, p); else c.DrawRect(rect, p);
+            }
+            else
+            {
+                Brush background = e is System.Windows.Controls.Panel ? ((System.Windows.Controls.Panel)e).Background
+                    : e is System.Windows.Controls.Border ? ((System.Windows.Controls.Border)e).Background : null;
+                if (background != null) using (SKPaint p = Paint(background, opacity)) c.DrawRect(rect, p);
+                if (f != null) foreach (FrameworkElement child in Xaml.Children(f)) Draw(c, child, opacity);
+            }
+            c.Restore();
+        }
     }
 
     public static class Extensions
     {
         public static void SaveJpeg(this WriteableBitmap wbmp, Stream targetStream, int targetWidth, int targetHeight, int orientation, int quality)
         {
-            using (SKBitmap b = wbmp.ToSkia())
+            // a JPEG has no alpha: the pixels count as opaque
+            using (SKBitmap b = wbmp.ToSkia(SKAlphaType.Opaque))
             using (SKBitmap r = targetWidth == b.Width && targetHeight == b.Height ? null : b.Resize(new SKImageInfo(targetWidth, targetHeight), SKSamplingOptions.Default))
             using (SKData d = (r ?? b).Encode(SKEncodedImageFormat.Jpeg, quality < 0 ? 100 : quality))
                 d.SaveTo(targetStream);

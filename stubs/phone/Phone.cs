@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -131,6 +132,12 @@ namespace Microsoft.Phone.Controls
         {
             PhoneApplicationPage old = Content as PhoneApplicationPage;
             PhoneApplicationPage page;
+            if (old != null)
+            {
+                var cancel = new NavigatingCancelEventArgs(source, mode);
+                old.NavigatingFrom(cancel);
+                if (cancel.Cancel) return;
+            }
             if (mode == NavigationMode.Back)
             {
                 if (backStack.Count == 0) return;
@@ -150,12 +157,6 @@ namespace Microsoft.Phone.Controls
                         query[Uri.UnescapeDataString(eq < 0 ? pair : pair.Substring(0, eq))] = eq < 0 ? "" : Uri.UnescapeDataString(pair.Substring(eq + 1));
                     }
                 Type type = Xaml.ClassOf(q >= 0 ? s.Substring(0, q) : s);
-                if (old != null)
-                {
-                    var cancel = new NavigatingCancelEventArgs(source, mode);
-                    old.NavigatingFrom(cancel);
-                    if (cancel.Cancel) return;
-                }
                 page = (PhoneApplicationPage)Activator.CreateInstance(type);
                 page.NavigationContext = new NavigationContext(query);
             }
@@ -178,6 +179,13 @@ namespace Microsoft.Phone.Controls
 namespace Microsoft.Phone.Shell
 {
     public enum ApplicationBarMode { Default, Minimized }
+    public enum IdleDetectionMode { Enabled, Disabled }
+
+    public class ApplicationBarStateChangedEventArgs : EventArgs
+    {
+        public ApplicationBarStateChangedEventArgs(bool isMenuVisible) { IsMenuVisible = isMenuVisible; }
+        public bool IsMenuVisible { get; private set; }
+    }
 
     public interface IApplicationBar
     {
@@ -208,6 +216,8 @@ namespace Microsoft.Phone.Shell
         public System.Windows.Media.Color ForegroundColor { get; set; }
         public IList Buttons { get { return buttons; } }
         public IList MenuItems { get { return menuItems; } }
+        public event EventHandler<ApplicationBarStateChangedEventArgs> StateChanged;
+        internal void RaiseStateChanged(bool menuVisible) { if (StateChanged != null) StateChanged(this, new ApplicationBarStateChangedEventArgs(menuVisible)); }
     }
 
     public class ApplicationBarMenuItem : IApplicationBarMenuItem
@@ -237,6 +247,7 @@ namespace Microsoft.Phone.Shell
         public PhoneApplicationService() { Current = this; }
         public static PhoneApplicationService Current { get; private set; }
         public IDictionary<string, object> State { get { return state; } }
+        public IdleDetectionMode UserIdleDetectionMode { get; set; }
         public event EventHandler<LaunchingEventArgs> Launching;
         public event EventHandler<ActivatedEventArgs> Activated;
         public event EventHandler<DeactivatedEventArgs> Deactivated;
@@ -248,7 +259,70 @@ namespace Microsoft.Phone.Shell
 
 namespace Microsoft.Phone.Tasks
 {
+    using Microsoft.Phone.Controls;
+
     public enum MarketplaceContentType { Applications = 1, Music = 2 }
+    public enum TaskResult { None, OK, Cancel }
+
+    public class TaskEventArgs : EventArgs
+    {
+        public TaskResult TaskResult { get; set; }
+        public Exception Error { get; set; }
+    }
+
+    public class PhotoResult : TaskEventArgs
+    {
+        public Stream ChosenPhoto { get; set; }
+        public string OriginalFileName { get; set; }
+    }
+
+    public class EmailResult : TaskEventArgs
+    {
+        public string Email { get; set; }
+        public string DisplayName { get; set; }
+    }
+
+    // a chooser leaves the app's page and comes back with what the host was given
+    public abstract class ChooserBase<T> where T : TaskEventArgs
+    {
+        internal static ChooserBase<T> pending;
+        public event EventHandler<T> Completed;
+
+        public void Show()
+        {
+            Deployment.Current.Dispatcher.BeginInvoke(() =>
+            {
+                PhoneApplicationPage page = Page();
+                if (page != null) page.NavigatedFrom(new NavigationEventArgs(null, new Uri("app://chooser"), NavigationMode.New));
+                pending = this;
+                Console.WriteLine("[chooser] " + GetType().Name + " is waiting for the host");
+            });
+        }
+
+        internal void Complete(T result)
+        {
+            pending = null;
+            if (Completed != null) Completed(this, result);
+            PhoneApplicationPage page = Page();
+            if (page == null) return;
+            page.NavigatedTo(new NavigationEventArgs(page, null, NavigationMode.Back));
+            page.RaiseLoaded();
+        }
+
+        private static PhoneApplicationPage Page()
+        {
+            return Application.Current.RootVisual is PhoneApplicationFrame ? ((PhoneApplicationFrame)Application.Current.RootVisual).Content as PhoneApplicationPage : null;
+        }
+    }
+
+    public sealed class PhotoChooserTask : ChooserBase<PhotoResult>
+    {
+        public bool ShowCamera { get; set; }
+        public int PixelHeight { get; set; }
+        public int PixelWidth { get; set; }
+    }
+
+    public sealed class EmailAddressChooserTask : ChooserBase<EmailResult> { }
 
     // launchers print what they would do
     public class EmailComposeTask

@@ -163,9 +163,9 @@ namespace System.Windows
         public void UpdateLayout() { }
 
         // the host's gestures
-        internal bool RaiseTap()
+        internal bool RaiseTap(Point at)
         {
-            var e = new System.Windows.Input.MouseButtonEventArgs();
+            var e = new System.Windows.Input.MouseButtonEventArgs { position = at, OriginalSource = this };
             var g = new System.Windows.Input.GestureEventArgs();
             bool any = MouseLeftButtonDown != null || MouseLeftButtonUp != null || Tap != null;
             if (MouseLeftButtonDown != null) MouseLeftButtonDown(this, e);

@@ -113,7 +113,9 @@ namespace System.Windows
             Type t = TypeOf(el.Name);
             if (t == typeof(DataTemplate))
                 return new DataTemplate { xml = el.Elements().FirstOrDefault(), component = component };
+            if (t.IsValueType) return Convert(el.Value.Trim(), t);
             object o = Activator.CreateInstance(t);
+            if (o is System.Windows.Media.Animation.Storyboard) ((System.Windows.Media.Animation.Storyboard)o).scope = scope;
             Apply(o, el, component, scope);
             return o;
         }
@@ -139,7 +141,7 @@ namespace System.Windows
                 {
                     string[] parts = name.Split('.');
                     MethodInfo setter = TypeOf(XName.Get(parts[0], el.Name.NamespaceName)).GetMethod("Set" + parts[1]);
-                    if (setter != null && o is UIElement)
+                    if (setter != null && setter.GetParameters()[0].ParameterType.IsInstanceOfType(o))
                         setter.Invoke(null, new[] { o, Convert(value, setter.GetParameters()[1].ParameterType) });
                     continue;
                 }
@@ -241,6 +243,7 @@ namespace System.Windows
             if (t == typeof(FontFamily)) return new FontFamily(s);
             if (t == typeof(FontWeight)) return s == "Bold" ? FontWeights.Bold : FontWeights.Normal;
             if (t == typeof(TimeSpan)) return TimeSpan.Parse(s, CultureInfo.InvariantCulture);
+            if (t == typeof(PropertyPath)) return new PropertyPath(s);
             return null;
         }
 

@@ -16,7 +16,7 @@ namespace handScan.Server
             using (ManualResetEventSlim stop = new ManualResetEventSlim())
             using (Server.Start(prefix, folder))
             {
-                Console.WriteLine("[server] listening on " + prefix + " (ws/app.asmx, mailer/wserver.asmx, mailer/pdf/), data in " + Path.GetFullPath(folder));
+                Console.WriteLine("[server] listening on " + prefix + " (ws/app.asmx, mailer/wserver.asmx, mailer/pdf/, dropbox/), data in " + Path.GetFullPath(folder));
                 Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
                 new Thread(() => { try { Console.In.ReadToEnd(); } catch (Exception) { } stop.Set(); }) { IsBackground = true }.Start();
                 stop.Wait();

@@ -3,6 +3,7 @@
 // It answers the SOAP 1.1 that the app's generated WCF clients send. Licence registration always
 // refuses, there is no ad and no other app; mail goes as .eml files into <folder>/outbox/, and PDFs
 // are made of the JPEG or ZIP of JPEGs, kept in <folder>/pdf/ and served at /mailer/pdf/<name>.pdf.
+// The Dropbox API v1 calls, over <folder>/dropbox/, are in Dropbox.cs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -53,6 +54,7 @@ namespace handScan.Server
             Route("/ws/app.asmx", (c, rest) => SoapCall(c, ws));
             Route("/mailer/wserver.asmx", (c, rest) => SoapCall(c, mailer));
             Route("/mailer/pdf/", ServePdf);
+            Route("/dropbox/", new Dropbox(Path.Combine(folder, "dropbox")).Handle);
         }
 
         public static Server Start(string prefix, string folder)

@@ -50,6 +50,9 @@ namespace handScan
             myCamera.Initialized += new EventHandler<Microsoft.Devices.CameraOperationCompletedEventArgs>(cam_Initialized);
             myCamera.CaptureImageAvailable += new EventHandler<Microsoft.Devices.ContentReadyEventArgs>(cam_CaptureImageAvailable);
             myCamera.AutoFocusCompleted += new EventHandler<Microsoft.Devices.CameraOperationCompletedEventArgs>(cam_AutoFocusCompleted);
+            Microsoft.Devices.CameraButtons.ShutterKeyHalfPressed += OnButtonHalfPress;
+            Microsoft.Devices.CameraButtons.ShutterKeyPressed += OnButtonFullPress;
+            Microsoft.Devices.CameraButtons.ShutterKeyReleased += OnButtonRelease;
             viewfinderBrush.SetSource(myCamera);
 
 

@@ -1,0 +1,201 @@
+using System;
+using System.Linq;
+using System.Windows.Media.Imaging;
+using handScan.locals;
+using PhoneHost;
+using Xunit;
+
+namespace handScan.Tests
+{
+    public class EditorTests
+    {
+        // a new scan from the list through the camera's countdown: the editor then crops the picture
+        private static Phone Scan(string picture)
+        {
+            Device.Empty();
+            App.settings.setSetting("SHOW_HELP_STR", "grid");
+            App.settings.setSetting("clk_num", "1");
+            Phone phone = Device.Start();
+            phone.Run("bar 0");
+            phone.Run("picture " + picture);
+            return Capture(phone);
+        }
+
+        // the camera's countdown and shot, back in the editor
+        private static Phone Capture(Phone phone)
+        {
+            phone.Run("tap txt1");
+            Device.Until(phone, () => phone.Page is image && phone.Screen().Contains("btnApply"));
+            return phone;
+        }
+
+        private static double Brightness(WriteableBitmap b)
+        {
+            return b.Pixels.Average(p => p & 255);
+        }
+
+        [Fact]
+        public void NewScanShowsTheHelpUntilItIsDeclinedThenTheCameraPage()
+        {
+            Device.Empty();
+            Phone phone = Device.Start();
+            phone.Run("bar 0");
+            Assert.Contains("helpgrid: Grid", phone.Screen());
+            phone.Run("check showHelp");
+            phone.Run("tap ok");
+            Assert.IsType<scan>(phone.Page);
+            phone.Run("back");
+            Assert.IsType<MainPage>(phone.Page);
+            phone.Run("bar 0");
+            Assert.IsType<scan>(phone.Page);
+        }
+
+        [Fact]
+        public void CountdownCaptureTurnsThePictureByItsExifOrientationIntoANewPage()
+        {
+            Phone phone = Scan(Device.Picture(500, 300, 6));
+            Assert.IsType<image>(phone.Page);
+            Assert.Contains("txtTitle: TextBlock \"" + AppResources.backrescan + "\"", phone.Screen());
+            phone.Run("tap btnApply");
+            phone.Run("tap img2 450 10");
+            page p = App.PAGES.Single();
+            Assert.Equal(240, p.width);
+            Assert.Equal(400, p.height);
+            // the dark block of the photo's top left is now at the top right
+            WriteableBitmap raw = p.RAW;
+            Assert.True((raw.Pixels[raw.PixelWidth - 5 + 5 * raw.PixelWidth] & 255) < 100);
+            Assert.True((raw.Pixels[5 + 5 * raw.PixelWidth] & 255) > 150);
+        }
+
+        [Fact]
+        public void CameraSettingsAreKeptAndTheShutterKeyTakesAGreyPicture()
+        {
+            Device.Empty();
+            App.settings.setSetting("SHOW_HELP_STR", "grid");
+            Phone phone = Device.Start();
+            phone.Run("bar 0");
+            phone.Run("tap setts");
+            phone.Run("tap fl_off");
+            phone.Run("tap setts");
+            phone.Run("tap sp_resolutions/0");
+            phone.Run("tap setts");
+            phone.Run("tap bw_off");
+            Assert.Equal("1", App.settings.getSetting("clk_fl"));
+            Assert.Equal("1", App.settings.getSetting("K"));
+            Assert.Equal("1", App.settings.getSetting("clk_bw"));
+            Assert.Contains("imgBw: Image 640x480", phone.Screen());
+            phone.Run("picture " + Device.Picture(400, 300));
+            Assert.Contains("[camera] captured", Device.Printed(() => phone.Run("shutter")));
+            Device.Until(phone, () => App.PAGES.Count == 1);
+            Assert.Equal(1, App.PAGES.Single().colorMode);
+        }
+
+        [Fact]
+        public void ImportTakesThePhotoChosenFromTheLibrary()
+        {
+            Device.Empty();
+            Phone phone = Device.Start();
+            phone.Run("menu 0");
+            Assert.Contains(AppResources.closeZune, Device.Printed(() => phone.Run("picture " + Device.Picture(400, 300))));
+            Assert.IsType<MainPage>(phone.Page);
+            phone.Run("menu 0");
+            phone.Run("wait 2100");
+            phone.Run("picture " + Device.Picture(400, 300));
+            phone.Run("tap btnApply");
+            phone.Run("tap img2 450 10");
+            Assert.Equal(320, App.PAGES.Single().width);
+        }
+
+        [Fact]
+        public void OptimisationPresetsMakeThePageLighterOrDarker()
+        {
+            string photo = Device.Picture(400, 300);
+            Phone phone = Scan(photo);
+            phone.Run("tap btnApply");
+            phone.Run("tap img1 450 10");
+            phone.Run("bar 1");
+            phone.Run("tap addPage");
+            Capture(phone);
+            phone.Run("tap btnApply");
+            phone.Run("tap img3 450 10");
+            Assert.True(Brightness(App.PAGES[0].RAW) > Brightness(App.PAGES[1].RAW) + 5);
+        }
+
+        [Fact]
+        public void PagesCanBeRescannedAddedBrowsedAndRemoved()
+        {
+            Phone phone = Scan(Device.Picture(400, 300));
+            phone.Run("tap btnApply");
+            phone.Run("tap img2 450 10");
+            Assert.Contains("[2] " + AppResources.rescan, phone.Screen());
+            phone.Run("bar 2");
+            Assert.IsType<scan>(phone.Page);
+            Assert.Empty(App.PAGES);
+            Capture(phone);
+            phone.Run("tap btnApply");
+            phone.Run("tap img2 450 10");
+            phone.Run("bar 1");
+            phone.Run("tap addPage");
+            Capture(phone);
+            phone.Run("tap btnApply");
+            phone.Run("tap img2 450 10");
+            phone.Run("bar 1");
+            Assert.Contains("1: picture", phone.Screen());
+            phone.Run("select thumbs 0");
+            Assert.Contains(string.Format(AppResources.pageXofN, 1, 2), phone.Screen());
+            phone.Run("answer cancel");
+            phone.Run("bar 3");
+            Assert.Equal(2, App.PAGES.Count);
+            phone.Run("bar 3");
+            Assert.Single(App.PAGES);
+            Assert.Contains(AppResources.cannotremove, Device.Printed(() => phone.Run("bar 3")));
+        }
+
+        [Fact]
+        public void SavedDocumentHasItsPagesXmlPicturesAndTileAndIsListed()
+        {
+            Phone phone = Scan(Device.Picture(400, 300));
+            phone.Run("tap btnApply");
+            phone.Run("tap img2 450 10");
+            phone.Run("menu 0");
+            Assert.Contains("txtNameLabel: TextBlock \"" + AppResources.docname + "\"", phone.Screen());
+            phone.Run("type txtName Invoice");
+            phone.Run("tap btnSavename");
+            phone.Run("wait 500");
+            Assert.True(App.store.FileExists("Invoice/pages.xml"));
+            Assert.True(App.store.FileExists("Invoice/" + App.PAGES.Single().num + ".jpg"));
+            Assert.True(App.store.FileExists("Invoice/thumb.jpg"));
+            phone.Run("back");
+            Assert.Contains("Invoice | " + AppResources.onepage, phone.Screen());
+        }
+
+        [Fact]
+        public void OpeningASavedDocumentShowsItsPages()
+        {
+            Device.Empty();
+            Device.Document("Letter", 2, new DateTime(2026, 12, 1));
+            Phone phone = Device.Start();
+            phone.Run("select listScanned 0");
+            Assert.IsType<image>(phone.Page);
+            string screen = phone.Screen();
+            Assert.Contains("viewer: PanAndZoomImage picture 100x140", screen);
+            Assert.Contains("Letter - " + string.Format(AppResources.pageXofN, 1, 2), screen);
+        }
+
+        [Fact]
+        public void DeletingFromTheEditorRemovesTheDocumentAfterConfirmation()
+        {
+            Device.Empty();
+            Device.Document("Letter", 1, new DateTime(2026, 12, 1));
+            Phone phone = Device.Start();
+            phone.Run("select listScanned 0");
+            phone.Run("answer cancel");
+            phone.Run("menu 6");
+            Assert.True(App.store.DirectoryExists("Letter"));
+            phone.Run("menu 6");
+            Assert.False(App.store.DirectoryExists("Letter"));
+            Assert.IsType<MainPage>(phone.Page);
+            Assert.DoesNotContain("Letter", phone.Screen());
+        }
+    }
+}
