@@ -77,6 +77,7 @@ namespace handScan.Tests
             phone.Run("tap setts");
             phone.Run("tap fl_off");
             phone.Run("tap setts");
+            Device.Until(phone, () => ((System.Windows.Controls.Panel)phone.Find("sp_resolutions")).Children.Count > 0);
             phone.Run("tap sp_resolutions/0");
             phone.Run("tap setts");
             phone.Run("tap bw_off");
