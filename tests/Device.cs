@@ -18,6 +18,7 @@ namespace handScan.Tests
         public static void Empty()
         {
             if (last != null) last.Quit();
+            Settle();
             Clean("");
             App.settings = new settings();
             App.document = "";
@@ -57,6 +58,13 @@ namespace handScan.Tests
                 f.Write(data, 2, data.Length - 2);
             }
             return file;
+        }
+
+        // lets the work that the app handed to the thread pool (such as writing a page's picture) finish
+        public static void Settle()
+        {
+            for (int i = 0; i < 50 && System.Threading.ThreadPool.PendingWorkItemCount > 0; i++) System.Threading.Thread.Sleep(20);
+            System.Threading.Thread.Sleep(200);
         }
 
         // lets the phone run until the condition holds (five seconds at most)

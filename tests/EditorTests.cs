@@ -62,6 +62,7 @@ namespace handScan.Tests
             Assert.Equal(240, p.width);
             Assert.Equal(400, p.height);
             // the dark block of the photo's top left is now at the top right
+            Device.Settle();
             WriteableBitmap raw = p.RAW;
             Assert.True((raw.Pixels[raw.PixelWidth - 5 + 5 * raw.PixelWidth] & 255) < 100);
             Assert.True((raw.Pixels[5 + 5 * raw.PixelWidth] & 255) > 150);
@@ -119,6 +120,7 @@ namespace handScan.Tests
             Capture(phone);
             phone.Run("tap btnApply");
             phone.Run("tap img3 450 10");
+            Device.Settle();
             Assert.True(Brightness(App.PAGES[0].RAW) > Brightness(App.PAGES[1].RAW) + 5);
         }
 
@@ -158,6 +160,7 @@ namespace handScan.Tests
             Phone phone = Scan(Device.Picture(400, 300));
             phone.Run("tap btnApply");
             phone.Run("tap img2 450 10");
+            Device.Settle();
             phone.Run("menu 0");
             Assert.Contains("txtNameLabel: TextBlock \"" + AppResources.docname + "\"", phone.Screen());
             phone.Run("type txtName Invoice");
