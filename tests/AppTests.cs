@@ -14,7 +14,7 @@ namespace handScan.Tests
         {
             Device.Empty();
             Phone phone = Device.Start();
-            for (int i = 0; i < 100 && App.settings.getSetting("register") == null; i++) Thread.Sleep(50);
+            for (int i = 0; i < 100 && ScheduledActionService.Find("301022") == null; i++) Thread.Sleep(50);
             Assert.Equal("", App.settings.getSetting("register"));
             Assert.NotNull(ScheduledActionService.Find("301022"));
             phone.Pump();

@@ -24,6 +24,7 @@ namespace handScan.Tests
             App.document = "";
             App.FLAG = App.scaning = App.signatureMode = false;
             App.capturedImage = null;
+            if (Microsoft.Phone.Scheduler.ScheduledActionService.Find("301022") != null) Microsoft.Phone.Scheduler.ScheduledActionService.Remove("301022");
         }
 
         private static handScan.Server.Server server;
