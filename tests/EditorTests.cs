@@ -29,6 +29,15 @@ namespace handScan.Tests
             return phone;
         }
 
+        // the crop as the cropper shows it, then one of the three optimisations (1 lighter, 2 as taken, 3 darker)
+        private static void Keep(Phone phone, int optimisation)
+        {
+            phone.Run("tap btnApply");
+            Device.Until(phone, () => phone.Screen().Contains("img1: Image"));
+            phone.Run("tap img" + optimisation + " 450 10");
+            Device.Until(phone, () => phone.Screen().Contains("app bar:"));
+        }
+
         private static double Brightness(WriteableBitmap b)
         {
             return b.Pixels.Average(p => p & 255);
@@ -56,8 +65,7 @@ namespace handScan.Tests
             Phone phone = Scan(Device.Picture(500, 300, 6));
             Assert.IsType<image>(phone.Page);
             Assert.Contains("txtTitle: TextBlock \"" + AppResources.backrescan + "\"", phone.Screen());
-            phone.Run("tap btnApply");
-            phone.Run("tap img2 450 10");
+            Keep(phone, 2);
             page p = App.PAGES.Single();
             Assert.Equal(240, p.width);
             Assert.Equal(400, p.height);
@@ -99,12 +107,13 @@ namespace handScan.Tests
             Phone phone = Device.Start();
             phone.Run("menu 0");
             Assert.Contains(AppResources.closeZune, Device.Printed(() => phone.Run("picture " + Device.Picture(400, 300))));
+            Device.Until(phone, () => phone.Page is MainPage);
             Assert.IsType<MainPage>(phone.Page);
             phone.Run("menu 0");
             phone.Run("wait 2100");
             phone.Run("picture " + Device.Picture(400, 300));
-            phone.Run("tap btnApply");
-            phone.Run("tap img2 450 10");
+            Device.Until(phone, () => phone.Screen().Contains("btnApply"));
+            Keep(phone, 2);
             Assert.Equal(320, App.PAGES.Single().width);
         }
 
@@ -113,13 +122,11 @@ namespace handScan.Tests
         {
             string photo = Device.Picture(400, 300);
             Phone phone = Scan(photo);
-            phone.Run("tap btnApply");
-            phone.Run("tap img1 450 10");
+            Keep(phone, 1);
             phone.Run("bar 1");
             phone.Run("tap addPage");
             Capture(phone);
-            phone.Run("tap btnApply");
-            phone.Run("tap img3 450 10");
+            Keep(phone, 3);
             Device.Settle();
             Assert.True(Brightness(App.PAGES[0].RAW) > Brightness(App.PAGES[1].RAW) + 5);
         }
@@ -128,23 +135,21 @@ namespace handScan.Tests
         public void PagesCanBeRescannedAddedBrowsedAndRemoved()
         {
             Phone phone = Scan(Device.Picture(400, 300));
-            phone.Run("tap btnApply");
-            phone.Run("tap img2 450 10");
+            Keep(phone, 2);
             Assert.Contains("[2] " + AppResources.rescan, phone.Screen());
             phone.Run("bar 2");
             Assert.IsType<scan>(phone.Page);
             Assert.Empty(App.PAGES);
             Capture(phone);
-            phone.Run("tap btnApply");
-            phone.Run("tap img2 450 10");
+            Keep(phone, 2);
             phone.Run("bar 1");
             phone.Run("tap addPage");
             Capture(phone);
-            phone.Run("tap btnApply");
-            phone.Run("tap img2 450 10");
+            Keep(phone, 2);
             phone.Run("bar 1");
             Assert.Contains("1: picture", phone.Screen());
             phone.Run("select thumbs 0");
+            Device.Until(phone, () => phone.Screen().Contains(string.Format(AppResources.pageXofN, 1, 2)));
             Assert.Contains(string.Format(AppResources.pageXofN, 1, 2), phone.Screen());
             phone.Run("answer cancel");
             phone.Run("bar 3");
@@ -158,14 +163,14 @@ namespace handScan.Tests
         public void SavedDocumentHasItsPagesXmlPicturesAndTileAndIsListed()
         {
             Phone phone = Scan(Device.Picture(400, 300));
-            phone.Run("tap btnApply");
-            phone.Run("tap img2 450 10");
+            Keep(phone, 2);
             Device.Settle();
             phone.Run("menu 0");
+            Device.Until(phone, () => phone.Screen().Contains("txtNameLabel"));
             Assert.Contains("txtNameLabel: TextBlock \"" + AppResources.docname + "\"", phone.Screen());
             phone.Run("type txtName Invoice");
             phone.Run("tap btnSavename");
-            phone.Run("wait 500");
+            Device.Until(phone, () => App.store.FileExists("Invoice/thumb.jpg"));
             Assert.True(App.store.FileExists("Invoice/pages.xml"));
             Assert.True(App.store.FileExists("Invoice/" + App.PAGES.Single().num + ".jpg"));
             Assert.True(App.store.FileExists("Invoice/thumb.jpg"));

@@ -80,6 +80,15 @@ namespace PhoneHost
             }
         }
 
+        // what a finger can reach: an element that is shown
+        private object Reach(string path)
+        {
+            object o = Find(path);
+            for (FrameworkElement e = o as FrameworkElement; e != null; e = e.Parent as FrameworkElement)
+                if (e.Visibility == Visibility.Collapsed || (e is Popup && !((Popup)e).IsOpen)) throw new InvalidOperationException(path + " is not shown");
+            return o;
+        }
+
         public object Find(string path)
         {
             object current = Page;
@@ -119,36 +128,36 @@ namespace PhoneHost
                 case "screen": Console.Write(Screen()); return null;
                 case "tap":
                     {
-                        object o = Find(arg);
+                        object o = Reach(arg);
                         if (o is Control && !((Control)o).IsEnabled) throw new InvalidOperationException(arg + " is not enabled");
                         string[] xy = w.Length > 2 ? w[2].Split(' ') : new[] { "0", "0" };
                         Point at = new Point(double.Parse(xy[0]), double.Parse(xy[1]));
                         return () => Tap(o, at);
                     }
-                case "hold": { UIElement o = (UIElement)Find(arg); return o.RaiseHold; }
+                case "hold": { UIElement o = (UIElement)Reach(arg); return o.RaiseHold; }
                 case "type":
                     {
-                        Control box = (Control)Find(arg);
+                        Control box = (Control)Reach(arg);
                         string text = w.Length > 2 ? w[2] : "";
                         if (box is PasswordBox) return () => { box.Focus(); ((PasswordBox)box).Password = text; };
                         return () => { box.Focus(); ((TextBox)box).Text = text; };
                     }
                 case "check":
                     {
-                        FrameworkElement o = (FrameworkElement)Find(arg);
+                        FrameworkElement o = (FrameworkElement)Reach(arg);
                         Telerik.Windows.Controls.RadDataBoundListBox list = o.Parent as Telerik.Windows.Controls.RadDataBoundListBox;
                         if (list == null) return ((ToggleButton)o).OnClick;
                         return () => { if (!list.CheckedItems.Remove(o.DataContext)) list.CheckedItems.Add(o.DataContext); };
                     }
                 case "select":
                     {
-                        Selector s = (Selector)Find(arg);
+                        Selector s = (Selector)Reach(arg);
                         object item = Shown(s).ElementAt(int.Parse(w[2]));
                         return () => s.SelectedItem = item;
                     }
                 case "drag":
                     {
-                        UIElement o = (UIElement)Find(arg);
+                        UIElement o = (UIElement)Reach(arg);
                         string[] d = w[2].Split(' ');
                         return () => o.RaiseDrag(double.Parse(d[0]), double.Parse(d[1]));
                     }
