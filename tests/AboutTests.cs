@@ -12,7 +12,7 @@ namespace handScan.Tests
             Device.Empty();
             Phone phone = Device.Start();
             phone.Run("menu 2");
-            phone.Pump(1000);
+            Device.Until(phone, () => !phone.Screen().Contains("N: ProgressBar"));
             string screen = phone.Screen();
             Assert.IsType<about>(phone.Page);
             Assert.Contains("E: TextBlock \"v" + lic.getVersion() + "\"", screen);

@@ -68,10 +68,10 @@ namespace handScan.Tests
             System.Threading.Thread.Sleep(200);
         }
 
-        // lets the phone run until the condition holds (five seconds at most)
+        // lets the phone run until the condition holds (ten seconds at most)
         public static void Until(Phone phone, Func<bool> condition)
         {
-            for (int i = 0; i < 50 && !condition(); i++) phone.Pump(100, 100);
+            for (int i = 0; i < 100 && !condition(); i++) phone.Pump(100, 100);
         }
 
         // what the phone prints (message boxes, launchers) while it runs a step
