@@ -104,8 +104,10 @@ namespace handScan.Tests
             for (int i = 1; i <= pages; i++)
             {
                 App.PAGES.Add(new page(i, 0, 100, 140));
+                WriteableBitmap paper = new WriteableBitmap(100, 140);
+                Array.Fill(paper.Pixels, unchecked((int)0xFFE0E0E0));
                 using (Stream picture = App.store.CreateFile(name + "/" + i + ".jpg"))
-                    new WriteableBitmap(100, 140).SaveJpeg(picture, 100, 140, 0, 90);
+                    paper.SaveJpeg(picture, 100, 140, 0, 90);
             }
             App.PAGES.updated = updated;
             App.PAGES.Save();

@@ -205,10 +205,10 @@ namespace handScan.Tests
             Phone phone = Device.Start();
             phone.Run("menu 1");
             Assert.Contains("btnsign: Button \"" + AppResources.editsign + "\"", phone.Screen());
-            string printed = Device.Printed(() => phone.Run("tap btnsign"));
+            phone.Run("tap btnsign");
             Assert.True(App.signatureMode);
             Assert.Equal("bkg", App.document);
-            Assert.Contains("/viewpage.xaml", phone.Screen() + printed);
+            Assert.IsType<image>(phone.Page);
         }
     }
 }

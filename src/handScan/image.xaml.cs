@@ -662,7 +662,7 @@ namespace handScan
             }
             else
             {
-                int gray = (7 * red + 38 * green + 19 * blue + 32) >> 6;
+                int gray = (19 * red + 38 * green + 7 * blue + 32) >> 6;
                 gray &= 255;
                 if (blackWhite)
                 {
@@ -751,6 +751,10 @@ namespace handScan
             viewer.Source = RenderPreview();
             ResetZoom();
             isSaved = false;
+            if (!isNewScan)
+            {
+                App.PAGES[currentPage].setImage(currentImage);
+            }
         }
 
         private void ShowProgress(string message)
@@ -2705,7 +2709,7 @@ namespace handScan
         {
             MemoryStream stream;
             int index = 0;
-            foreach (sendlistItem item in listpages.ItemsSource.Cast<sendlistItem>())
+            foreach (sendlistItem item in listpages.CheckedItems.Cast<sendlistItem>())
             {
                 WriteableBitmap bitmap;
                 if (item.ID == -1)

@@ -17,5 +17,8 @@ static class Program
             Console.WriteLine("> " + line);
             phone.Run(line);
         }
+        // the phone ends the app's process, whatever threads it left running
+        phone.Quit();
+        Environment.Exit(0);
     }
 }

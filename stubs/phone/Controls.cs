@@ -425,6 +425,7 @@ namespace System.Windows.Controls.Primitives
     public class ButtonBase : ContentControl
     {
         public event RoutedEventHandler Click;
+        internal bool HasClick { get { return Click != null; } }
         internal virtual void OnClick()
         {
             if (Click != null) Click(this, new RoutedEventArgs { OriginalSource = this });

@@ -99,6 +99,8 @@ namespace PhoneHost
                     current = index >= Shown((ItemsControl)current).Count() ? null : ((ItemsControl)current).ContainerOf(Shown((ItemsControl)current).ElementAt(index));
                 else if (current is Panel && int.TryParse(part, out index))
                     current = index >= ((Panel)current).Children.Count ? null : ((Panel)current).Children[index];
+                else if (current is Border && ((Border)current).Child is Panel && int.TryParse(part, out index))
+                    current = index >= ((Panel)((Border)current).Child).Children.Count ? null : ((Panel)((Border)current).Child).Children[index];
                 else if (current is FrameworkElement)
                     current = ((FrameworkElement)current).FindName(part);
                 else current = null;
@@ -153,7 +155,7 @@ namespace PhoneHost
                     {
                         Selector s = (Selector)Reach(arg);
                         object item = Shown(s).ElementAt(int.Parse(w[2]));
-                        return () => s.SelectedItem = item;
+                        return () => { s.SelectedItem = item; s.Focus(); };
                     }
                 case "drag":
                     {
@@ -207,13 +209,13 @@ namespace PhoneHost
         {
             FrameworkElement e = (FrameworkElement)o;
             if (e is Control) ((Control)e).Focus();
-            bool handled = e.RaiseTap(at);
+            if (e.RaiseTap(at)) return;
             if (e is ButtonBase) ((ButtonBase)e).OnClick();
-            else if (!handled)
+            else
             {
-                // a control made of a button, such as a round button
-                ButtonBase inner = Descendants(e).OfType<ButtonBase>().FirstOrDefault();
-                if (inner != null) inner.OnClick();
+                // a control made of others, such as a round button or a combo box: the part that answers a finger
+                FrameworkElement inner = Descendants(e).FirstOrDefault(d => d.HasTapHandlers || (d is ButtonBase && ((ButtonBase)d).HasClick));
+                if (inner != null) Tap(inner, at);
             }
         }
 

@@ -162,6 +162,8 @@ namespace System.Windows
         public void InvalidateMeasure() { }
         public void UpdateLayout() { }
 
+        internal bool HasTapHandlers { get { return MouseLeftButtonDown != null || MouseLeftButtonUp != null || Tap != null; } }
+
         // the host's gestures
         internal bool RaiseTap(Point at)
         {
@@ -175,8 +177,12 @@ namespace System.Windows
         }
         internal void RaiseHold() { if (Hold != null) Hold(this, new System.Windows.Input.GestureEventArgs()); }
         internal void RaiseDoubleTap() { if (DoubleTap != null) DoubleTap(this, new System.Windows.Input.GestureEventArgs()); }
+        // a finger put down at 0,0 and moved to x,y
         internal void RaiseDrag(double x, double y)
         {
+            if (MouseLeftButtonDown != null) MouseLeftButtonDown(this, new System.Windows.Input.MouseButtonEventArgs { OriginalSource = this });
+            if (MouseMove != null) MouseMove(this, new System.Windows.Input.MouseEventArgs { position = new Point(x, y), OriginalSource = this });
+            if (MouseLeftButtonUp != null) MouseLeftButtonUp(this, new System.Windows.Input.MouseButtonEventArgs { position = new Point(x, y), OriginalSource = this });
             if (ManipulationStarted != null) ManipulationStarted(this, new System.Windows.Input.ManipulationStartedEventArgs());
             if (ManipulationDelta != null) ManipulationDelta(this, new System.Windows.Input.ManipulationDeltaEventArgs(x, y));
             if (ManipulationCompleted != null) ManipulationCompleted(this, new System.Windows.Input.ManipulationCompletedEventArgs(x, y));

@@ -487,7 +487,7 @@ namespace handScan
             }
             else
             {
-                int bw = (bbr * 7 + bbg * 38 + bbb * 19 + 32) >> 6;
+                int bw = (bbr * 19 + bbg * 38 + bbb * 7 + 32) >> 6;
                 bw &= 0xFF;
                 gray = (alpha & 0xFF) << 24 | (bw & 0xFF) << 16 | (bw & 0xFF) << 8 | bw;
             }
