@@ -91,6 +91,7 @@ namespace handScan.Tests
         {
             Phone phone = Open();
             phone.Run("tap btnText");
+            phone.Run("wait 700");
             phone.Run("type canvas/0/text Hello");
             phone.Run("tap cboSize");
             phone.Run("select cboSize/list 5");
@@ -107,6 +108,7 @@ namespace handScan.Tests
             Assert.Equal("Hello", (string)Saved(phone).Element("drawings").Element("drawing").Attribute("text"));
             phone.Run("bar 0");
             phone.Run("tap btnText");
+            phone.Run("wait 700");
             phone.Run("tap canvas/0/grid");
             phone.Run("tap btnTrash");
             phone.Run("tap btnApply");
@@ -134,6 +136,7 @@ namespace handScan.Tests
         {
             Phone phone = Open();
             phone.Run("tap btnText");
+            phone.Run("wait 700");
             phone.Run("type canvas/0/text Hi");
             phone.Run("tap cboColor");
             phone.Run("select cboColor/list 2");
