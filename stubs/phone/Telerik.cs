@@ -112,6 +112,7 @@ namespace Telerik.Windows.Controls
         public RadDataBoundListBox() { CheckedItems = new CheckedItemsCollection<object> { owner = this }; }
 
         public CheckedItemsCollection<object> CheckedItems { get; private set; }
+        internal override void OnItemsSourceChanged() { base.OnItemsSourceChanged(); CheckedItems.Clear(); } // new items: none checked
         public bool IsCheckModeActive { get; set; }
         public int ItemCount { get { return Items.Count; } }
         public event EventHandler<ItemCheckedStateChangedEventArgs> ItemCheckedStateChanged;
