@@ -10,7 +10,6 @@ using System.Windows.Media;
 
 namespace System.Windows.Input
 {
-    public enum Key { None, Enter, Back, Unknown }
     public class MouseEventArgs : RoutedEventArgs
     {
         internal Point position;
@@ -25,11 +24,6 @@ namespace System.Windows.Input
         public bool Handled { get; set; }
         public Point GetPosition(UIElement relativeTo) { return new Point(); }
     }
-    public class KeyEventArgs : RoutedEventArgs
-    {
-        public Key Key { get; set; }
-        public bool Handled { get; set; }
-    }
     public class ManipulationStartedEventArgs : RoutedEventArgs
     {
         public bool Handled { get; set; }
@@ -37,33 +31,23 @@ namespace System.Windows.Input
     public class ManipulationDelta
     {
         public Point Translation { get; set; }
-        public Point Scale { get; set; }
     }
     public class ManipulationDeltaEventArgs : RoutedEventArgs
     {
         public ManipulationDeltaEventArgs() { }
         internal ManipulationDeltaEventArgs(double x, double y)
         {
-            DeltaManipulation = new ManipulationDelta { Translation = new Point(x, y), Scale = new Point(1, 1) };
-            CumulativeManipulation = DeltaManipulation;
+            DeltaManipulation = new ManipulationDelta { Translation = new Point(x, y) };
         }
         public ManipulationDelta DeltaManipulation { get; private set; }
-        public ManipulationDelta CumulativeManipulation { get; private set; }
         public bool Handled { get; set; }
     }
     public class ManipulationCompletedEventArgs : RoutedEventArgs
     {
-        public ManipulationCompletedEventArgs() { }
-        internal ManipulationCompletedEventArgs(double x, double y)
-        {
-            TotalManipulation = new ManipulationDelta { Translation = new Point(x, y), Scale = new Point(1, 1) };
-        }
-        public ManipulationDelta TotalManipulation { get; private set; }
         public bool Handled { get; set; }
     }
     public delegate void MouseEventHandler(object sender, MouseEventArgs e);
     public delegate void MouseButtonEventHandler(object sender, MouseButtonEventArgs e);
-    public delegate void KeyEventHandler(object sender, KeyEventArgs e);
     public enum InputScopeNameValue { Default, EmailNameOrAddress, EmailSmtpAddress, Number, Text, Url }
 }
 
@@ -80,7 +64,6 @@ namespace System.Windows.Ink
 namespace System.Windows.Controls
 {
     public enum Orientation { Vertical, Horizontal }
-    public enum SelectionMode { Single, Multiple, Extended }
 
     // sets the parent of what it holds
     public class UIElementCollection : Collection<UIElement>
@@ -119,12 +102,6 @@ namespace System.Windows.Controls
 
     public class Grid : Panel
     {
-        public static void SetRow(UIElement e, int v) { e.Set("Grid.Row", v); }
-        public static int GetRow(UIElement e) { return e.Get("Grid.Row", 0); }
-        public static void SetColumn(UIElement e, int v) { e.Set("Grid.Column", v); }
-        public static int GetColumn(UIElement e) { return e.Get("Grid.Column", 0); }
-        public static void SetRowSpan(UIElement e, int v) { e.Set("Grid.RowSpan", v); }
-        public static void SetColumnSpan(UIElement e, int v) { e.Set("Grid.ColumnSpan", v); }
     }
 
     public class StackPanel : Panel
@@ -138,7 +115,6 @@ namespace System.Windows.Controls
         public static double GetLeft(UIElement e) { return e.Get("Canvas.Left", 0.0); }
         public static void SetTop(UIElement e, double v) { e.Set("Canvas.Top", v); }
         public static double GetTop(UIElement e) { return e.Get("Canvas.Top", 0.0); }
-        public static void SetZIndex(UIElement e, int v) { e.Set("Canvas.ZIndex", v); }
     }
 
     public class Control : FrameworkElement
@@ -149,12 +125,9 @@ namespace System.Windows.Controls
         public Brush Foreground { get { return Get<Brush>("Foreground"); } set { Set("Foreground", value); } }
         public Brush BorderBrush { get { return Get<Brush>("BorderBrush"); } set { Set("BorderBrush", value); } }
         public Thickness BorderThickness { get { return Get<Thickness>("BorderThickness"); } set { Set("BorderThickness", value); } }
-        public Thickness Padding { get { return Get<Thickness>("Padding"); } set { Set("Padding", value); } }
         public double FontSize { get { return Get("FontSize", 20.0); } set { Set("FontSize", value); } }
         public FontFamily FontFamily { get { return Get<FontFamily>("FontFamily"); } set { Set("FontFamily", value); } }
-        public FontWeight FontWeight { get { return Get<FontWeight>("FontWeight"); } set { Set("FontWeight", value); } }
         public bool IsEnabled { get { return Get("IsEnabled", true); } set { Set("IsEnabled", value); } }
-        public bool IsTabStop { get { return Get("IsTabStop", true); } set { Set("IsTabStop", value); } }
 
         public bool Focus()
         {
@@ -194,10 +167,6 @@ namespace System.Windows.Controls
     public class Page : UserControl { }
 
     public class Button : ButtonBase { }
-    public class HyperlinkButton : ButtonBase
-    {
-        public Uri NavigateUri { get; set; }
-    }
     public class CheckBox : ToggleButton { }
     public class RadioButton : ToggleButton
     {
@@ -224,10 +193,8 @@ namespace System.Windows.Controls
         public Brush Foreground { get { return Get<Brush>("Foreground"); } set { Set("Foreground", value); } }
         public double FontSize { get { return Get("FontSize", 20.0); } set { Set("FontSize", value); } }
         public FontFamily FontFamily { get { return Get<FontFamily>("FontFamily"); } set { Set("FontFamily", value); } }
-        public FontWeight FontWeight { get { return Get<FontWeight>("FontWeight"); } set { Set("FontWeight", value); } }
         public TextWrapping TextWrapping { get { return Get<TextWrapping>("TextWrapping"); } set { Set("TextWrapping", value); } }
         public TextAlignment TextAlignment { get { return Get<TextAlignment>("TextAlignment"); } set { Set("TextAlignment", value); } }
-        public Thickness Padding { get { return Get<Thickness>("Padding"); } set { Set("Padding", value); } }
     }
 
     public class TextChangedEventArgs : RoutedEventArgs { }
@@ -248,14 +215,11 @@ namespace System.Windows.Controls
         public TextWrapping TextWrapping { get { return Get<TextWrapping>("TextWrapping"); } set { Set("TextWrapping", value); } }
         public TextAlignment TextAlignment { get { return Get<TextAlignment>("TextAlignment"); } set { Set("TextAlignment", value); } }
         public bool AcceptsReturn { get; set; }
-        public bool IsReadOnly { get; set; }
-        public int MaxLength { get; set; }
         public int SelectionStart { get; set; }
         public int SelectionLength { get; set; }
         public InputScope InputScope { get; set; }
         public event TextChangedEventHandler TextChanged;
         public void SelectAll() { SelectionStart = 0; SelectionLength = Text.Length; }
-        public void Select(int start, int length) { SelectionStart = start; SelectionLength = length; }
     }
 
     public class PasswordBox : Control
@@ -290,49 +254,13 @@ namespace System.Windows.Controls
         public Brush BorderBrush { get { return Get<Brush>("BorderBrush"); } set { Set("BorderBrush", value); } }
         public Thickness BorderThickness { get { return Get<Thickness>("BorderThickness"); } set { Set("BorderThickness", value); } }
         public CornerRadius CornerRadius { get { return Get<CornerRadius>("CornerRadius"); } set { Set("CornerRadius", value); } }
-        public Thickness Padding { get { return Get<Thickness>("Padding"); } set { Set("Padding", value); } }
-    }
-
-    public class ScrollViewer : ContentControl
-    {
-        public double VerticalOffset { get; private set; }
-        public double HorizontalOffset { get; private set; }
-        public void ScrollToVerticalOffset(double offset) { VerticalOffset = offset; }
-        public void ScrollToHorizontalOffset(double offset) { HorizontalOffset = offset; }
     }
 
     public class ProgressBar : Control
     {
         public bool IsIndeterminate { get { return Get("IsIndeterminate", false); } set { Set("IsIndeterminate", value); } }
         public double Value { get { return Get("Value", 0.0); } set { Set("Value", value); } }
-        public double Minimum { get { return Get("Minimum", 0.0); } set { Set("Minimum", value); } }
-        public double Maximum { get { return Get("Maximum", 100.0); } set { Set("Maximum", value); } }
     }
-
-    public class Slider : Control
-    {
-        public double Minimum { get { return Get("Minimum", 0.0); } set { Set("Minimum", value); } }
-        public double Maximum { get { return Get("Maximum", 10.0); } set { Set("Maximum", value); } }
-        public double Value
-        {
-            get { return Get("Value", 0.0); }
-            set
-            {
-                double old = Value;
-                Set("Value", value);
-                if (old != value && ValueChanged != null) ValueChanged(this, new RoutedPropertyChangedEventArgs<double>(old, value));
-            }
-        }
-        public event RoutedPropertyChangedEventHandler<double> ValueChanged;
-    }
-
-    public class RoutedPropertyChangedEventArgs<T> : RoutedEventArgs
-    {
-        public RoutedPropertyChangedEventArgs(T oldValue, T newValue) { OldValue = oldValue; NewValue = newValue; }
-        public T OldValue { get; private set; }
-        public T NewValue { get; private set; }
-    }
-    public delegate void RoutedPropertyChangedEventHandler<T>(object sender, RoutedPropertyChangedEventArgs<T> e);
 
     public class SelectionChangedEventArgs : RoutedEventArgs
     {
@@ -381,7 +309,6 @@ namespace System.Windows.Controls
             set { itemsSource = value; containers.Clear(); OnItemsSourceChanged(); }
         }
         public DataTemplate ItemTemplate { get { return Get<DataTemplate>("ItemTemplate"); } set { Set("ItemTemplate", value); containers.Clear(); } }
-        public ItemsPanelTemplate ItemsPanel { get; set; }
 
         internal virtual void OnItemsSourceChanged() { }
 
@@ -407,17 +334,10 @@ namespace System.Windows.Controls
         }
     }
 
-    public class ItemsPanelTemplate : DependencyObject { }
-
     public class ListBox : Selector
     {
-        public SelectionMode SelectionMode { get; set; }
     }
 
-    public class ListBoxItem : ContentControl
-    {
-        public bool IsSelected { get; set; }
-    }
 }
 
 namespace System.Windows.Controls.Primitives
@@ -501,8 +421,6 @@ namespace System.Windows.Controls.Primitives
             set { if (value is FrameworkElement) ((FrameworkElement)value).Parent = this; Set("Child", value); }
         }
         public bool IsOpen { get { return Get("IsOpen", false); } set { Set("IsOpen", value); } }
-        public double HorizontalOffset { get; set; }
-        public double VerticalOffset { get; set; }
     }
 }
 
@@ -519,14 +437,6 @@ namespace System.Windows.Shapes
     {
         public double RadiusX { get { return Get("RadiusX", 0.0); } set { Set("RadiusX", value); } }
         public double RadiusY { get { return Get("RadiusY", 0.0); } set { Set("RadiusY", value); } }
-    }
-    public class Ellipse : Shape { }
-    public class Line : Shape
-    {
-        public double X1 { get; set; }
-        public double Y1 { get; set; }
-        public double X2 { get; set; }
-        public double Y2 { get; set; }
     }
     public class Polygon : Shape
     {

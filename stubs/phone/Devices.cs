@@ -52,7 +52,6 @@ namespace Microsoft.Devices
         public event EventHandler<CameraOperationCompletedEventArgs> Initialized;
         public event EventHandler<CameraOperationCompletedEventArgs> AutoFocusCompleted;
         public event EventHandler<ContentReadyEventArgs> CaptureImageAvailable;
-        public event EventHandler<CameraOperationCompletedEventArgs> CaptureCompleted;
 
         public bool IsFlashModeSupported(FlashMode mode) { return true; }
 
@@ -83,7 +82,6 @@ namespace Microsoft.Devices
             System.Threading.ThreadPool.QueueUserWorkItem(s =>
             {
                 if (CaptureImageAvailable != null) CaptureImageAvailable(this, new ContentReadyEventArgs(shot));
-                if (CaptureCompleted != null) CaptureCompleted(this, new CameraOperationCompletedEventArgs(true, null));
             });
         }
 
@@ -120,7 +118,6 @@ namespace Microsoft.Devices
     {
         public static VibrateController Default { get; } = new VibrateController();
         public void Start(TimeSpan duration) { }
-        public void Stop() { }
     }
 }
 

@@ -180,7 +180,7 @@ namespace PhoneHost
                         if (chooser == null) return null;
                         return () => chooser.Complete(new Microsoft.Phone.Tasks.PhotoResult {
                             TaskResult = file == null ? Microsoft.Phone.Tasks.TaskResult.Cancel : Microsoft.Phone.Tasks.TaskResult.OK,
-                            ChosenPhoto = file == null ? null : new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file)), OriginalFileName = file });
+                            ChosenPhoto = file == null ? null : new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file)) });
                     }
                 case "address":
                     {
@@ -334,7 +334,6 @@ namespace PhoneHost
             if (e is Telerik.Windows.Controls.PanAndZoomImage && ((Telerik.Windows.Controls.PanAndZoomImage)e).Source is BitmapSource)
                 state += " picture " + ((BitmapSource)((Telerik.Windows.Controls.PanAndZoomImage)e).Source).PixelWidth + "x" + ((BitmapSource)((Telerik.Windows.Controls.PanAndZoomImage)e).Source).PixelHeight;
             if (e is Selector) state += " selected " + ((Selector)e).SelectedIndex;
-            if (e is Slider) state += " " + ((Slider)e).Value;
             if (e is ProgressBar) state += ((ProgressBar)e).IsIndeterminate ? " busy" : " " + ((ProgressBar)e).Value;
             if (e is Control && !((Control)e).IsEnabled) state += " (off)";
             if (e.nameScope != null && !(e is ItemsControl)) state += " " + string.Join(" | ", Xaml.Children(e).SelectMany(Texts));

@@ -34,29 +34,16 @@ namespace System.Windows.Media
         public static Color Black { get { return Color.FromArgb(255, 0, 0, 0); } }
         public static Color White { get { return Color.FromArgb(255, 255, 255, 255); } }
         public static Color Gray { get { return Color.FromArgb(255, 128, 128, 128); } }
-        public static Color Red { get { return Color.FromArgb(255, 255, 0, 0); } }
-        public static Color Green { get { return Color.FromArgb(255, 0, 128, 0); } }
-        public static Color Blue { get { return Color.FromArgb(255, 0, 0, 255); } }
-        public static Color Yellow { get { return Color.FromArgb(255, 255, 255, 0); } }
         public static Color Transparent { get { return Color.FromArgb(0, 255, 255, 255); } }
     }
 
-    public class Brush : DependencyObject
-    {
-        public double Opacity { get; set; } = 1;
-    }
+    public class Brush : DependencyObject { }
 
     public class SolidColorBrush : Brush
     {
         public SolidColorBrush() { }
         public SolidColorBrush(Color color) { Color = color; }
         public Color Color { get; set; }
-    }
-
-    public class ImageBrush : Brush
-    {
-        public ImageSource ImageSource { get; set; }
-        public Stretch Stretch { get; set; }
     }
 
     public class ImageSource : DependencyObject { }
@@ -72,27 +59,14 @@ namespace System.Windows.Media
         public string Source { get; private set; }
     }
 
-    public struct FontWeight { internal int weight; }
-    public static class FontWeights
-    {
-        public static FontWeight Normal { get { return new FontWeight { weight = 400 }; } }
-        public static FontWeight Bold { get { return new FontWeight { weight = 700 }; } }
-    }
-
     public class PointCollection : Collection<Point> { }
 
-    public class GeneralTransform : DependencyObject
-    {
-        public virtual Point Transform(Point point) { return point; }
-    }
-
-    public class Transform : GeneralTransform { }
+    public class Transform : DependencyObject { }
 
     public class TranslateTransform : Transform
     {
         public double X { get; set; }
         public double Y { get; set; }
-        public override Point Transform(Point p) { return new Point(p.X + X, p.Y + Y); }
     }
 
     public class ScaleTransform : Transform
@@ -101,7 +75,6 @@ namespace System.Windows.Media
         public double ScaleY { get; set; } = 1;
         public double CenterX { get; set; }
         public double CenterY { get; set; }
-        public override Point Transform(Point p) { return new Point(CenterX + (p.X - CenterX) * ScaleX, CenterY + (p.Y - CenterY) * ScaleY); }
     }
 
     public class RotateTransform : Transform
@@ -109,39 +82,22 @@ namespace System.Windows.Media
         public double Angle { get; set; }
         public double CenterX { get; set; }
         public double CenterY { get; set; }
-        public override Point Transform(Point p)
-        {
-            double a = Angle * Math.PI / 180, x = p.X - CenterX, y = p.Y - CenterY;
-            return new Point(CenterX + x * Math.Cos(a) - y * Math.Sin(a), CenterY + x * Math.Sin(a) + y * Math.Cos(a));
-        }
     }
 
     public class CompositeTransform : Transform
     {
         public double ScaleX { get; set; } = 1;
         public double ScaleY { get; set; } = 1;
-        public double Rotation { get; set; }
         public double TranslateX { get; set; }
         public double TranslateY { get; set; }
         public double CenterX { get; set; }
         public double CenterY { get; set; }
-        public override Point Transform(Point p)
-        {
-            p = new ScaleTransform { ScaleX = ScaleX, ScaleY = ScaleY, CenterX = CenterX, CenterY = CenterY }.Transform(p);
-            p = new RotateTransform { Angle = Rotation, CenterX = CenterX, CenterY = CenterY }.Transform(p);
-            return new Point(p.X + TranslateX, p.Y + TranslateY);
-        }
     }
 
     [ContentProperty("Children")]
     public class TransformGroup : Transform
     {
         public Collection<Transform> Children { get; } = new Collection<Transform>();
-        public override Point Transform(Point p)
-        {
-            foreach (Transform t in Children) p = t.Transform(p);
-            return p;
-        }
     }
 }
 
@@ -156,11 +112,6 @@ namespace System.Windows.Media.Animation
     public class Timeline : DependencyObject
     {
         public bool AutoReverse { get; set; }
-    }
-
-    public class DoubleAnimation : Timeline
-    {
-        public double? To { get; set; }
     }
 
     public class DiscreteObjectKeyFrame : DependencyObject
@@ -200,14 +151,12 @@ namespace System.Windows.Media.Animation
                     PropertyPath path = t.Get<PropertyPath>("Storyboard.TargetProperty");
                     if (scope == null || path == null || !scope.TryGetValue(t.Get<string>("Storyboard.TargetName") ?? "", out target)) continue;
                     System.Reflection.PropertyInfo p = target.GetType().GetProperty(path.Path);
-                    object value = t is DoubleAnimation ? (object)((DoubleAnimation)t).To : ((ObjectAnimationUsingKeyFrames)t).KeyFrames.Last().Value;
+                    object value = ((ObjectAnimationUsingKeyFrames)t).KeyFrames.Last().Value;
                     if (p != null && value != null) p.SetValue(target, Xaml.Convert(value, p.PropertyType));
                 }
             Deployment.Current.Dispatcher.BeginInvoke(() => { if (running && Completed != null) Completed(this, EventArgs.Empty); });
         }
         public void Stop() { running = false; }
-        public void Pause() { }
-        public void Resume() { }
     }
 }
 
@@ -340,7 +289,6 @@ namespace System.Windows.Media.Imaging
             {
                 CompositeTransform c = (CompositeTransform)t;
                 return SKMatrix.CreateScale((float)c.ScaleX, (float)c.ScaleY, (float)c.CenterX, (float)c.CenterY)
-                    .PostConcat(SKMatrix.CreateRotationDegrees((float)c.Rotation, (float)c.CenterX, (float)c.CenterY))
                     .PostConcat(SKMatrix.CreateTranslation((float)c.TranslateX, (float)c.TranslateY));
             }
             SKMatrix m = SKMatrix.Identity;
@@ -351,7 +299,7 @@ namespace System.Windows.Media.Imaging
         private static SKPaint Paint(Brush brush, double opacity)
         {
             Color c = brush is SolidColorBrush ? ((SolidColorBrush)brush).Color : Colors.Transparent;
-            return new SKPaint { Color = new SKColor(c.R, c.G, c.B, (byte)(c.A * opacity * brush.Opacity)), IsAntialias = true };
+            return new SKPaint { Color = new SKColor(c.R, c.G, c.B, (byte)(c.A * opacity)), IsAntialias = true };
         }
 
         internal static void Draw(SKCanvas c, UIElement e, double opacity)
@@ -382,7 +330,7 @@ namespace System.Windows.Media.Imaging
                 System.Windows.Shapes.Shape s = (System.Windows.Shapes.Shape)e;
                 if (s.Fill != null)
                     using (SKPaint p = Paint(s.Fill, opacity))
-                        if (s is System.Windows.Shapes.Ellipse) c.DrawOval(rect, p); else c.DrawRect(rect, p);
+                        c.DrawRect(rect, p);
             }
             else
             {

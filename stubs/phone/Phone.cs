@@ -49,13 +49,11 @@ namespace System.Windows.Navigation
         public bool Navigate(Uri source) { return frame.Navigate(source); }
         public void GoBack() { frame.GoBack(); }
         public bool CanGoBack { get { return frame.CanGoBack; } }
-        public IEnumerable<JournalEntry> BackStack { get { return frame.backStack.Select(b => new JournalEntry { Source = b.Value }); } }
         public JournalEntry RemoveBackEntry()
         {
             KeyValuePair<Microsoft.Phone.Controls.PhoneApplicationPage, Uri> b = frame.backStack.Pop();
             return new JournalEntry { Source = b.Value };
         }
-        public Uri CurrentSource { get { return frame.CurrentSource; } }
     }
 }
 
@@ -63,11 +61,6 @@ namespace Microsoft.Phone.Controls
 {
     public enum SupportedPageOrientation { Portrait = 1, Landscape = 2, PortraitOrLandscape = 3 }
     public enum PageOrientation { None = 0, Portrait = 1, Landscape = 2, PortraitUp = 5, LandscapeLeft = 18, LandscapeRight = 34 }
-
-    public class OrientationChangedEventArgs : EventArgs
-    {
-        public PageOrientation Orientation { get; set; }
-    }
 
     public delegate void LoadCompletedEventHandler(object sender, NavigationEventArgs e);
 
@@ -89,7 +82,6 @@ namespace Microsoft.Phone.Controls
         public SupportedPageOrientation SupportedOrientations { get; set; }
         public PageOrientation Orientation { get; set; }
         public event EventHandler<CancelEventArgs> BackKeyPress;
-        public event EventHandler<OrientationChangedEventArgs> OrientationChanged;
 
         protected virtual void OnNavigatedTo(NavigationEventArgs e) { }
         protected virtual void OnNavigatedFrom(NavigationEventArgs e) { }
@@ -178,7 +170,6 @@ namespace Microsoft.Phone.Controls
 
 namespace Microsoft.Phone.Shell
 {
-    public enum ApplicationBarMode { Default, Minimized }
     public enum IdleDetectionMode { Enabled, Disabled }
 
     public class ApplicationBarStateChangedEventArgs : EventArgs
@@ -192,7 +183,6 @@ namespace Microsoft.Phone.Shell
         bool IsVisible { get; set; }
         bool IsMenuEnabled { get; set; }
         double Opacity { get; set; }
-        ApplicationBarMode Mode { get; set; }
         IList Buttons { get; }
         IList MenuItems { get; }
     }
@@ -211,9 +201,6 @@ namespace Microsoft.Phone.Shell
         public bool IsVisible { get; set; } = true;
         public bool IsMenuEnabled { get; set; } = true;
         public double Opacity { get; set; } = 1;
-        public ApplicationBarMode Mode { get; set; }
-        public System.Windows.Media.Color BackgroundColor { get; set; }
-        public System.Windows.Media.Color ForegroundColor { get; set; }
         public IList Buttons { get { return buttons; } }
         public IList MenuItems { get { return menuItems; } }
         public event EventHandler<ApplicationBarStateChangedEventArgs> StateChanged;
@@ -234,10 +221,7 @@ namespace Microsoft.Phone.Shell
     }
 
     public class LaunchingEventArgs : EventArgs { }
-    public class ActivatedEventArgs : EventArgs
-    {
-        public bool IsApplicationInstancePreserved { get; set; }
-    }
+    public class ActivatedEventArgs : EventArgs { }
     public class DeactivatedEventArgs : EventArgs { }
     public class ClosingEventArgs : EventArgs { }
 
@@ -267,19 +251,16 @@ namespace Microsoft.Phone.Tasks
     public class TaskEventArgs : EventArgs
     {
         public TaskResult TaskResult { get; set; }
-        public Exception Error { get; set; }
     }
 
     public class PhotoResult : TaskEventArgs
     {
         public Stream ChosenPhoto { get; set; }
-        public string OriginalFileName { get; set; }
     }
 
     public class EmailResult : TaskEventArgs
     {
         public string Email { get; set; }
-        public string DisplayName { get; set; }
     }
 
     // a chooser leaves the app's page and comes back with what the host was given
@@ -319,7 +300,6 @@ namespace Microsoft.Phone.Tasks
     {
         public bool ShowCamera { get; set; }
         public int PixelHeight { get; set; }
-        public int PixelWidth { get; set; }
     }
 
     public sealed class EmailAddressChooserTask : ChooserBase<EmailResult> { }
@@ -381,13 +361,6 @@ namespace Microsoft.Phone.Info
         {
             propertyValue = propertyName == "DeviceUniqueId" ? (byte[])id.Clone() : null;
             return propertyValue != null;
-        }
-
-        public static object GetValue(string propertyName)
-        {
-            object v;
-            TryGetValue(propertyName, out v);
-            return v;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace System.Windows
     public enum HorizontalAlignment { Left, Center, Right, Stretch }
     public enum VerticalAlignment { Top, Center, Bottom, Stretch }
     public enum TextAlignment { Center, Left, Right, Justify }
-    public enum MessageBoxResult { None = 0, OK = 1, Cancel = 2, Yes = 6, No = 7 }
+    public enum MessageBoxResult { None = 0, OK = 1, Cancel = 2 }
     public enum MessageBoxButton { OK = 0, OKCancel = 1 }
 
     public struct Thickness
@@ -60,12 +60,6 @@ namespace System.Windows
         public double Top { get { return Y; } }
         public double Right { get { return X + Width; } }
         public double Bottom { get { return Y + Height; } }
-    }
-
-    public class Duration
-    {
-        public TimeSpan TimeSpan;
-        public Duration(TimeSpan timeSpan) { TimeSpan = timeSpan; }
     }
 
     // Bindings of template elements ({Binding path[, Mode=TwoWay]}), applied when the template gets its item
@@ -148,18 +142,14 @@ namespace System.Windows
         public event System.Windows.Input.MouseButtonEventHandler MouseLeftButtonUp;
         public event System.Windows.Input.MouseEventHandler MouseMove;
         public event EventHandler<System.Windows.Input.GestureEventArgs> Tap;
-        public event EventHandler<System.Windows.Input.GestureEventArgs> DoubleTap;
         public event EventHandler<System.Windows.Input.GestureEventArgs> Hold;
         public event EventHandler<System.Windows.Input.ManipulationStartedEventArgs> ManipulationStarted;
         public event EventHandler<System.Windows.Input.ManipulationDeltaEventArgs> ManipulationDelta;
         public event EventHandler<System.Windows.Input.ManipulationCompletedEventArgs> ManipulationCompleted;
         public event RoutedEventHandler GotFocus;
         public event RoutedEventHandler LostFocus;
-        public event System.Windows.Input.KeyEventHandler KeyDown;
-        public event System.Windows.Input.KeyEventHandler KeyUp;
 
         public void InvalidateArrange() { }
-        public void InvalidateMeasure() { }
         public void UpdateLayout() { }
 
         internal bool HasTapHandlers { get { return MouseLeftButtonDown != null || MouseLeftButtonUp != null || Tap != null; } }
@@ -176,7 +166,6 @@ namespace System.Windows
             return any;
         }
         internal void RaiseHold() { if (Hold != null) Hold(this, new System.Windows.Input.GestureEventArgs()); }
-        internal void RaiseDoubleTap() { if (DoubleTap != null) DoubleTap(this, new System.Windows.Input.GestureEventArgs()); }
         // a finger put down at 0,0 and moved to x,y
         internal void RaiseDrag(double x, double y)
         {
@@ -185,16 +174,10 @@ namespace System.Windows
             if (MouseLeftButtonUp != null) MouseLeftButtonUp(this, new System.Windows.Input.MouseButtonEventArgs { position = new Point(x, y), OriginalSource = this });
             if (ManipulationStarted != null) ManipulationStarted(this, new System.Windows.Input.ManipulationStartedEventArgs());
             if (ManipulationDelta != null) ManipulationDelta(this, new System.Windows.Input.ManipulationDeltaEventArgs(x, y));
-            if (ManipulationCompleted != null) ManipulationCompleted(this, new System.Windows.Input.ManipulationCompletedEventArgs(x, y));
+            if (ManipulationCompleted != null) ManipulationCompleted(this, new System.Windows.Input.ManipulationCompletedEventArgs());
         }
         internal void RaiseGotFocus() { if (GotFocus != null) GotFocus(this, new RoutedEventArgs { OriginalSource = this }); }
         internal void RaiseLostFocus() { if (LostFocus != null) LostFocus(this, new RoutedEventArgs { OriginalSource = this }); }
-        internal void RaiseKey(System.Windows.Input.Key key)
-        {
-            var e = new System.Windows.Input.KeyEventArgs { Key = key };
-            if (KeyDown != null) KeyDown(this, e);
-            if (KeyUp != null) KeyUp(this, e);
-        }
     }
 
     public class FrameworkElement : UIElement
@@ -205,9 +188,6 @@ namespace System.Windows
         public string Name { get { return Get<string>("Name"); } set { Set("Name", value); } }
         public double Width { get { return Get("Width", double.NaN); } set { Set("Width", value); } }
         public double Height { get { return Get("Height", double.NaN); } set { Set("Height", value); } }
-        public double MinWidth { get { return Get("MinWidth", 0.0); } set { Set("MinWidth", value); } }
-        public double MinHeight { get { return Get("MinHeight", 0.0); } set { Set("MinHeight", value); } }
-        public double MaxWidth { get { return Get("MaxWidth", double.PositiveInfinity); } set { Set("MaxWidth", value); } }
         public double MaxHeight { get { return Get("MaxHeight", double.PositiveInfinity); } set { Set("MaxHeight", value); } }
         public double ActualWidth { get { return double.IsNaN(Width) ? (Parent is FrameworkElement ? ((FrameworkElement)Parent).ActualWidth : 480) : Width; } }
         public double ActualHeight { get { return double.IsNaN(Height) ? (Parent is FrameworkElement ? ((FrameworkElement)Parent).ActualHeight : 800) : Height; } }
@@ -224,8 +204,6 @@ namespace System.Windows
         public ResourceDictionary Resources { get { return resources ?? (resources = new ResourceDictionary()); } set { resources = value; } }
 
         public event RoutedEventHandler Loaded;
-        public event RoutedEventHandler Unloaded;
-        public event SizeChangedEventHandler SizeChanged;
 
         internal void RaiseLoaded() { if (Loaded != null) Loaded(this, new RoutedEventArgs { OriginalSource = this }); }
 
@@ -254,20 +232,12 @@ namespace System.Windows
         }
     }
 
-    public delegate void SizeChangedEventHandler(object sender, SizeChangedEventArgs e);
-    public class SizeChangedEventArgs : RoutedEventArgs
-    {
-        public Size NewSize { get; set; }
-    }
-
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
         public ApplicationUnhandledExceptionEventArgs(Exception ex, bool handled) { ExceptionObject = ex; Handled = handled; }
         public Exception ExceptionObject { get; set; }
         public bool Handled { get; set; }
     }
-
-    public class StartupEventArgs : EventArgs { }
 
     public class Application
     {

@@ -241,7 +241,6 @@ namespace System.Windows
             if (t == typeof(Uri)) return new Uri(s, UriKind.RelativeOrAbsolute);
             if (t == typeof(ImageSource)) return new BitmapImage(new Uri(s, UriKind.RelativeOrAbsolute));
             if (t == typeof(FontFamily)) return new FontFamily(s);
-            if (t == typeof(FontWeight)) return s == "Bold" ? FontWeights.Bold : FontWeights.Normal;
             if (t == typeof(TimeSpan)) return TimeSpan.Parse(s, CultureInfo.InvariantCulture);
             if (t == typeof(PropertyPath)) return new PropertyPath(s);
             return null;
