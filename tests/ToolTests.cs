@@ -65,6 +65,13 @@ namespace handScan.Tests
             XElement page = Saved(phone);
             Assert.Equal("1", (string)page.Element("extra").Attribute("rotate"));
             Assert.Equal("100", (string)page.Attribute("height"));
+            phone.Run("bar 1");
+            phone.Run("select thumbs 1");
+            Device.Until(phone, () => phone.Screen().Contains("page 2 of 2"));
+            phone.Run("bar 0");
+            phone.Run("tap btnRotateL");
+            phone.Run("tap btnRotateL");
+            Assert.Equal(-1, App.PAGES[1].rotate);
         }
 
         [Fact]
@@ -84,6 +91,7 @@ namespace handScan.Tests
             XElement page = Saved(phone);
             Assert.Equal("2", (string)page.Attribute("color"));
             Assert.Equal("90", (string)page.Attribute("ink"));
+            Assert.DoesNotContain(Exported(phone).Single().Pixels, p => (p & 255) > 30 && (p & 255) < 235);
         }
 
         [Fact]

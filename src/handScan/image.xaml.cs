@@ -656,7 +656,7 @@ namespace handScan
             int red = (pixel & 0xFF0000) >> 16;
             int green = (pixel & 0xFF00) >> 8;
             int blue = pixel & 0xFF;
-            if (red == green && green == blue)
+            if (!blackWhite && red == green && green == blue)
             {
                 result = pixel;
             }
@@ -1174,6 +1174,7 @@ namespace handScan
                 btnColor.Visibility = btnCrop.Visibility = btnText.Visibility = btnSign.Visibility = Visibility.Collapsed;
                 return;
             }
+            rotation = App.PAGES[currentPage].rotate;
             if (rotation > -35)
             {
                 rotation--;
@@ -1183,6 +1184,7 @@ namespace handScan
 
         private void btnRotateR_Click(object sender, RoutedEventArgs e)
         {
+            rotation = App.PAGES[currentPage].rotate;
             if (rotation < 35)
             {
                 rotation++;
@@ -1315,7 +1317,7 @@ namespace handScan
                         typewriter text = (typewriter)element;
                         if (text.selected)
                         {
-                            text.text.FontSize = cboSize.selectedValue;
+                            text.text.FontSize = cboSize.selectedValue * zoomFactor;
                         }
                     }
                 }
@@ -1425,7 +1427,6 @@ namespace handScan
             }
             if (current.drawings.Count > 0)
             {
-                result = new WriteableBitmap(currentImage);
                 foreach (page._drawing drawing in current.drawings)
                 {
                     if (drawing.type == global::A.XB.B(8563))
@@ -1490,6 +1491,13 @@ namespace handScan
         private WriteableBitmap RenderPage(page p)
         {
             WriteableBitmap result = new WriteableBitmap(p.RAW);
+            if (p.colorMode > 0)
+            {
+                for (int i = 0; i < result.Pixels.Length; i++)
+                {
+                    result.Pixels[i] = ConvertPixel(result.Pixels[i], p.colorMode == 2, p.ink);
+                }
+            }
             if (p.drawings.Count > 0)
             {
                 foreach (page._drawing drawing in p.drawings)
@@ -2152,7 +2160,7 @@ namespace handScan
                     list.Children.Add(hint);
                     foreach (string fileName in files)
                     {
-                        if (fileName.EndsWith(global::A.XB.B(2390)))
+                        if (fileName.EndsWith(global::A.XB.B(2390)) && global::A.XB.B(2387) + fileName != global::A.XB.B(2399))
                         {
                             Stream file = new IsolatedStorageFileStream(global::A.XB.B(8608) + fileName, FileMode.Open, signatureStore);
                             Image thumb = new Image();
@@ -2729,6 +2737,7 @@ namespace handScan
                 stream.Close();
                 index++;
             }
+            StopProgress();
             ShowMessage(AppResources.savedmedia);
         }
 

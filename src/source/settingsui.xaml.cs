@@ -640,6 +640,7 @@ namespace handScan
                     skydrive.createFolder(newDir.Text, strBkgDir);
                     return;
                 }
+                dropbox.FileopsCreateFolderComplete -= new WP7Dropbox.metadata_complete(dropboxFolderCreated);
                 dropbox.FileopsCreateFolderComplete += new WP7Dropbox.metadata_complete(dropboxFolderCreated);
                 dropbox.fileops_create_folder(newDir.Text, strBkgDir);
             }
@@ -732,7 +733,7 @@ namespace handScan
         {
             this.Dispatcher.BeginInvoke(() =>
             {
-                setCloudDir(this.newDir.Text);
+                setCloudDir(strBkgDir.Length > 0 ? strBkgDir + "/" + this.newDir.Text : this.newDir.Text);
             });
         }
 
@@ -750,6 +751,7 @@ namespace handScan
                 App.PAGES = new pages();
                 App.PAGES.Load();
                 App.PAGES.bkp = true;
+                App.PAGES.size = 0;
                 App.PAGES.Save();
                 pendingDirs[index] = "";
             }
@@ -799,6 +801,7 @@ namespace handScan
                 App.PAGES = new pages();
                 App.PAGES.Load();
                 App.PAGES.bkp = true;
+                App.PAGES.size = 0;
                 App.PAGES.Save();
                 pendingDirs[index] = "";
             }

@@ -112,6 +112,12 @@ namespace System.Windows.Media.Animation
     public class Timeline : DependencyObject
     {
         public bool AutoReverse { get; set; }
+        public TimeSpan Duration { get; set; }
+    }
+
+    public class DoubleAnimation : Timeline
+    {
+        public double To { get; set; }
     }
 
     public class DiscreteObjectKeyFrame : DependencyObject
@@ -126,8 +132,8 @@ namespace System.Windows.Media.Animation
         public Collection<DiscreteObjectKeyFrame> KeyFrames { get; } = new Collection<DiscreteObjectKeyFrame>();
     }
 
-    // no animation: Begin sets the animations' last values at once (unless it repeats forever or reverses)
-    // and raises Completed from the dispatcher
+    // no animation: Begin sets the animations' last values at once (unless it repeats forever), puts back
+    // the start values of one that reverses when its time is up, and raises Completed from the dispatcher
     [ContentProperty("Children")]
     public class Storyboard : Timeline
     {
@@ -144,16 +150,21 @@ namespace System.Windows.Media.Animation
         {
             running = true;
             if (RepeatBehavior.Equals(RepeatBehavior.Forever)) return;
-            if (!AutoReverse)
-                foreach (Timeline t in Children)
-                {
-                    object target;
-                    PropertyPath path = t.Get<PropertyPath>("Storyboard.TargetProperty");
-                    if (scope == null || path == null || !scope.TryGetValue(t.Get<string>("Storyboard.TargetName") ?? "", out target)) continue;
-                    System.Reflection.PropertyInfo p = target.GetType().GetProperty(path.Path);
-                    object value = ((ObjectAnimationUsingKeyFrames)t).KeyFrames.Last().Value;
-                    if (p != null && value != null) p.SetValue(target, Xaml.Convert(value, p.PropertyType));
-                }
+            foreach (Timeline t in Children)
+            {
+                object target;
+                PropertyPath path = t.Get<PropertyPath>("Storyboard.TargetProperty");
+                if (scope == null || path == null || !scope.TryGetValue(t.Get<string>("Storyboard.TargetName") ?? "", out target)) continue;
+                System.Reflection.PropertyInfo p = target.GetType().GetProperty(path.Path);
+                object value = t is DoubleAnimation ? ((DoubleAnimation)t).To : ((ObjectAnimationUsingKeyFrames)t).KeyFrames.Last().Value;
+                if (p == null || value == null) continue;
+                object start = p.GetValue(target);
+                p.SetValue(target, Xaml.Convert(value, p.PropertyType));
+                if (!AutoReverse) continue;
+                System.Windows.Threading.DispatcherTimer back = new System.Windows.Threading.DispatcherTimer { Interval = t.Duration + t.Duration };
+                back.Tick += (s, e) => { back.Stop(); p.SetValue(target, start); };
+                back.Start();
+            }
             Deployment.Current.Dispatcher.BeginInvoke(() => { if (running && Completed != null) Completed(this, EventArgs.Empty); });
         }
         public void Stop() { running = false; }

@@ -1,7 +1,7 @@
 // The server replacement's Dropbox: the Dropbox API v1 calls that the app's client (Dropbox.WP7Dropbox) makes, over a
 // folder (<server folder>/dropbox/): /dropbox/api/1/token (any e-mail and password get a token and secret),
 // /1/account/info, /1/metadata/dropbox/<path>, /1/fileops/create_folder, and /dropbox/content/1/files/dropbox/<path>
-// (POST uploads a file into that folder, GET downloads it). The OAuth signatures are not checked; a call but the
+// (POST uploads a file into that folder, made if missing; GET downloads it). The OAuth signatures are not checked; a call but the
 // token call needs an oauth_token.
 using System;
 using System.Collections.Generic;
@@ -79,7 +79,7 @@ namespace handScan.Server
                 string dir = rest.Substring("content/1/files/dropbox".Length), name;
                 byte[] data = FilePart(context.Request, out name);
                 string folder = Local(dir), path = Local(dir + "/" + (query["file"] ?? name));
-                if (!Directory.Exists(folder)) { NotFound(context, "upload", folder); return; }
+                Directory.CreateDirectory(folder);
                 File.WriteAllBytes(path, data);
                 Console.WriteLine("[server] dropbox.upload " + Metadata(path)["path"] + " (" + data.Length + " bytes)");
                 Json(context, 200, Metadata(path));
