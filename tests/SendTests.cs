@@ -105,7 +105,7 @@ namespace handScan.Tests
             }
             phone.Run("tap btnNext");
             Device.Until(phone, () => phone.Screen().Contains("app bar:"));
-            Assert.Equal(AppResources.cloudok, ((System.Windows.Controls.TextBlock)phone.Find("txtStatus")).Text);
+            Assert.Contains("txtStatus: TextBlock \"" + AppResources.cloudok + "\"", phone.Screen());
             Assert.True(File.Exists(file));
         }
 

@@ -117,6 +117,7 @@ namespace System.Windows.Media.Animation
 
     public class DoubleAnimation : Timeline
     {
+        public double? From { get; set; }
         public double To { get; set; }
     }
 
@@ -132,8 +133,9 @@ namespace System.Windows.Media.Animation
         public Collection<DiscreteObjectKeyFrame> KeyFrames { get; } = new Collection<DiscreteObjectKeyFrame>();
     }
 
-    // no animation: Begin sets the animations' last values at once (unless it repeats forever), puts back
-    // the start values of one that reverses when its time is up, and raises Completed from the dispatcher
+    // no animation: Begin sets the animations' last values at once (unless it repeats forever); one that
+    // reverses holds its value over the set one until its time is up, then the start value; Completed is raised
+    // from the dispatcher
     [ContentProperty("Children")]
     public class Storyboard : Timeline
     {
@@ -158,11 +160,16 @@ namespace System.Windows.Media.Animation
                 System.Reflection.PropertyInfo p = target.GetType().GetProperty(path.Path);
                 object value = t is DoubleAnimation ? ((DoubleAnimation)t).To : ((ObjectAnimationUsingKeyFrames)t).KeyFrames.Last().Value;
                 if (p == null || value == null) continue;
-                object start = p.GetValue(target);
-                p.SetValue(target, Xaml.Convert(value, p.PropertyType));
-                if (!AutoReverse) continue;
+                if (!AutoReverse)
+                {
+                    p.SetValue(target, Xaml.Convert(value, p.PropertyType));
+                    continue;
+                }
+                object start = t is DoubleAnimation && ((DoubleAnimation)t).From != null ? ((DoubleAnimation)t).From : p.GetValue(target);
+                DependencyObject animated = (DependencyObject)target;
+                animated.animated[path.Path] = Xaml.Convert(value, p.PropertyType);
                 System.Windows.Threading.DispatcherTimer back = new System.Windows.Threading.DispatcherTimer { Interval = t.Duration + t.Duration };
-                back.Tick += (s, e) => { back.Stop(); p.SetValue(target, start); };
+                back.Tick += (s, e) => { back.Stop(); animated.animated.Remove(path.Path); p.SetValue(target, start); };
                 back.Start();
             }
             Deployment.Current.Dispatcher.BeginInvoke(() => { if (running && Completed != null) Completed(this, EventArgs.Empty); });

@@ -72,13 +72,15 @@ namespace System.Windows
     public class DependencyObject
     {
         internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        // the values of running animations, over the set ones
+        internal readonly Dictionary<string, object> animated = new Dictionary<string, object>();
         internal List<Binding> bindings;
         private bool applying;
 
         protected internal T Get<T>(string name, T def = default(T))
         {
             object v;
-            return values.TryGetValue(name, out v) ? (T)v : def;
+            return animated.TryGetValue(name, out v) || values.TryGetValue(name, out v) ? (T)v : def;
         }
 
         protected internal void Set(string name, object value)
