@@ -46,12 +46,12 @@ namespace handScan.Tests
             return Tuple.Create(m.Groups[1].Value, Convert.FromBase64String(m.Groups[2].Value));
         }
 
-        // the send panel for e-mail, the steps on it, until the outbox holds that many mails; the last one's text
+        // the send panel for e-mail, the steps on it, until the outbox holds that many mails and the editor is done; the last one's text
         static string Email(Phone phone, int mails, params string[] steps)
         {
             Panel(phone, 2);
             foreach (string step in steps) phone.Run(step);
-            Device.Until(phone, () => Directory.GetFiles(Outbox).Length == mails);
+            Device.Until(phone, () => Directory.GetFiles(Outbox).Length == mails && (!(phone.Page is image) || phone.Screen().Contains("app bar:")));
             return File.ReadAllText(Directory.GetFiles(Outbox).OrderBy(f => f).Last());
         }
 
