@@ -5,6 +5,7 @@ using System.Windows.Media.Imaging;
 using System.Xml.Linq;
 using handScan.locals;
 using PhoneHost;
+using Telerik.Windows.Controls;
 using Xunit;
 
 namespace handScan.Tests
@@ -131,8 +132,7 @@ namespace handScan.Tests
             if (Directory.Exists(folder)) Directory.Delete(folder, true);
             Environment.SetEnvironmentVariable("HANDSCAN_PICTURES", folder);
             phone.Run("menu 3");
-            Device.Until(phone, () => phone.Screen().Contains("btnNext"));
-            Device.Settle();
+            Device.Until(phone, () => ((RadDataBoundListBox)phone.Find("listpages")).CheckedItems.Count == 1);
             phone.Run("tap btnNext");
             Device.Until(phone, () => Directory.Exists(folder) && Directory.GetFiles(folder).Length > 0);
             Device.Settle();
