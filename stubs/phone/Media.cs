@@ -148,9 +148,14 @@ namespace System.Windows.Media.Animation
         public RepeatBehavior RepeatBehavior { get; set; }
         public event EventHandler Completed;
 
+        private readonly List<System.Windows.Threading.DispatcherTimer> reversing = new List<System.Windows.Threading.DispatcherTimer>();
+
+        // beginning again starts over: the last run's timers no longer set the start value
         public void Begin()
         {
             running = true;
+            reversing.ForEach(b => b.Stop());
+            reversing.Clear();
             if (RepeatBehavior.Equals(RepeatBehavior.Forever)) return;
             foreach (Timeline t in Children)
             {
@@ -171,6 +176,7 @@ namespace System.Windows.Media.Animation
                 System.Windows.Threading.DispatcherTimer back = new System.Windows.Threading.DispatcherTimer { Interval = t.Duration + t.Duration };
                 back.Tick += (s, e) => { back.Stop(); animated.animated.Remove(path.Path); p.SetValue(target, start); };
                 back.Start();
+                reversing.Add(back);
             }
             Deployment.Current.Dispatcher.BeginInvoke(() => { if (running && Completed != null) Completed(this, EventArgs.Empty); });
         }
