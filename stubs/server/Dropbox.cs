@@ -90,7 +90,7 @@ namespace handScan.Server
                 if (!File.Exists(path)) { NotFound(context, "download", path); return; }
                 byte[] data = File.ReadAllBytes(path);
                 Console.WriteLine("[server] dropbox.download " + Metadata(path)["path"] + " (" + data.Length + " bytes)");
-                Send(context, 200, "application/octet-stream", data);
+                Server.Send(context, 200, "application/octet-stream", data);
             }
             else
             {
@@ -152,16 +152,7 @@ namespace handScan.Server
 
         static void Json(HttpListenerContext context, int status, object answer)
         {
-            Send(context, status, "application/json; charset=utf-8", JsonSerializer.SerializeToUtf8Bytes(answer));
-        }
-
-        static void Send(HttpListenerContext context, int status, string type, byte[] body)
-        {
-            context.Response.StatusCode = status;
-            context.Response.ContentType = type;
-            context.Response.ContentLength64 = body.Length;
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
+            Server.Send(context, status, "application/json; charset=utf-8", JsonSerializer.SerializeToUtf8Bytes(answer));
         }
     }
 }

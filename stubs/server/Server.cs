@@ -112,7 +112,7 @@ namespace handScan.Server
             }
         }
 
-        static void Send(HttpListenerContext context, int status, string type, byte[] body)
+        internal static void Send(HttpListenerContext context, int status, string type, byte[] body)
         {
             context.Response.StatusCode = status;
             context.Response.ContentType = type;
