@@ -179,6 +179,46 @@ namespace handScan.Tests
         }
 
         [Fact]
+        public void ANamePatternWithSlashesStillGivesADocumentOfTheList()
+        {
+            Phone phone = Scan(Device.Picture(400, 300));
+            App.settings.setSetting("timer", "dd/MM/yyyy [name]");
+            Keep(phone, 2);
+            Device.Settle();
+            phone.Run("menu 0");
+            phone.Run("type txtName Invoice");
+            phone.Run("tap btnSavename");
+            string name = DateTime.Now.ToString("ddMMyyyy") + " Invoice";
+            Device.Until(phone, () => App.store.FileExists(name + "/thumb.jpg"));
+            phone.Run("back");
+            Assert.Contains(name + " | " + AppResources.onepage, phone.Screen());
+        }
+
+        [Fact]
+        public void APageAddedAfterTheLastOneWasRemovedIsSavedAndReopens()
+        {
+            Device.Empty();
+            Device.Document("Letter", 2, new DateTime(2026, 12, 1));
+            App.settings.setSetting("clk_num", "1");
+            Phone phone = Device.Start();
+            phone.Run("select listScanned 0");
+            phone.Run("bar 1");
+            phone.Run("select thumbs 1");
+            phone.Run("bar 3");
+            phone.Run("bar 2");
+            phone.Run("picture " + Device.Picture(400, 300));
+            Keep(Capture(phone), 2);
+            Device.Settle();
+            phone.Run("menu 0");
+            Device.Until(phone, () => App.PAGES.updated > DateTime.Now.AddMinutes(-1));
+            phone.Run("back");
+            phone.Run("select listScanned 0");
+            phone.Run("bar 1");
+            phone.Run("select thumbs 1");
+            Assert.Contains("viewer: PanAndZoomImage picture 320x240", phone.Screen());
+        }
+
+        [Fact]
         public void OpeningASavedDocumentShowsItsPages()
         {
             Device.Empty();

@@ -334,6 +334,10 @@ namespace handScan
                         lastNum = p.num;
                     }
                 }
+                foreach (int num in App.PAGES.deleted)
+                {
+                    lastNum = Math.Max(lastNum, num);
+                }
                 lastNum++;
                 App.PAGES.Add(new page(lastNum, 0, currentImage.PixelWidth, currentImage.PixelHeight));
                 currentPage = App.PAGES.Count - 1;
@@ -852,7 +856,7 @@ namespace handScan
                 if (index == 0)
                 {
                     page first = App.PAGES[0];
-                    if (first.edited)
+                    if (first.edited || App.PAGES.deleted.Count > 0)
                     {
                         first.edited = false;
                         WriteableBitmap raw = first.RAW;
@@ -1747,7 +1751,6 @@ namespace handScan
 
         private string CleanFileName(string name)
         {
-            name = name.Replace(global::A.XB.B(2540), "").Replace(global::A.XB.B(2387), "").Replace(global::A.XB.B(2526), "").Replace(global::A.XB.B(8760), "").Replace(global::A.XB.B(8763), "");
             if (App.document.Length == 0)
             {
                 string pattern = App.settings.getSetting(global::A.XB.B(1401), "");
@@ -1757,7 +1760,7 @@ namespace handScan
                     name = DateTime.Now.ToString(pattern).Replace(global::A.XB.B(8766), name);
                 }
             }
-            return name.Trim();
+            return name.Replace(global::A.XB.B(2540), "").Replace(global::A.XB.B(2387), "").Replace(global::A.XB.B(2526), "").Replace(global::A.XB.B(8760), "").Replace(global::A.XB.B(8763), "").Trim();
         }
 
         private void btnSavename_Click(object sender, RoutedEventArgs e)

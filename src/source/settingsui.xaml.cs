@@ -239,6 +239,7 @@ namespace handScan
             dir.ItemsSource = direcs;
             newDir.Visibility = System.Windows.Visibility.Collapsed;
             opNewDir.img.Source = new BitmapImage(new Uri("/Toolkit.Content/folder.png", UriKind.Relative));
+            this.ApplicationBar.IsVisible = true;
         }
 
         public void rebuildThumbs(bool bigThumbs)

@@ -134,7 +134,12 @@ namespace System.Windows.Controls
             if (focused == this) return true;
             Control old = focused;
             focused = this;
-            if (old != null) old.RaiseLostFocus();
+            // LostFocus is routed: it reaches the control that had the focus and each of its parents
+            for (FrameworkElement e = old, up; e != null; e = up)
+            {
+                up = e.Parent as FrameworkElement;
+                e.RaiseLostFocus(old);
+            }
             RaiseGotFocus();
             return true;
         }

@@ -150,8 +150,11 @@ namespace Microsoft.Xna.Framework.Media
         {
             string folder = Environment.GetEnvironmentVariable("HANDSCAN_PICTURES") ?? "pictures-data";
             Directory.CreateDirectory(folder);
-            using (FileStream f = File.Create(Path.Combine(folder, Path.GetFileName(name)))) source.CopyTo(f);
-            Console.WriteLine("[pictures] saved " + name);
+            // the library adds a picture on every save: one that has the name of another is kept under a free name
+            string file = Path.Combine(folder, Path.GetFileName(name));
+            for (int n = 1; File.Exists(file); n++) file = Path.Combine(folder, Path.GetFileNameWithoutExtension(name) + " (" + n + ")" + Path.GetExtension(name));
+            using (FileStream f = File.Create(file)) source.CopyTo(f);
+            Console.WriteLine("[pictures] saved " + Path.GetFileName(file));
             return new Picture { Name = name };
         }
     }

@@ -80,12 +80,13 @@ namespace PhoneHost
             }
         }
 
-        // what a finger can reach: an element that is shown
+        // what a finger can reach: an element that is shown and takes a touch
         private object Reach(string path)
         {
             object o = Find(path);
             for (FrameworkElement e = o as FrameworkElement; e != null; e = e.Parent as FrameworkElement)
                 if (e.Visibility == Visibility.Collapsed || (e is Popup && !((Popup)e).IsOpen)) throw new InvalidOperationException(path + " is not shown");
+                else if (!e.IsHitTestVisible) throw new InvalidOperationException(path + " takes no touch");
             return o;
         }
 
@@ -163,10 +164,10 @@ namespace PhoneHost
                         string[] d = w[2].Split(' ');
                         return () => o.RaiseDrag(double.Parse(d[0]), double.Parse(d[1]));
                     }
-                case "bar": return Item(Page.ApplicationBar.Buttons, arg).RaiseClick;
+                case "bar": return Item(Page.ApplicationBar, Page.ApplicationBar.Buttons, arg).RaiseClick;
                 case "menu":
                     {
-                        ApplicationBarMenuItem item = Item(Page.ApplicationBar.MenuItems, arg);
+                        ApplicationBarMenuItem item = Item(Page.ApplicationBar, Page.ApplicationBar.MenuItems, arg);
                         ApplicationBar bar = (ApplicationBar)Page.ApplicationBar;
                         return () => { bar.RaiseStateChanged(true); bar.RaiseStateChanged(false); item.RaiseClick(); };
                     }
@@ -198,8 +199,9 @@ namespace PhoneHost
             }
         }
 
-        private static ApplicationBarMenuItem Item(System.Collections.IList items, string n)
+        private static ApplicationBarMenuItem Item(IApplicationBar bar, System.Collections.IList items, string n)
         {
+            if (!bar.IsVisible) throw new InvalidOperationException("the app bar is not shown");
             ApplicationBarMenuItem item = (ApplicationBarMenuItem)items[int.Parse(n)];
             if (!item.IsEnabled) throw new InvalidOperationException(item.Text + " is not enabled");
             return item;
@@ -335,7 +337,7 @@ namespace PhoneHost
                 state += " picture " + ((BitmapSource)((Telerik.Windows.Controls.PanAndZoomImage)e).Source).PixelWidth + "x" + ((BitmapSource)((Telerik.Windows.Controls.PanAndZoomImage)e).Source).PixelHeight;
             if (e is Selector) state += " selected " + ((Selector)e).SelectedIndex;
             if (e is ProgressBar) state += ((ProgressBar)e).IsIndeterminate ? " busy" : " " + ((ProgressBar)e).Value;
-            if (e is Control && !((Control)e).IsEnabled) state += " (off)";
+            if ((e is Control && !((Control)e).IsEnabled) || !e.IsHitTestVisible) state += " (off)";
             if (e.nameScope != null && !(e is ItemsControl)) state += " " + string.Join(" | ", Xaml.Children(e).SelectMany(Texts));
             return state;
         }

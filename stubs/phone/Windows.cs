@@ -179,7 +179,7 @@ namespace System.Windows
             if (ManipulationCompleted != null) ManipulationCompleted(this, new System.Windows.Input.ManipulationCompletedEventArgs());
         }
         internal void RaiseGotFocus() { if (GotFocus != null) GotFocus(this, new RoutedEventArgs { OriginalSource = this }); }
-        internal void RaiseLostFocus() { if (LostFocus != null) LostFocus(this, new RoutedEventArgs { OriginalSource = this }); }
+        internal void RaiseLostFocus(object source) { if (LostFocus != null) LostFocus(this, new RoutedEventArgs { OriginalSource = source }); }
     }
 
     public class FrameworkElement : UIElement

@@ -1,5 +1,5 @@
 // The server replacement's Dropbox: the Dropbox API v1 calls that the app's client (Dropbox.WP7Dropbox) makes, over a
-// folder (<server folder>/dropbox/): /dropbox/api/1/token (any e-mail and password get a token and secret),
+// folder (<server folder>/dropbox/): /dropbox/api/1/token (any e-mail with a password gets a token and secret; an empty password gets 401),
 // /1/account/info, /1/metadata/dropbox/<path>, /1/fileops/create_folder, and /dropbox/content/1/files/dropbox/<path>
 // (POST uploads a file into that folder, made if missing; GET downloads it). The OAuth signatures are not checked; a call but the
 // token call needs an oauth_token.
@@ -35,6 +35,12 @@ namespace handScan.Server
             if (rest == "api/1/token")
             {
                 string email = query["email"] ?? "";
+                if (string.IsNullOrEmpty(query["password"]))
+                {
+                    Console.WriteLine("[server] dropbox.token email=" + email + " -> 401 no password");
+                    Json(context, 401, new Dictionary<string, object> { ["error"] = "no password" });
+                    return;
+                }
                 string token = Hash("token " + email), secret = Hash("secret " + email);
                 Console.WriteLine("[server] dropbox.token email=" + email + " -> token " + token + " secret " + secret);
                 Json(context, 200, new Dictionary<string, object> { ["token"] = token, ["secret"] = secret });
