@@ -52,7 +52,7 @@ namespace handScan
             public string edit
             {
                 get { return edit_SLock; }
-                set { edit_SLock = value; NotifyPropertyChanged(this, "edit_SLock", docname); }
+                set { edit_SLock = value; NotifyPropertyChanged(this, "edit", docname); }
             }
             private void NotifyPropertyChanged(object sender, string psPropertyName, string _docname)
             {
@@ -330,6 +330,7 @@ namespace handScan
             listScanned.Margin = new Thickness(0, 24 * 13.5, 0, 0);
             searchTbox.Focus();
             srchBarbtnCome.Begin();
+            srchBarbtnCome.Completed -= new EventHandler(srchBar_Completed);
             srchBarbtnCome.Completed += new EventHandler(srchBar_Completed);
         }
         void srchBar_Completed(object sender, EventArgs e)

@@ -101,6 +101,25 @@ namespace handScan.Tests
         }
 
         [Fact]
+        public void AZeroCountdownWithTheAutomaticTriggerTakesOnePicture()
+        {
+            Device.Empty();
+            App.settings.setSetting("SHOW_HELP_STR", "grid");
+            App.settings.setSetting("trg_key", "1");
+            App.settings.setSetting("clk_num", "0");
+            Phone phone = Device.Start();
+            phone.Run("picture " + Device.Picture(400, 300));
+            string printed = Device.Printed(() =>
+            {
+                phone.Run("bar 0");
+                Device.Until(phone, () => phone.Page is image && phone.Screen().Contains("btnApply"));
+                phone.Run("wait 500");
+            });
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(printed, @"\[camera\] captured"));
+            Assert.IsType<image>(phone.Page);
+        }
+
+        [Fact]
         public void ImportTakesThePhotoChosenFromTheLibrary()
         {
             Device.Empty();

@@ -61,8 +61,11 @@ namespace handScan.Tests
             phone.Run("tap btnRotateR");
             phone.Run("tap btnRotateR");
             Assert.Equal(1, App.PAGES[0].rotate);
+            Assert.Equal(140, ((BitmapSource)App.PAGES[0].thumb).PixelHeight);
             phone.Run("tap btnRotate");
             Assert.Equal(140, App.PAGES[0].width);
+            Device.Settle();
+            Assert.Equal(71, ((BitmapSource)App.PAGES[0].thumb).PixelHeight);
             XElement page = Saved(phone);
             Assert.Equal("1", (string)page.Element("extra").Attribute("rotate"));
             Assert.Equal("100", (string)page.Attribute("height"));

@@ -495,11 +495,13 @@ namespace handScan
             }
             MemoryStream result = new MemoryStream();
             rotated.SaveJpeg(result, rotated.PixelWidth, rotated.PixelHeight, 0, 100);
+            result.Position = 0;
             return result;
         }
 
         private Stream ResizeJpeg(Stream source, double factor, double maxWidth, double maxHeight, int cropWidth, int cropHeight)
         {
+            source.Position = 0;
             BitmapImage bitmap = new BitmapImage();
             bitmap.SetSource(source);
             Image holder = new Image();
@@ -537,6 +539,7 @@ namespace handScan
             }
             MemoryStream stream = new MemoryStream();
             result.SaveJpeg(stream, result.PixelWidth, result.PixelHeight, 0, -1);
+            stream.Position = 0;
             return stream;
         }
 
@@ -571,6 +574,7 @@ namespace handScan
             }
             MemoryStream stream = new MemoryStream();
             result.SaveJpeg(stream, result.PixelWidth, result.PixelHeight, 0, 100);
+            stream.Position = 0;
             return stream;
         }
 
@@ -882,7 +886,10 @@ namespace handScan
             App.PAGES.updated = DateTime.Now;
             App.PAGES.bkp = false;
             App.PAGES.size = 0;
-            App.PAGES.Save();
+            if (!App.PAGES.Save())
+            {
+                return false;
+            }
             if (coverImage != null)
             {
                 WriteableBitmap tile = new WriteableBitmap((int)cover.Width, (int)cover.Height);
@@ -1030,6 +1037,7 @@ namespace handScan
                 width = collage.PixelWidth;
                 MemoryStream stream = new MemoryStream();
                 collage.SaveJpeg(stream, width * 70 / width, height * 70 / width, 0, 80);
+                stream.Seek(0, SeekOrigin.Begin);
                 BitmapImage collageThumb = new BitmapImage();
                 collageThumb.SetSource(stream);
                 sendlistItem item = new sendlistItem();
@@ -2081,6 +2089,7 @@ namespace handScan
             WriteableBitmap collage = BuildCollage();
             MemoryStream stream = new MemoryStream();
             collage.SaveJpeg(stream, collage.PixelWidth / 2, collage.PixelHeight / 2, 0, 92);
+            stream.Seek(0, SeekOrigin.Begin);
             BitmapImage preview = new BitmapImage();
             preview.SetSource(stream);
             viewer.Source = preview;
@@ -2444,6 +2453,7 @@ namespace handScan
                 index++;
                 if (index >= files.Count)
                 {
+                    current.Close();
                     string failed = "";
                     foreach (string name in files)
                     {

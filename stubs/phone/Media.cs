@@ -194,10 +194,9 @@ namespace System.Windows.Media.Imaging
         public int PixelWidth { get; internal set; }
         public int PixelHeight { get; internal set; }
 
-        // the phone reads the whole picture, wherever the stream stands
+        // the phone reads the picture from where the stream stands
         public void SetSource(Stream streamSource)
         {
-            if (streamSource.CanSeek) streamSource.Position = 0;
             MemoryStream m = new MemoryStream();
             streamSource.CopyTo(m);
             using (SKBitmap b = SKBitmap.Decode(m.ToArray()))

@@ -41,7 +41,7 @@ namespace handScan
         static ManualResetEvent _pauser = new ManualResetEvent(true);
         WriteableBitmap wb;
 
-        private bool showingCamera;
+        private volatile bool showingCamera;
         Thread backgroundProcess;
 
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
@@ -98,8 +98,9 @@ namespace handScan
         private void doWait()
         {
             isSetting = false;
-            if (tcick > -1)
+            if (tcick > -1 && !counting)
             {
+                counting = true;
                 ThreadPool.QueueUserWorkItem(doWait);
             }
         }
@@ -111,10 +112,16 @@ namespace handScan
         private bool doTimer = true;
         private bool isSetting = false;
         private bool cancelBack = false;
+        private bool counting = false;
 
         protected override void OnNavigatingFrom(System.Windows.Navigation.NavigatingCancelEventArgs e)
         {
             showingCamera = false;
+            _pauser.Set();
+            if (backgroundProcess != null)
+            {
+                backgroundProcess.Join();
+            }
 
             if (myCamera != null)
             {
@@ -133,7 +140,7 @@ namespace handScan
         {
             if (e.Succeeded)
             {
-                if (!doTimer && !isSetting)
+                if (!doTimer && !isSetting && tcick > 0)
                 {
                     doWait();
                 }
@@ -154,6 +161,7 @@ namespace handScan
                 resolutionsCount = availableResolutions.Count();
 
                 int selectedResolution = Convert.ToInt16(App.settings.getSetting("K", "-1"));
+                Deployment.Current.Dispatcher.BeginInvoke(() => sp_resolutions.Children.Clear());
                 if (selectedResolution == -1)
                 {
                     selectedResolution = Math.Max(0, resolutionsCount - 4);
@@ -259,8 +267,11 @@ namespace handScan
 
         void cam_AutoFocusCompleted(object sender, Microsoft.Devices.CameraOperationCompletedEventArgs e)
         {
-            showingCamera = false;
-            myCamera.CaptureImage();
+            if (cancelBack)
+            {
+                showingCamera = false;
+                myCamera.CaptureImage();
+            }
         }
 
         private void OnButtonHalfPress(object sender, EventArgs e)
@@ -282,7 +293,14 @@ namespace handScan
         {
             if (myCamera != null)
             {
-                myCamera.CaptureImage();
+                try
+                {
+                    myCamera.CaptureImage();
+                }
+                catch
+                {
+
+                }
             }
         }
 
@@ -543,7 +561,7 @@ namespace handScan
 
             while (a > 0)
             {
-                if (isSetting) { return; }
+                if (isSetting) { counting = false; return; }
                 Deployment.Current.Dispatcher.BeginInvoke(() =>
                 {
                     txt1.Text = string.Format(handScan.locals.AppResources.startin, a.ToString());
@@ -551,11 +569,12 @@ namespace handScan
                 }
                 );
                 Thread.Sleep(1000);
-                if (isSetting) { return; }
+                if (isSetting) { counting = false; return; }
 
                 a--;
             }
 
+            counting = false;
             Deployment.Current.Dispatcher.BeginInvoke(() =>
             {
                 startTimer();
@@ -573,6 +592,10 @@ namespace handScan
             cp1.Visibility = Visibility.Collapsed;
             imgBw.Visibility = Visibility.Visible;
             showingCamera = true;
+            if (backgroundProcess != null && backgroundProcess.IsAlive)
+            {
+                return;
+            }
             backgroundProcess = new Thread(ProcessPreviewBuffer);
 
             wb = new WriteableBitmap((int)myCamera.PreviewResolution.Width, (int)myCamera.PreviewResolution.Height);

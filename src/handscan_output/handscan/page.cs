@@ -64,8 +64,15 @@ namespace handScan
       get
       {
         Stream rgInData = (Stream) new IsolatedStorageFileStream((this.edited ? App.editor : App.document) + '/' + this.num.ToString() + ".jpg", FileMode.Open, App.store);
-        WriteableBitmap original = PictureDecoder.DecodeJpeg(rgInData);
-        rgInData.Close();
+        WriteableBitmap original;
+        try
+        {
+          original = PictureDecoder.DecodeJpeg(rgInData);
+        }
+        finally
+        {
+          rgInData.Close();
+        }
         if (this.width == 0)
         {
           this.width = ((BitmapSource) original).PixelWidth;
@@ -82,6 +89,7 @@ namespace handScan
         {
           using (IsolatedStorageFileStream stream = App.store.CreateFile(App.editor + "/" + this.num.ToString() + ".jpg"))
             value.SaveJpeg((Stream) stream, this.width, this.height, 0, -1);
+          this._thumb = (BitmapImage) null;
           GC.Collect();
         }));
       }
@@ -110,6 +118,7 @@ namespace handScan
               WriteableBitmap writeableBitmap = this.width != 0 ? PictureDecoder.DecodeJpeg((Stream) storeToInStream, 100, this.height * 100 / this.width) : PictureDecoder.DecodeJpeg((Stream) storeToInStream, 100, 100);
               writeableBitmap.SaveJpeg((Stream) memoryStream, ((BitmapSource) writeableBitmap).PixelWidth, ((BitmapSource) writeableBitmap).PixelHeight, 0, -1);
             }
+            memoryStream.Seek(0L, SeekOrigin.Begin);
             ((BitmapSource) bitmapImage).SetSource((Stream) memoryStream);
             memoryStream.Close();
             this._thumb = bitmapImage;
@@ -134,6 +143,7 @@ namespace handScan
           original.SaveJpeg((Stream) stream, this.width, this.height, 0, -1);
           this.size = (int) stream.Length;
         }
+        this._thumb = (BitmapImage) null;
         GC.Collect();
         GC.WaitForPendingFinalizers();
         GC.Collect();

@@ -65,7 +65,7 @@ namespace handScan
       this.RemoveAt(index);
     }
 
-    public void Save()
+    public bool Save()
     {
       try
       {
@@ -90,9 +90,11 @@ namespace handScan
             current.edited = false;
           }
         }
+        return true;
       }
       catch
       {
+        return false;
       }
     }
   }
