@@ -145,6 +145,8 @@ namespace SkyDrive
                     session.PostAsync(parent, data);
                 }
             }
+            else   // the folders could not be listed
+                createdFolder(null); // no folder created
         }
 
         void session_GetCompleted(object sender, LiveOperationCompletedEventArgs e)
@@ -189,6 +191,8 @@ namespace SkyDrive
                 }
                 gotFolders(result); // return the files
             }
+            else
+                gotFolders(null); // no files listed
         }
 
         public void getFile(String id)

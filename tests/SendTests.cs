@@ -93,6 +93,12 @@ namespace handScan.Tests
             Assert.True(File.Exists(Path.Combine(SkyDrive, "Letter", "Letter_0.jpg")));
             Upload(phone, Path.Combine(SkyDrive, "Letter.pdf"), "check formatPDF");
             Assert.Equal("%PDF", File.ReadAllText(Path.Combine(SkyDrive, "Letter.pdf")).Substring(0, 4));
+
+            // pages into a folder that is gone: the app says it failed
+            App.settings.setSetting("dropbox_dir", "folder.Gone");
+            Panel(phone, 1);
+            phone.Run("check listpages/1");
+            Assert.Contains(AppResources.cloudfileerr, Device.Printed(() => { phone.Run("tap btnNext"); Device.Until(phone, () => phone.Screen().Contains("app bar:")); }));
         }
 
         // the upload from the send panel (opened anew and a choice made, if one is given) until the app says it is done

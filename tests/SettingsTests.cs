@@ -149,6 +149,16 @@ namespace handScan.Tests
                 Assert.Equal(new[] { "1.jpg", "2.jpg", "pages.xml", "thumb.jpg" }, zip.Entries.Select(e => e.FullName).OrderBy(f => f));
             Assert.True(Backedup("Invoice"));
             Assert.True(Backedup("Letter"));
+
+            // a document made later is backed up on the next visit
+            phone.Run("bar 0");
+            Device.Document("Receipt", 1, new DateTime(2026, 12, 5));
+            phone.Run("menu 1");
+            phone.Run("tap btntest");
+            Idle(phone);
+            phone.Run("tap btnBackup");
+            Idle(phone);
+            Assert.True(File.Exists(Path.Combine(Dropbox, "Backup", "Receipt.zip")));
         }
 
         [Fact]
@@ -161,6 +171,12 @@ namespace handScan.Tests
             ChooseSkyDrive(phone);
             phone.Run("menu 1");
             phone.Run("tap btntest");
+            // nothing to restore yet; browsing afterwards lists the folders
+            phone.Run("tap btnRestore");
+            Assert.DoesNotContain("splash: Grid", phone.Screen());
+            phone.Run("tap txtBkpSO");
+            Assert.Contains("0: Documents", phone.Screen());
+            phone.Run("back");
             phone.Run("tap btnBackup");
             Assert.True(File.Exists(Path.Combine(SkyDrive, AppResources.backupSky, "Invoice.zip")));
 

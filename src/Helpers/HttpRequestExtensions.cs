@@ -53,7 +53,7 @@ namespace HelperClasses
                 {
                     foreach (var item in data as Dictionary<string, string>)
                     {
-                        writer.Write("{0}={1}&", item.Key, item.Value);
+                        writer.Write("{0}={1}&", HttpUtility.UrlEncode(item.Key), HttpUtility.UrlEncode(item.Value));
                     }
                 }
                 writer.Flush();

@@ -57,8 +57,8 @@ namespace handScan
             try
             {
                 ws.InnerChannel.OperationTimeout = new System.TimeSpan(0, 0, 20);
-                ws.agetAsync(1, lic.getVersion());
                 ws.agetCompleted += new EventHandler<agetCompletedEventArgs>(ws_agetCompleted);
+                ws.agetAsync(1, lic.getVersion());
             }
             catch
             {
@@ -216,6 +216,7 @@ namespace handScan
                     WriteableBitmap wbp = new WriteableBitmap(400, 400);
                     Application.Current.Resources.Add("bmp", wbp);
                     wbp.SetSource(res.Result);
+                    res.Result.Close();
                     dlStat = 2;
                 }
                 catch

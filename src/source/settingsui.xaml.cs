@@ -277,7 +277,8 @@ namespace handScan
                     }
                     catch
                     {
-
+                        if (lecturaImagen != null)
+                            lecturaImagen.Close();
                     }
                     WriteableBitmap wb = new WriteableBitmap((int)cv.Width, (int)cv.Height);
                     wb.Render(cv, new TranslateTransform());
@@ -759,6 +760,7 @@ namespace handScan
             index++;
             if (index >= pendingDirs.Count)
             {
+                isoStream.Close();
                 string failures = "";
                 foreach (string s2 in pendingDirs)
                 {
@@ -809,6 +811,7 @@ namespace handScan
             index++;
             if (index >= pendingDirs.Count)
             {
+                isoStream.Close();
                 string failures = "";
                 foreach (string s in pendingDirs)
                 {
@@ -849,10 +852,13 @@ namespace handScan
 
         void downloadBackUp(List<DirectoryItem> items)
         {
-            if (items != null)
+            skydrive.gotFolders -= new connect._gotFolders(downloadBackUp);
+            skydrive.gotFolders += new connect._gotFolders(setFolders);
+            if (items != null && items.Count > 0)
             {
                 dirs = items;
                 index = 0;
+                skydrive.gotFile -= new connect._gotFile(fileDowloadable);
                 skydrive.gotFile += new connect._gotFile(fileDowloadable);
                 skydrive.getFile(dirs[0].DirectoryId);
                 return;
@@ -893,10 +899,12 @@ namespace handScan
 
         void downloadBackUp(Dropbox.FolderMetadata folder)
         {
+            dropbox.MetadataComplete -= new WP7Dropbox.metadata_complete(downloadBackUp);
             restoreFiles = new List<string>(folder.contents.Where(child => !child.is_dir).Select(child => child.path));
             if (restoreFiles.Count > 0)
             {
                 index = 0;
+                dropbox.gotfile -= new System.Net.OpenReadCompletedEventHandler(fileDownloaded);
                 dropbox.gotfile += new System.Net.OpenReadCompletedEventHandler(fileDownloaded);
                 dropbox.filesgetGeneric(restoreFiles[0]);
                 return;

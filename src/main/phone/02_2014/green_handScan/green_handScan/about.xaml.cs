@@ -39,13 +39,19 @@ namespace handScan
                     foreach (String x in bb.Result)
                     {
                         String[] ap2 = x.Split(',');
+                        if (ap2.Length < 3)
+                            continue;
                         apps.Add(new app() { name = ap2[0], id = ap2[1], path = ap2[2], img = new Uri("http://apps.example/phone_apps/" + ap2[2] + "/s-logo.png", UriKind.Absolute) });
                     }
                     M.ItemsSource = apps;
                     N.Visibility= System.Windows.Visibility.Collapsed;
                     N.IsIndeterminate = false;
                 }
-                catch { }
+                catch
+                {
+                    N.Visibility = System.Windows.Visibility.Collapsed;
+                    N.IsIndeterminate = false;
+                }
         });
 
         }
