@@ -52,7 +52,7 @@ namespace handScan
                 return;
             }
             _contentLoaded = true;
-            global::System.Windows.Application.LoadComponent(this, new global::System.Uri("/handScan;component/handscansilverlight/handScanLib/RoundButton.xaml", global::System.UriKind.Relative));
+            global::System.Windows.Application.LoadComponent(this, new global::System.Uri("/handScan;component/handScanLib/RoundButton.xaml", global::System.UriKind.Relative));
             this.userControl = ((global::System.Windows.Controls.UserControl)(this.FindName("userControl")));
             this.grid = ((global::System.Windows.Controls.Grid)(this.FindName("grid")));
             this.button = ((global::System.Windows.Controls.Button)(this.FindName("button")));
@@ -162,7 +162,7 @@ namespace handScan
                 return;
             }
             _contentLoaded = true;
-            global::System.Windows.Application.LoadComponent(this, new global::System.Uri("/handScan;component/Miroro.Photoscan/miroro/cropper.xaml", global::System.UriKind.Relative));
+            global::System.Windows.Application.LoadComponent(this, new global::System.Uri("/handScan;component/cropper.xaml", global::System.UriKind.Relative));
             this.LayoutRoot = ((global::System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
             this.p3 = ((global::System.Windows.Shapes.Polygon)(this.FindName("p3")));
             this.p4 = ((global::System.Windows.Shapes.Polygon)(this.FindName("p4")));
