@@ -157,7 +157,7 @@ namespace handScan
                 p2.Points[2] = new Point(Width, Height);
                 p2.Points[3] = new Point(0, Height);
             }
-            kpropporce = (double)winWidth / (double)winHeight;
+            kpropporce = winWidth / winHeight;
         }
 
         public void reset()

@@ -35,16 +35,16 @@ namespace handScan
 
     public page(XElement xElement)
     {
-      this.num = System.Convert.ToInt32(xElement.Attribute((XName) "num").Value);
-      this.width = xElement.Attribute((XName) "width") != null ? (int) xElement.Attribute((XName) "width") : 0;
-      this.height = xElement.Attribute((XName) "height") != null ? (int) xElement.Attribute((XName) "height") : 0;
-      this.size = xElement.Attribute((XName) "size") != null ? (int) xElement.Attribute((XName) "size") : 0;
-      this.colorMode = xElement.Attribute((XName) "color") != null ? (int) xElement.Attribute((XName) "color") : 0;
-      this.ink = xElement.Attribute((XName) "ink") != null ? (int) xElement.Attribute((XName) "ink") : 80;
-      XElement xelement = xElement.Element((XName) "drawings");
+      this.num = System.Convert.ToInt32(xElement.Attribute("num").Value);
+      this.width = xElement.Attribute("width") != null ? (int) xElement.Attribute("width") : 0;
+      this.height = xElement.Attribute("height") != null ? (int) xElement.Attribute("height") : 0;
+      this.size = xElement.Attribute("size") != null ? (int) xElement.Attribute("size") : 0;
+      this.colorMode = xElement.Attribute("color") != null ? (int) xElement.Attribute("color") : 0;
+      this.ink = xElement.Attribute("ink") != null ? (int) xElement.Attribute("ink") : 80;
+      XElement xelement = xElement.Element("drawings");
       if (xelement != null)
-        xelement.Descendants((XName) "drawing").ToList<XElement>().ForEach(new System.Action<XElement>(this.parseDrawing));
-      this.rotate = System.Convert.ToInt32(xElement.Element((XName) "extra").Attribute((XName) "rotate").Value);
+        xelement.Descendants("drawing").ToList<XElement>().ForEach(new System.Action<XElement>(this.parseDrawing));
+      this.rotate = System.Convert.ToInt32(xElement.Element("extra").Attribute("rotate").Value);
     }
 
     public int num
@@ -63,33 +63,33 @@ namespace handScan
     {
       get
       {
-        Stream rgInData = (Stream) new IsolatedStorageFileStream((this.edited ? App.editor : App.document) + '/' + this.num.ToString() + ".jpg", FileMode.Open, App.store);
+        Stream jpegStream = new IsolatedStorageFileStream((this.edited ? App.editor : App.document) + '/' + this.num.ToString() + ".jpg", FileMode.Open, App.store);
         WriteableBitmap original;
         try
         {
-          original = PictureDecoder.DecodeJpeg(rgInData);
+          original = PictureDecoder.DecodeJpeg(jpegStream);
         }
         finally
         {
-          rgInData.Close();
+          jpegStream.Close();
         }
         if (this.width == 0)
         {
-          this.width = ((BitmapSource) original).PixelWidth;
-          this.height = ((BitmapSource) original).PixelHeight;
+          this.width = original.PixelWidth;
+          this.height = original.PixelHeight;
         }
         return original;
       }
       set
       {
-        this.width = ((BitmapSource) value).PixelWidth;
-        this.height = ((BitmapSource) value).PixelHeight;
+        this.width = value.PixelWidth;
+        this.height = value.PixelHeight;
         this.edited = true;
         ThreadPool.QueueUserWorkItem(new WaitCallback(state =>
         {
           using (IsolatedStorageFileStream stream = App.store.CreateFile(App.editor + "/" + this.num.ToString() + ".jpg"))
-            value.SaveJpeg((Stream) stream, this.width, this.height, 0, -1);
-          this._thumb = (BitmapImage) null;
+            value.SaveJpeg(stream, this.width, this.height, 0, -1);
+          this._thumb = null;
           GC.Collect();
         }));
       }
@@ -115,17 +115,17 @@ namespace handScan
           {
             using (IsolatedStorageFileStream storeToInStream = new IsolatedStorageFileStream((this.edited ? App.editor : App.document) + '/' + this.num.ToString() + ".jpg", FileMode.Open, App.store))
             {
-              WriteableBitmap writeableBitmap = this.width != 0 ? PictureDecoder.DecodeJpeg((Stream) storeToInStream, 100, this.height * 100 / this.width) : PictureDecoder.DecodeJpeg((Stream) storeToInStream, 100, 100);
-              writeableBitmap.SaveJpeg((Stream) memoryStream, ((BitmapSource) writeableBitmap).PixelWidth, ((BitmapSource) writeableBitmap).PixelHeight, 0, -1);
+              WriteableBitmap writeableBitmap = this.width != 0 ? PictureDecoder.DecodeJpeg(storeToInStream, 100, this.height * 100 / this.width) : PictureDecoder.DecodeJpeg(storeToInStream, 100, 100);
+              writeableBitmap.SaveJpeg(memoryStream, writeableBitmap.PixelWidth, writeableBitmap.PixelHeight, 0, -1);
             }
             memoryStream.Seek(0L, SeekOrigin.Begin);
-            ((BitmapSource) bitmapImage).SetSource((Stream) memoryStream);
+            bitmapImage.SetSource(memoryStream);
             memoryStream.Close();
             this._thumb = bitmapImage;
           }
         }
 
-        return (ImageSource) this._thumb;
+        return this._thumb;
       }
     }
 
@@ -134,16 +134,16 @@ namespace handScan
       if (!App.store.DirectoryExists(App.editor))
         App.store.CreateDirectory(App.editor);
       this.edited = true;
-      this.width = ((BitmapSource) original).PixelWidth;
-      this.height = ((BitmapSource) original).PixelHeight;
+      this.width = original.PixelWidth;
+      this.height = original.PixelHeight;
       ThreadPool.QueueUserWorkItem(new WaitCallback(state =>
       {
         using (IsolatedStorageFileStream stream = App.store.CreateFile(App.editor + "/" + this.num.ToString() + ".jpg"))
         {
-          original.SaveJpeg((Stream) stream, this.width, this.height, 0, -1);
+          original.SaveJpeg(stream, this.width, this.height, 0, -1);
           this.size = (int) stream.Length;
         }
-        this._thumb = (BitmapImage) null;
+        this._thumb = null;
         GC.Collect();
         GC.WaitForPendingFinalizers();
         GC.Collect();
@@ -154,34 +154,34 @@ namespace handScan
     {
       this.drawings.Add(new page._drawing()
       {
-        type = xElement.Attribute((XName) "type").Value,
-        X1 = System.Convert.ToDouble(xElement.Attribute((XName) "X1").Value),
-        X2 = System.Convert.ToDouble(xElement.Attribute((XName) "X2").Value),
-        Y1 = System.Convert.ToDouble(xElement.Attribute((XName) "Y1").Value),
-        Y2 = System.Convert.ToDouble(xElement.Attribute((XName) "Y2").Value),
-        pen = System.Convert.ToDouble(xElement.Attribute((XName) "pen").Value),
-        color = this.parseColor(xElement.Attribute((XName) "color").Value),
-        text = xElement.Attribute((XName) "text").Value
+        type = xElement.Attribute("type").Value,
+        X1 = System.Convert.ToDouble(xElement.Attribute("X1").Value),
+        X2 = System.Convert.ToDouble(xElement.Attribute("X2").Value),
+        Y1 = System.Convert.ToDouble(xElement.Attribute("Y1").Value),
+        Y2 = System.Convert.ToDouble(xElement.Attribute("Y2").Value),
+        pen = System.Convert.ToDouble(xElement.Attribute("pen").Value),
+        color = this.parseColor(xElement.Attribute("color").Value),
+        text = xElement.Attribute("text").Value
       });
     }
 
     private Color parseColor(string hexvalue)
     {
-      int num = System.Convert.ToInt32(hexvalue.Replace("#", ""), 16);
-      byte r = (byte) ((num & 16711680) >> 16);
-      byte g = (byte) ((num & 65280) >> 8);
-      byte num1 = (byte) (num & (int) byte.MaxValue);
-      return Color.FromArgb((byte) 255, r, g, num1);
+      int rgb = System.Convert.ToInt32(hexvalue.Replace("#", ""), 16);
+      byte r = (byte) ((rgb & 16711680) >> 16);
+      byte g = (byte) ((rgb & 65280) >> 8);
+      byte b = (byte) (rgb & byte.MaxValue);
+      return Color.FromArgb(255, r, g, b);
     }
 
     public XElement info
     {
       get
       {
-        XElement xelement = new XElement((XName) "drawings");
+        XElement xelement = new XElement("drawings");
         if (this.drawings.Count > 0)
-          xelement.Add((object) this.drawings.Select<page._drawing, XElement>(d => new XElement((XName) "drawing", (object) new XAttribute((XName) "type", (object) d.type), (object) new XAttribute((XName) "X1", (object) d.X1.ToString()), (object) new XAttribute((XName) "X2", (object) d.X2.ToString()), (object) new XAttribute((XName) "Y1", (object) d.Y1.ToString()), (object) new XAttribute((XName) "Y2", (object) d.Y2.ToString()), (object) new XAttribute((XName) "color", (object) d.color.ToString()), (object) new XAttribute((XName) "pen", (object) d.pen.ToString()), (object) new XAttribute((XName) "text", (object) d.text))));
-        return new XElement((XName) "page", (object) new XAttribute((XName) "num", (object) this.num), (object) new XAttribute((XName) "width", (object) this.width), (object) new XAttribute((XName) "height", (object) this.height), (object) new XAttribute((XName) "size", (object) this.size), (object) new XAttribute((XName) "color", (object) this.colorMode), (object) new XAttribute((XName) "ink", (object) this.ink), (object) new XElement((XName) "extra", (object) new XAttribute((XName) "rotate", (object) this.rotate)), (object) xelement);
+          xelement.Add(this.drawings.Select<page._drawing, XElement>(d => new XElement("drawing", new XAttribute("type", d.type), new XAttribute("X1", d.X1.ToString()), new XAttribute("X2", d.X2.ToString()), new XAttribute("Y1", d.Y1.ToString()), new XAttribute("Y2", d.Y2.ToString()), new XAttribute("color", d.color.ToString()), new XAttribute("pen", d.pen.ToString()), new XAttribute("text", d.text))));
+        return new XElement("page", new XAttribute("num", this.num), new XAttribute("width", this.width), new XAttribute("height", this.height), new XAttribute("size", this.size), new XAttribute("color", this.colorMode), new XAttribute("ink", this.ink), new XElement("extra", new XAttribute("rotate", this.rotate)), xelement);
       }
     }
 

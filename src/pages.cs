@@ -21,33 +21,33 @@ namespace handScan
 
     public void Load()
     {
-      XDocument xdocument = (XDocument) null;
-      IsolatedStorageFileStream storageFileStream1 = (IsolatedStorageFileStream) null;
+      XDocument xdocument = null;
+      IsolatedStorageFileStream storageFileStream1 = null;
       if (!App.store.DirectoryExists(App.document))
         App.store.CreateDirectory(App.document);
-      if (App.store.FileExists(App.document + (object) "/pages.xml"))
+      if (App.store.FileExists(App.document + "/pages.xml"))
       {
-        storageFileStream1 = new IsolatedStorageFileStream(App.document + (object) "/pages.xml", FileMode.Open, App.store);
-        xdocument = XDocument.Load((Stream) storageFileStream1);
+        storageFileStream1 = new IsolatedStorageFileStream(App.document + "/pages.xml", FileMode.Open, App.store);
+        xdocument = XDocument.Load(storageFileStream1);
         storageFileStream1.Close();
       }
       else
       {
-        xdocument = new XDocument(new object[1]{ (object) new XElement((XName) "pages", (object) new XAttribute((XName) "name", (object) App.document)) });
-        IsolatedStorageFileStream storageFileStream2 = new IsolatedStorageFileStream(App.document + (object) "/pages.xml", FileMode.Create, App.store);
-        xdocument.Save((Stream) storageFileStream2);
+        xdocument = new XDocument(new XElement("pages", new XAttribute("name", App.document)));
+        IsolatedStorageFileStream storageFileStream2 = new IsolatedStorageFileStream(App.document + "/pages.xml", FileMode.Create, App.store);
+        xdocument.Save(storageFileStream2);
         storageFileStream2.Close();
       }
-      XAttribute xattribute1 = xdocument.Element((XName) "pages").Attribute((XName) "bkp");
-      if (xattribute1 != null)
-        this.bkp = (bool) xattribute1;
-      XAttribute xattribute2 = xdocument.Element((XName) "pages").Attribute((XName) "size");
-      if (xattribute2 != null)
-        this.size = (int) xattribute2;
-      XAttribute xattribute3 = xdocument.Element((XName) "pages").Attribute((XName) "updated");
-      if (xattribute3 != null)
-        this.updated = (DateTime) xattribute3;
-      IEnumerable<page> pages = xdocument.Descendants((XName) "page").Select<XElement, page>(x => new page(x));
+      XAttribute bkpAttribute = xdocument.Element("pages").Attribute("bkp");
+      if (bkpAttribute != null)
+        this.bkp = (bool) bkpAttribute;
+      XAttribute sizeAttribute = xdocument.Element("pages").Attribute("size");
+      if (sizeAttribute != null)
+        this.size = (int) sizeAttribute;
+      XAttribute updatedAttribute = xdocument.Element("pages").Attribute("updated");
+      if (updatedAttribute != null)
+        this.updated = (DateTime) updatedAttribute;
+      IEnumerable<page> pages = xdocument.Descendants("page").Select<XElement, page>(x => new page(x));
       this.Clear();
       using (IEnumerator<page> enumerator = pages.GetEnumerator())
       {
@@ -78,9 +78,9 @@ namespace handScan
             this.size += current.size / 1024;
           }
         }
-        XElement xelement = new XElement((XName) "pages", new object[5]{ (object) new XAttribute((XName) "name", (object) App.document), (object) new XAttribute((XName) "updated", (object) this.updated.ToString("o")), (object) new XAttribute((XName) "size", (object) this.size.ToString()), (object) new XAttribute((XName) "bkp", (object) this.bkp.ToString()), (object) this.Select<page, XElement>(p => p.info) });
-        IsolatedStorageFileStream storageFileStream = new IsolatedStorageFileStream(App.document + (object) "/pages.xml", FileMode.Create, App.store);
-        xelement.Save((Stream) storageFileStream);
+        XElement xelement = new XElement("pages", new XAttribute("name", App.document), new XAttribute("updated", this.updated.ToString("o")), new XAttribute("size", this.size.ToString()), new XAttribute("bkp", this.bkp.ToString()), this.Select<page, XElement>(p => p.info));
+        IsolatedStorageFileStream storageFileStream = new IsolatedStorageFileStream(App.document + "/pages.xml", FileMode.Create, App.store);
+        xelement.Save(storageFileStream);
         storageFileStream.Close();
         using (IEnumerator<page> enumerator = this.GetEnumerator())
         {

@@ -18,15 +18,15 @@ namespace handScan
 
     public setting(XElement xElement)
     {
-      this.name = xElement.Attribute((XName) "name").Value;
-      this.value = xElement.Attribute((XName) "value").Value;
+      this.name = xElement.Attribute("name").Value;
+      this.value = xElement.Attribute("value").Value;
     }
 
     public XElement info
     {
       get
       {
-        return new XElement((XName) "setting", (object) new XAttribute((XName) "name", (object) this.name), (object) new XAttribute((XName) "value", (object) this.value));
+        return new XElement("setting", new XAttribute("name", this.name), new XAttribute("value", this.value));
       }
     }
   }

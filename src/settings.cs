@@ -20,22 +20,22 @@ namespace handScan
     public void Load()
     {
       IsolatedStorageFile userStoreForApplication = IsolatedStorageFile.GetUserStoreForApplication();
-      XDocument xdocument = (XDocument) null;
-      IsolatedStorageFileStream storageFileStream1 = (IsolatedStorageFileStream) null;
-      if (userStoreForApplication.FileExists("appsettings.xml"))
+      XDocument xdocument = null;
+      IsolatedStorageFileStream storageFileStream1 = null;
+      if (userStoreForApplication.FileExists(FileName))
       {
-        storageFileStream1 = new IsolatedStorageFileStream("appsettings.xml", FileMode.Open, (IsolatedStorageFile) userStoreForApplication);
-        xdocument = XDocument.Load((Stream) storageFileStream1);
+        storageFileStream1 = new IsolatedStorageFileStream(FileName, FileMode.Open, userStoreForApplication);
+        xdocument = XDocument.Load(storageFileStream1);
         storageFileStream1.Close();
       }
       else
       {
-        xdocument = new XDocument(new object[1]{ (object) new XElement((XName) "appsettings") });
-        IsolatedStorageFileStream storageFileStream2 = new IsolatedStorageFileStream("appsettings.xml", FileMode.Create, IsolatedStorageFile.GetUserStoreForApplication());
-        xdocument.Save((Stream) storageFileStream2);
+        xdocument = new XDocument(new XElement("appsettings"));
+        IsolatedStorageFileStream storageFileStream2 = new IsolatedStorageFileStream(FileName, FileMode.Create, IsolatedStorageFile.GetUserStoreForApplication());
+        xdocument.Save(storageFileStream2);
         storageFileStream2.Close();
       }
-      IEnumerable<setting> settings = xdocument.Descendants((XName) "setting").Select<XElement, setting>(x => new setting(x));
+      IEnumerable<setting> settings = xdocument.Descendants("setting").Select<XElement, setting>(x => new setting(x));
       this.Clear();
       this.AddRange(settings);
     }
@@ -44,9 +44,9 @@ namespace handScan
     {
       try
       {
-        XElement xelement = new XElement((XName) "appsettings", (object) this.Select<setting, XElement>(s => s.info));
-        IsolatedStorageFileStream storageFileStream = new IsolatedStorageFileStream("appsettings.xml", FileMode.Create, IsolatedStorageFile.GetUserStoreForApplication());
-        xelement.Save((Stream) storageFileStream);
+        XElement xelement = new XElement("appsettings", this.Select<setting, XElement>(s => s.info));
+        IsolatedStorageFileStream storageFileStream = new IsolatedStorageFileStream(FileName, FileMode.Create, IsolatedStorageFile.GetUserStoreForApplication());
+        xelement.Save(storageFileStream);
         storageFileStream.Close();
       }
       catch (Exception ex)
@@ -66,7 +66,7 @@ namespace handScan
             return current.value;
         }
       }
-      return (string) null;
+      return null;
     }
 
     public string getSetting(string name, string defval)
