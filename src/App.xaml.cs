@@ -173,7 +173,7 @@ namespace handScan
                     re.BeginTime = DateTime.Now.AddDays(6);
                     re.Content = AppResources.fullfeat.Substring(2).Replace(":", "") + "\nand many more !!";
                     re.Title = AppResources.trial + "! " + AppResources.buy + "?";
-                    re.NavigationUri = new Uri(global::A.XB.B(279), UriKind.Relative);
+                    re.NavigationUri = new Uri(strings.get(279), UriKind.Relative);
                     ScheduledActionService.Add(re);
                 }
             }

@@ -47,8 +47,8 @@ namespace handScan
         private int pendingAction;
         private int currentPage = -1;
         private bool isSaved = true;
-        private Color accentColor = (Color)Application.Current.Resources[global::A.XB.B(8950)];
-        private string[] inkColors = new string[] { global::A.XB.B(8983), global::A.XB.B(8998), global::A.XB.B(9013), global::A.XB.B(9028), global::A.XB.B(9043), global::A.XB.B(9058), global::A.XB.B(9073), global::A.XB.B(9088), global::A.XB.B(9103) };
+        private Color accentColor = (Color)Application.Current.Resources[strings.get(8950)];
+        private string[] inkColors = new string[] { strings.get(8983), strings.get(8998), strings.get(9013), strings.get(9028), strings.get(9043), strings.get(9058), strings.get(9073), strings.get(9088), strings.get(9103) };
         private double scale = 1;
         private typewriter currentText = new typewriter();
         private string pendingField = "";
@@ -71,7 +71,7 @@ namespace handScan
             Loaded += image_Loaded;
             for (int i = 1; i < 6; i++)
             {
-                cboColumns.addItem(i.ToString(), (double)i, "");
+                cboColumns.addItem(i.ToString(), i, "");
             }
             cboColumns.selectedIndex = 0;
             if (App.document != "")
@@ -94,7 +94,7 @@ namespace handScan
                 ClearWaitPanel();
                 return;
             }
-            NavigationContext.QueryString.TryGetValue(global::A.XB.B(3924), out importParam);
+            NavigationContext.QueryString.TryGetValue(strings.get(3924), out importParam);
             NavigationContext.QueryString.Clear();
             string document = App.document;
             App.PAGES = new pages();
@@ -105,7 +105,7 @@ namespace handScan
                 if (App.signatureMode)
                 {
                     MessageBox.Show(AppResources.scansign2, AppResources.scansign, MessageBoxButton.OK);
-                    App.document = global::A.XB.B(2071);
+                    App.document = strings.get(2071);
                 }
                 StartScan(importParam != null);
             }
@@ -118,10 +118,10 @@ namespace handScan
                     viewer.Source = RenderPreview();
                     if (App.PAGES.Count > 1)
                     {
-                        ApplicationBar.Buttons.Insert(2, Resources[global::A.XB.B(7172)] as ApplicationBarIconButton);
+                        ApplicationBar.Buttons.Insert(2, Resources[strings.get(7172)] as ApplicationBarIconButton);
                     }
                 }
-                txtTitle.Text = document + global::A.XB.B(5616) + string.Format(AppResources.pageXofN, (currentPage + 1).ToString(), App.PAGES.Count.ToString());
+                txtTitle.Text = document + strings.get(5616) + string.Format(AppResources.pageXofN, (currentPage + 1).ToString(), App.PAGES.Count.ToString());
                 ApplicationBar.IsVisible = true;
                 ClearWaitPanel();
                 viewer.Visibility = Visibility.Visible;
@@ -155,8 +155,7 @@ namespace handScan
 
         private void StopProgress()
         {
-            Microsoft.Devices.VibrateController vibrate = Microsoft.Devices.VibrateController.Default;
-            vibrate.Start(TimeSpan.FromMilliseconds(200));
+            Microsoft.Devices.VibrateController.Default.Start(TimeSpan.FromMilliseconds(200));
             if (progressBar != null)
             {
                 progressBar.IsIndeterminate = false;
@@ -178,7 +177,7 @@ namespace handScan
                 ShowMessage(cloud ? AppResources.cloudok : string.Format(AppResources.emailsent, txtTo.Text));
                 if (!cloud)
                 {
-                    App.settings.setSetting(global::A.XB.B(8087), txtTo.Text);
+                    App.settings.setSetting(strings.get(8087), txtTo.Text);
                 }
             }
             else
@@ -220,7 +219,7 @@ namespace handScan
             {
                 importParam = null;
                 App.FLAG = true;
-                NavigationService.Navigate(new Uri(global::A.XB.B(8104), UriKind.Relative));
+                NavigationService.Navigate(new Uri(strings.get(8104), UriKind.Relative));
                 ThreadPool.QueueUserWorkItem(ShowLaunchMessageAsync);
                 return;
             }
@@ -231,10 +230,10 @@ namespace handScan
         {
             try
             {
-                if (State.ContainsKey(global::A.XB.B(8125)))
+                if (State.ContainsKey(strings.get(8125)))
                 {
-                    DateTime started = (DateTime)State[global::A.XB.B(8125)];
-                    State.Remove(global::A.XB.B(8125));
+                    DateTime started = (DateTime)State[strings.get(8125)];
+                    State.Remove(strings.get(8125));
                     TimeSpan elapsed = DateTime.Now - started;
                     if (elapsed < TimeSpan.FromSeconds(2))
                     {
@@ -264,7 +263,7 @@ namespace handScan
             bar.Fill = new SolidColorBrush(accentColor);
             bar.Opacity = 0.6;
             roundButton okButton = new roundButton();
-            okButton.Image = new BitmapImage(new Uri(global::A.XB.B(8162), UriKind.Relative));
+            okButton.Image = new BitmapImage(new Uri(strings.get(8162), UriKind.Relative));
 
             BitmapImage bitmap = new BitmapImage();
             bitmap.SetSource(preview);
@@ -342,7 +341,7 @@ namespace handScan
                 App.PAGES.Add(new page(lastNum, 0, currentImage.PixelWidth, currentImage.PixelHeight));
                 currentPage = App.PAGES.Count - 1;
                 App.PAGES[currentPage].colorMode = App.bwMode;
-                App.PAGES[currentPage].ink = Convert.ToInt32(App.settings.getSetting(global::A.XB.B(8341), global::A.XB.B(8551)));
+                App.PAGES[currentPage].ink = Convert.ToInt32(App.settings.getSetting(strings.get(8341), strings.get(8551)));
                 viewer.Source = RenderPreview();
             }
             else
@@ -353,7 +352,7 @@ namespace handScan
             optimizePanel.Visibility = Visibility.Collapsed;
             if (isNewScan)
             {
-                if (App.settings.getSetting(global::A.XB.B(2117), global::A.XB.B(1795)) == global::A.XB.B(1795) || App.signatureMode)
+                if (App.settings.getSetting(strings.get(2117), strings.get(1795)) == strings.get(1795) || App.signatureMode)
                 {
                     Dispatcher.BeginInvoke(() =>
                     {
@@ -362,7 +361,7 @@ namespace handScan
                     });
                     txtTitle.Text = AppResources.backrescan;
                 }
-                else if (App.settings.getSetting(global::A.XB.B(2132), global::A.XB.B(1795)) == global::A.XB.B(1795))
+                else if (App.settings.getSetting(strings.get(2132), strings.get(1795)) == strings.get(1795))
                 {
                     ShowOptimization();
                 }
@@ -376,15 +375,15 @@ namespace handScan
             if (importParam == null)
             {
                 ((ApplicationBarIconButton)ApplicationBar.Buttons[ApplicationBar.Buttons.Count - 1]).Text = AppResources.rescan;
-                ((ApplicationBarIconButton)ApplicationBar.Buttons[ApplicationBar.Buttons.Count - 1]).IconUri = new Uri(global::A.XB.B(12661), UriKind.Relative);
+                ((ApplicationBarIconButton)ApplicationBar.Buttons[ApplicationBar.Buttons.Count - 1]).IconUri = new Uri(strings.get(12661), UriKind.Relative);
             }
             if (showPage)
             {
                 ApplicationBar.IsVisible = true;
-                txtTitle.Text = App.document + global::A.XB.B(5616) + string.Format(AppResources.pageXofN, (currentPage + 1).ToString(), App.PAGES.Count.ToString());
+                txtTitle.Text = App.document + strings.get(5616) + string.Format(AppResources.pageXofN, (currentPage + 1).ToString(), App.PAGES.Count.ToString());
                 if (App.PAGES.Count > 1 && ApplicationBar.Buttons.Count == 3)
                 {
-                    ApplicationBar.Buttons.Insert(2, Resources[global::A.XB.B(7172)] as ApplicationBarIconButton);
+                    ApplicationBar.Buttons.Insert(2, Resources[strings.get(7172)] as ApplicationBarIconButton);
                 }
                 ClearWaitPanel();
                 viewer.Source = RenderPreview();
@@ -557,9 +556,9 @@ namespace handScan
                 {
                     int index = x + y * result.PixelWidth;
                     int pixel = result.Pixels[index];
-                    float red = (byte)(pixel >> 16 & 255);
-                    float green = (byte)(pixel >> 8 & 255);
-                    float blue = (byte)(pixel & 255);
+                    float red = pixel >> 16 & 255;
+                    float green = pixel >> 8 & 255;
+                    float blue = pixel & 255;
                     red += brightness;
                     green += brightness;
                     blue += brightness;
@@ -705,7 +704,7 @@ namespace handScan
                 }
             }
             currentImage = cropped;
-            if (!isNewScan || App.settings.getSetting(global::A.XB.B(2132), global::A.XB.B(1795)) != global::A.XB.B(1795))
+            if (!isNewScan || App.settings.getSetting(strings.get(2132), strings.get(1795)) != strings.get(1795))
             {
                 viewer.Source = RenderPreview();
                 ClearWaitPanel();
@@ -722,16 +721,16 @@ namespace handScan
 
         private void ApplyPolygonCrop(Point[] points)
         {
-            global::A.K transformer = new global::A.K();
-            transformer.B(currentImage);
+            perspective transformer = new perspective();
+            transformer.setImage(currentImage);
             points[0].X = Math.Max(0, (points[0].X - offsetX - translateX) / scale);
             points[0].Y = Math.Max(0, (points[0].Y - offsetY - translateY) / scale);
-            points[1].X = Math.Min((double)currentImage.PixelWidth, (points[1].X - offsetX - translateX) / scale);
+            points[1].X = Math.Min(currentImage.PixelWidth, (points[1].X - offsetX - translateX) / scale);
             points[1].Y = Math.Max(0, (points[1].Y - offsetY - translateY) / scale);
             points[2].X = Math.Max(0, (points[2].X - offsetX - translateX) / scale);
-            points[2].Y = Math.Min((double)currentImage.PixelHeight, (points[2].Y - offsetY - translateY) / scale);
-            points[3].X = Math.Min((double)currentImage.PixelWidth, (points[3].X - offsetX - translateX) / scale);
-            points[3].Y = Math.Min((double)currentImage.PixelHeight, (points[3].Y - offsetY - translateY) / scale);
+            points[2].Y = Math.Min(currentImage.PixelHeight, (points[2].Y - offsetY - translateY) / scale);
+            points[3].X = Math.Min(currentImage.PixelWidth, (points[3].X - offsetX - translateX) / scale);
+            points[3].Y = Math.Min(currentImage.PixelHeight, (points[3].Y - offsetY - translateY) / scale);
             double width = 0;
             double height = 0;
             if (Math.Abs(points[2].Y - points[0].Y - (points[3].Y - points[1].Y)) > Math.Abs(points[1].X - points[0].X - (points[3].X - points[2].X)))
@@ -750,11 +749,11 @@ namespace handScan
             }
             try
             {
-                currentImage = transformer.B(points[0], points[1], points[2], points[3], (int)width, (int)height);
+                currentImage = transformer.warp(points[0], points[1], points[2], points[3], (int)width, (int)height);
             }
             catch
             {
-                MessageBox.Show(global::A.XB.B(8217));
+                MessageBox.Show(strings.get(8217));
             }
             viewer.Source = RenderPreview();
             ResetZoom();
@@ -777,7 +776,7 @@ namespace handScan
 
         private void SaveToMedia()
         {
-            if (!RequireInput(App.document, global::A.XB.B(8290), 2, AppResources.docname, false))
+            if (!RequireInput(App.document, strings.get(8290), 2, AppResources.docname, false))
             {
                 return;
             }
@@ -803,11 +802,11 @@ namespace handScan
                 {
                     if (DateTime.Now.Second > 30 && App.dlStat == 2)
                     {
-                        NavigationService.Navigate(new Uri(global::A.XB.B(8315), UriKind.Relative));
+                        NavigationService.Navigate(new Uri(strings.get(8315), UriKind.Relative));
                     }
                     else
                     {
-                        NavigationService.Navigate(new Uri(global::A.XB.B(279), UriKind.Relative));
+                        NavigationService.Navigate(new Uri(strings.get(279), UriKind.Relative));
                     }
                 }
                 catch
@@ -820,9 +819,9 @@ namespace handScan
         {
             if (App.signatureMode)
             {
-                App.document = global::A.XB.B(2071);
+                App.document = strings.get(2071);
             }
-            else if (!RequireInput(App.document, global::A.XB.B(8290), 1, AppResources.docname, false))
+            else if (!RequireInput(App.document, strings.get(8290), 1, AppResources.docname, false))
             {
                 return false;
             }
@@ -836,7 +835,7 @@ namespace handScan
                 App.document = "";
                 return false;
             }
-            bool wideTile = App.settings.getSetting(global::A.XB.B(2052), global::A.XB.B(1795)) == global::A.XB.B(1795);
+            bool wideTile = App.settings.getSetting(strings.get(2052), strings.get(1795)) == strings.get(1795);
             Canvas cover = new Canvas();
             cover.Width = wideTile ? 440 : 160;
             cover.Height = 105;
@@ -850,12 +849,12 @@ namespace handScan
             {
                 if (p.edited)
                 {
-                    App.store.CopyFile(global::A.XB.B(8332) + p.num.ToString() + global::A.XB.B(2390), App.document + global::A.XB.B(2387) + p.num.ToString() + global::A.XB.B(2390), true);
+                    App.store.CopyFile(strings.get(8332) + p.num.ToString() + strings.get(2390), App.document + strings.get(2387) + p.num.ToString() + strings.get(2390), true);
                     Thread.Sleep(100);
                 }
-                if (App.store.FileExists(global::A.XB.B(8332) + p.num.ToString() + global::A.XB.B(2390)))
+                if (App.store.FileExists(strings.get(8332) + p.num.ToString() + strings.get(2390)))
                 {
-                    App.store.DeleteFile(global::A.XB.B(8332) + p.num.ToString() + global::A.XB.B(2390));
+                    App.store.DeleteFile(strings.get(8332) + p.num.ToString() + strings.get(2390));
                 }
                 if (index == 0)
                 {
@@ -878,9 +877,9 @@ namespace handScan
             }
             foreach (int num in App.PAGES.deleted)
             {
-                if (App.store.FileExists(App.document + global::A.XB.B(2387) + num.ToString() + global::A.XB.B(2390)))
+                if (App.store.FileExists(App.document + strings.get(2387) + num.ToString() + strings.get(2390)))
                 {
-                    App.store.DeleteFile(App.document + global::A.XB.B(2387) + num.ToString() + global::A.XB.B(2390));
+                    App.store.DeleteFile(App.document + strings.get(2387) + num.ToString() + strings.get(2390));
                 }
             }
             App.PAGES.updated = DateTime.Now;
@@ -895,19 +894,19 @@ namespace handScan
                 WriteableBitmap tile = new WriteableBitmap((int)cover.Width, (int)cover.Height);
                 tile.Render(cover, new TranslateTransform());
                 tile.Invalidate();
-                if (App.store.FileExists(App.document + global::A.XB.B(2399)))
+                if (App.store.FileExists(App.document + strings.get(2399)))
                 {
-                    App.store.DeleteFile(App.document + global::A.XB.B(2399));
+                    App.store.DeleteFile(App.document + strings.get(2399));
                 }
-                using (IsolatedStorageFileStream file = App.store.CreateFile(App.document + global::A.XB.B(2399)))
+                using (IsolatedStorageFileStream file = App.store.CreateFile(App.document + strings.get(2399)))
                 {
                     tile.SaveJpeg(file, tile.PixelWidth, tile.PixelHeight, 0, 90);
                 }
             }
-            txtTitle.Text = App.document + global::A.XB.B(5616) + string.Format(AppResources.pageXofN, (currentPage + 1).ToString(), App.PAGES.Count.ToString());
+            txtTitle.Text = App.document + strings.get(5616) + string.Format(AppResources.pageXofN, (currentPage + 1).ToString(), App.PAGES.Count.ToString());
             isSaved = true;
             isNewDocument = false;
-            App.settings.setSetting(global::A.XB.B(8341), App.PAGES[currentPage].ink.ToString());
+            App.settings.setSetting(strings.get(8341), App.PAGES[currentPage].ink.ToString());
             if (App.FLAG)
             {
                 App.FLAG = false;
@@ -1006,7 +1005,7 @@ namespace handScan
 
         private void ApplicationBarMenuItem_Click_1(object sender, EventArgs e)
         {
-            if (!RequireInput(App.document, global::A.XB.B(8290), 4, AppResources.docname, false))
+            if (!RequireInput(App.document, strings.get(8290), 4, AppResources.docname, false))
             {
                 return;
             }
@@ -1027,7 +1026,7 @@ namespace handScan
             int largestArea = 0;
             int height = 0;
             int width = 0;
-            btnSettings.Image = new BitmapImage(new Uri(sendTarget == SendTarget.MediaLibrary ? global::A.XB.B(8162) : sendTarget == SendTarget.Cloud ? global::A.XB.B(8390) : global::A.XB.B(8361), UriKind.Relative));
+            btnSettings.Image = new BitmapImage(new Uri(sendTarget == SendTarget.MediaLibrary ? strings.get(8162) : sendTarget == SendTarget.Cloud ? strings.get(8390) : strings.get(8361), UriKind.Relative));
             ObservableCollection<sendlistItem> items = new ObservableCollection<sendlistItem>();
             listpages.ItemsSource = items;
             if (collageColumns > 0)
@@ -1073,9 +1072,9 @@ namespace handScan
             }
             ThreadPool.QueueUserWorkItem(state => Dispatcher.BeginInvoke(() => listpages.CheckedItems.Add(items.First())));
             listsize.Clear();
-            listsize.addItem(AppResources.sizesmall + global::A.XB.B(8421) + (height * 0.5).ToString(global::A.XB.B(8426)) + global::A.XB.B(8431) + (width * 0.5).ToString(global::A.XB.B(8426)) + global::A.XB.B(5582), 0d, "");
-            listsize.addItem(AppResources.sizemedium + global::A.XB.B(8421) + (height * 0.75).ToString(global::A.XB.B(8426)) + global::A.XB.B(8431) + (width * 0.75).ToString(global::A.XB.B(8426)) + global::A.XB.B(5582), 1d, "");
-            listsize.addItem(AppResources.sizeoriginal + global::A.XB.B(8421) + height.ToString() + global::A.XB.B(8431) + width.ToString() + global::A.XB.B(5582), 2d, "");
+            listsize.addItem(AppResources.sizesmall + strings.get(8421) + (height * 0.5).ToString(strings.get(8426)) + strings.get(8431) + (width * 0.5).ToString(strings.get(8426)) + strings.get(5582), 0d, "");
+            listsize.addItem(AppResources.sizemedium + strings.get(8421) + (height * 0.75).ToString(strings.get(8426)) + strings.get(8431) + (width * 0.75).ToString(strings.get(8426)) + strings.get(5582), 1d, "");
+            listsize.addItem(AppResources.sizeoriginal + strings.get(8421) + height.ToString() + strings.get(8431) + width.ToString() + strings.get(5582), 2d, "");
             listsize.tag = AppResources.size;
             listsize.selectedIndex = 1;
             cboQuality.Clear();
@@ -1094,8 +1093,8 @@ namespace handScan
             {
                 formatJPG.Visibility = formatPDF.Visibility = txtFormat.Visibility = Visibility.Visible;
             }
-            senderEmail = App.settings.getSetting(global::A.XB.B(8438));
-            txtTo.Text = App.settings.getSetting(global::A.XB.B(8087)) == null ? "" : App.settings.getSetting(global::A.XB.B(8087));
+            senderEmail = App.settings.getSetting(strings.get(8438));
+            txtTo.Text = App.settings.getSetting(strings.get(8087)) == null ? "" : App.settings.getSetting(strings.get(8087));
             txtSubject.Text = App.document;
             collagePanel.Visibility = Visibility.Collapsed;
             sendPanel.Visibility = Visibility.Visible;
@@ -1107,7 +1106,7 @@ namespace handScan
         {
             if (((ApplicationBarIconButton)ApplicationBar.Buttons[ApplicationBar.Buttons.Count - 1]).Text == AppResources.rescan)
             {
-                if (MessageBox.Show("", AppResources.rescan + global::A.XB.B(2540), MessageBoxButton.OKCancel) == MessageBoxResult.OK)
+                if (MessageBox.Show("", AppResources.rescan + strings.get(2540), MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                 {
                     App.PAGES.Remove(App.PAGES.Last());
                     App.capturedImage = null;
@@ -1162,7 +1161,7 @@ namespace handScan
             crop.Height = LayoutRoot.ActualHeight;
             crop.calibrate(offsetX, offsetY, shown.ActualWidth, shown.ActualHeight);
             canvas.Children.Add(crop);
-            cropZoomState = App.settings.getSetting(global::A.XB.B(2149), global::A.XB.B(1795)).Length == 0 ? 0 : 1;
+            cropZoomState = App.settings.getSetting(strings.get(2149), strings.get(1795)).Length == 0 ? 0 : 1;
         }
 
         private void HideAdjustPanels()
@@ -1174,7 +1173,7 @@ namespace handScan
             btnGray.Visibility = btnBW.Visibility = btnBW2.Visibility = Visibility.Collapsed;
             btnColor.Visibility = btnRotateL.Visibility = btnCrop.Visibility = btnText.Visibility = btnSign.Visibility = Visibility.Visible;
             ((ApplicationBarIconButton)ApplicationBar.Buttons[ApplicationBar.Buttons.Count - 1]).Text = AppResources.removepage;
-            ((ApplicationBarIconButton)ApplicationBar.Buttons[ApplicationBar.Buttons.Count - 1]).IconUri = new Uri(global::A.XB.B(8457), UriKind.Relative);
+            ((ApplicationBarIconButton)ApplicationBar.Buttons[ApplicationBar.Buttons.Count - 1]).IconUri = new Uri(strings.get(8457), UriKind.Relative);
         }
 
         private void btnRotateL_Click(object sender, RoutedEventArgs e)
@@ -1228,15 +1227,15 @@ namespace handScan
             }
             cboSize.tag = AppResources.textsize;
             cboSize.Clear();
-            cboSize.addItem(global::A.XB.B(8516), 10d, "");
-            cboSize.addItem(global::A.XB.B(8521), 20d, "");
-            cboSize.addItem(global::A.XB.B(8526), 30d, "");
-            cboSize.addItem(global::A.XB.B(8531), 40d, "");
-            cboSize.addItem(global::A.XB.B(8536), 50d, "");
-            cboSize.addItem(global::A.XB.B(8541), 60d, "");
-            cboSize.addItem(global::A.XB.B(8546), 70d, "");
-            cboSize.addItem(global::A.XB.B(8551), 80d, "");
-            cboSize.addItem(global::A.XB.B(8556), 100d, "");
+            cboSize.addItem(strings.get(8516), 10d, "");
+            cboSize.addItem(strings.get(8521), 20d, "");
+            cboSize.addItem(strings.get(8526), 30d, "");
+            cboSize.addItem(strings.get(8531), 40d, "");
+            cboSize.addItem(strings.get(8536), 50d, "");
+            cboSize.addItem(strings.get(8541), 60d, "");
+            cboSize.addItem(strings.get(8546), 70d, "");
+            cboSize.addItem(strings.get(8551), 80d, "");
+            cboSize.addItem(strings.get(8556), 100d, "");
             cboSize.selectedIndex = 2;
             if (cboColor.list.Items.Count == 0)
             {
@@ -1251,7 +1250,7 @@ namespace handScan
                     rect.Fill = new SolidColorBrush(color);
                     swatch.Render(rect, null);
                     swatch.Invalidate();
-                    cboColor.addItem(swatch, "", (double)index, "");
+                    cboColor.addItem(swatch, "", index, "");
                     index++;
                 }
                 cboColor.comboClosed += cboColor_comboClosed;
@@ -1277,13 +1276,13 @@ namespace handScan
             editMode = EditMode.Text;
             foreach (page._drawing drawing in App.PAGES[currentPage].drawings)
             {
-                if (drawing.type == global::A.XB.B(8563))
+                if (drawing.type == strings.get(8563))
                 {
                     typewriter text = new typewriter();
                     text.text.Text = drawing.text;
                     text.text.FontSize = drawing.pen * scale;
                     text.text.Foreground = new SolidColorBrush(drawing.color);
-                    text.text.FontFamily = new FontFamily(global::A.XB.B(8570));
+                    text.text.FontFamily = new FontFamily(strings.get(8570));
                     text.Margin = new Thickness(scale * drawing.X1 + offsetX + translateX, scale * drawing.Y1 + offsetY + translateY, 0, 0);
                     canvas.Children.Add(text);
                 }
@@ -1361,7 +1360,7 @@ namespace handScan
 
         private Color ParseColor(string hex)
         {
-            int value = Convert.ToInt32(hex.Replace(global::A.XB.B(8593), global::A.XB.B(8596)), 16);
+            int value = Convert.ToInt32(hex.Replace(strings.get(8593), strings.get(8596)), 16);
             byte red = (byte)((value & 0xFF0000) >> 16);
             byte green = (byte)((value & 0xFF00) >> 8);
             byte blue = (byte)(value & 0xFF);
@@ -1371,7 +1370,7 @@ namespace handScan
         private void canvas_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             startPoint = e.GetPosition(canvas);
-            if (e.OriginalSource == (object)canvas)
+            if (e.OriginalSource == canvas)
             {
                 if (editMode != EditMode.Text)
                 {
@@ -1441,19 +1440,19 @@ namespace handScan
             {
                 foreach (page._drawing drawing in current.drawings)
                 {
-                    if (drawing.type == global::A.XB.B(8563))
+                    if (drawing.type == strings.get(8563))
                     {
                         TextBlock text = new TextBlock();
                         text.Margin = new Thickness(0);
                         text.Text = drawing.text;
-                        text.FontFamily = new FontFamily(global::A.XB.B(8570));
+                        text.FontFamily = new FontFamily(strings.get(8570));
                         text.FontSize = drawing.pen;
                         text.Foreground = new SolidColorBrush(drawing.color);
                         result.Render(text, new TranslateTransform { X = drawing.X1, Y = drawing.Y1 });
                     }
-                    else if (drawing.type == global::A.XB.B(8601) && IsolatedStorageFile.GetUserStoreForApplication().FileExists(global::A.XB.B(8608) + drawing.text))
+                    else if (drawing.type == strings.get(8601) && IsolatedStorageFile.GetUserStoreForApplication().FileExists(strings.get(8608) + drawing.text))
                     {
-                        Stream file = new IsolatedStorageFileStream(global::A.XB.B(8608) + drawing.text, FileMode.Open, IsolatedStorageFile.GetUserStoreForApplication());
+                        Stream file = new IsolatedStorageFileStream(strings.get(8608) + drawing.text, FileMode.Open, IsolatedStorageFile.GetUserStoreForApplication());
                         TransformGroup transform = new TransformGroup();
                         transform.Children.Add(new ScaleTransform { ScaleX = drawing.X2, ScaleY = drawing.X2 });
                         transform.Children.Add(new TranslateTransform { X = drawing.X1, Y = drawing.Y1 });
@@ -1514,19 +1513,19 @@ namespace handScan
             {
                 foreach (page._drawing drawing in p.drawings)
                 {
-                    if (drawing.type == global::A.XB.B(8563))
+                    if (drawing.type == strings.get(8563))
                     {
                         TextBlock text = new TextBlock();
                         text.Margin = new Thickness(0);
                         text.Text = drawing.text;
-                        text.FontFamily = new FontFamily(global::A.XB.B(8570));
+                        text.FontFamily = new FontFamily(strings.get(8570));
                         text.FontSize = drawing.pen;
                         text.Foreground = new SolidColorBrush(drawing.color);
                         result.Render(text, new TranslateTransform { X = drawing.X1, Y = drawing.Y1 });
                     }
-                    else if (drawing.type == global::A.XB.B(8601) && IsolatedStorageFile.GetUserStoreForApplication().FileExists(global::A.XB.B(8608) + drawing.text))
+                    else if (drawing.type == strings.get(8601) && IsolatedStorageFile.GetUserStoreForApplication().FileExists(strings.get(8608) + drawing.text))
                     {
-                        Stream file = new IsolatedStorageFileStream(global::A.XB.B(8608) + drawing.text, FileMode.Open, IsolatedStorageFile.GetUserStoreForApplication());
+                        Stream file = new IsolatedStorageFileStream(strings.get(8608) + drawing.text, FileMode.Open, IsolatedStorageFile.GetUserStoreForApplication());
                         TransformGroup transform = new TransformGroup();
                         transform.Children.Add(new ScaleTransform { ScaleX = drawing.X2, ScaleY = drawing.X2 });
                         transform.Children.Add(new TranslateTransform { X = drawing.X1, Y = drawing.Y1 });
@@ -1580,39 +1579,39 @@ namespace handScan
             }
             double quality = Convert.ToInt32(cboQuality.selectedValue);
             IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
-            if (store.DirectoryExists(global::A.XB.B(8633)))
+            if (store.DirectoryExists(strings.get(8633)))
             {
-                string[] files = store.GetFileNames(global::A.XB.B(8646));
+                string[] files = store.GetFileNames(strings.get(8646));
                 if (files.Length > 0)
                 {
                     for (int i = 0; i < files.Length; i++)
                     {
-                        store.DeleteFile(global::A.XB.B(8663) + files[i]);
+                        store.DeleteFile(strings.get(8663) + files[i]);
                     }
                 }
             }
             else
             {
-                store.CreateDirectory(global::A.XB.B(8633));
+                store.CreateDirectory(strings.get(8633));
             }
             string name = App.document;
             if (name == "")
             {
-                name = global::A.XB.B(6511);
+                name = strings.get(6511);
             }
             IsolatedStorageFileStream file;
             foreach (sendlistItem item in listpages.CheckedItems)
             {
                 if (item.ID > -1)
                 {
-                    file = store.CreateFile(global::A.XB.B(8663) + name + global::A.XB.B(8678) + item.ID.ToString() + global::A.XB.B(8681));
+                    file = store.CreateFile(strings.get(8663) + name + strings.get(8678) + item.ID.ToString() + strings.get(8681));
                     WriteableBitmap rendered = RenderPage(App.PAGES[item.ID]);
                     rendered.SaveJpeg(file, Convert.ToInt32(rendered.PixelWidth * sizeFactor), Convert.ToInt32(rendered.PixelHeight * sizeFactor), 0, Convert.ToInt32(quality));
                     file.Close();
                 }
                 else
                 {
-                    file = store.CreateFile(global::A.XB.B(8663) + name + global::A.XB.B(8681));
+                    file = store.CreateFile(strings.get(8663) + name + strings.get(8681));
                     WriteableBitmap collage = BuildCollage();
                     collage.SaveJpeg(file, Convert.ToInt32(collage.PixelWidth * sizeFactor), Convert.ToInt32(collage.PixelHeight * sizeFactor), 0, Convert.ToInt32(quality));
                     file.Close();
@@ -1620,15 +1619,15 @@ namespace handScan
             }
             if (listpages.CheckedItems.Count == 1 && formatJPG.IsChecked.Value)
             {
-                file = store.OpenFile(global::A.XB.B(8663) + store.GetFileNames(global::A.XB.B(8646))[0], FileMode.Open);
+                file = store.OpenFile(strings.get(8663) + store.GetFileNames(strings.get(8646))[0], FileMode.Open);
                 attachment = new byte[(int)file.Length];
                 file.Read(attachment, 0, attachment.Length);
                 file.Close();
             }
             else
             {
-                new Salient.SharpZipLib.Zip.IsolatedFastZip().CreateZip(global::A.XB.B(2422), global::A.XB.B(8690), false, global::A.XB.B(8705));
-                IsolatedStorageFileStream zip = store.OpenFile(global::A.XB.B(2422), FileMode.Open, FileAccess.Read);
+                new Salient.SharpZipLib.Zip.IsolatedFastZip().CreateZip(strings.get(2422), strings.get(8690), false, strings.get(8705));
+                IsolatedStorageFileStream zip = store.OpenFile(strings.get(2422), FileMode.Open, FileAccess.Read);
                 attachment = new byte[(int)zip.Length];
                 zip.Read(attachment, 0, attachment.Length);
                 zip.Close();
@@ -1667,24 +1666,24 @@ namespace handScan
 
         private void btnSend_Click(object sender, RoutedEventArgs e)
         {
-            if (txtTo.Text.Contains(global::A.XB.B(8720)) && txtSubject.Text != "")
+            if (txtTo.Text.Contains(strings.get(8720)) && txtSubject.Text != "")
             {
-                if (!RequireInput(senderEmail, global::A.XB.B(8723), 5, AppResources.setupemail, true))
+                if (!RequireInput(senderEmail, strings.get(8723), 5, AppResources.setupemail, true))
                 {
                     return;
                 }
                 if (!lic.hasLicense())
                 {
-                    int sent = Convert.ToInt32(App.settings.getSetting(global::A.XB.B(8742)));
+                    int sent = Convert.ToInt32(App.settings.getSetting(strings.get(8742)));
                     if (sent > 2)
                     {
                         App.FLAG = true;
-                        NavigationService.Navigate(new Uri(global::A.XB.B(279), UriKind.Relative));
+                        NavigationService.Navigate(new Uri(strings.get(279), UriKind.Relative));
                         ApplicationBar.IsVisible = false;
                         return;
                     }
                     sent++;
-                    App.settings.setSetting(global::A.XB.B(8742), sent.ToString());
+                    App.settings.setSetting(strings.get(8742), sent.ToString());
                 }
                 if (attachmentSize <= 1500)
                 {
@@ -1692,7 +1691,7 @@ namespace handScan
                 }
                 else
                 {
-                    MessageBox.Show(string.Format(AppResources.maxlimit, attachmentSize.ToString()), AppResources.largefiles + global::A.XB.B(8757), MessageBoxButton.OK);
+                    MessageBox.Show(string.Format(AppResources.maxlimit, attachmentSize.ToString()), AppResources.largefiles + strings.get(8757), MessageBoxButton.OK);
                 }
                 ApplicationBar.IsVisible = false;
                 return;
@@ -1712,7 +1711,7 @@ namespace handScan
             if (!lic.hasLicense() && App.PAGES.Count > 2)
             {
                 App.FLAG = true;
-                NavigationService.Navigate(new Uri(global::A.XB.B(279), UriKind.Relative));
+                NavigationService.Navigate(new Uri(strings.get(279), UriKind.Relative));
                 return;
             }
             isNewScan = true;
@@ -1761,30 +1760,30 @@ namespace handScan
         {
             if (App.document.Length == 0)
             {
-                string pattern = App.settings.getSetting(global::A.XB.B(1401), "");
+                string pattern = App.settings.getSetting(strings.get(1401), "");
                 if (pattern.Length > 0)
                 {
-                    pattern = pattern.Replace(global::A.XB.B(2712), global::A.XB.B(8766));
-                    name = DateTime.Now.ToString(pattern).Replace(global::A.XB.B(8766), name);
+                    pattern = pattern.Replace(strings.get(2712), strings.get(8766));
+                    name = DateTime.Now.ToString(pattern).Replace(strings.get(8766), name);
                 }
             }
-            return name.Replace(global::A.XB.B(2540), "").Replace(global::A.XB.B(2387), "").Replace(global::A.XB.B(2526), "").Replace(global::A.XB.B(8760), "").Replace(global::A.XB.B(8763), "").Trim();
+            return name.Replace(strings.get(2540), "").Replace(strings.get(2387), "").Replace(strings.get(2526), "").Replace(strings.get(8760), "").Replace(strings.get(8763), "").Trim();
         }
 
         private void btnSavename_Click(object sender, RoutedEventArgs e)
         {
             if (txtName.Text != "")
             {
-                if (pendingField == global::A.XB.B(8290))
+                if (pendingField == strings.get(8290))
                 {
                     App.document = CleanFileName(txtName.Text);
                 }
-                else if (pendingField == global::A.XB.B(8723))
+                else if (pendingField == strings.get(8723))
                 {
-                    if (txtName.Text.Contains(global::A.XB.B(8720)))
+                    if (txtName.Text.Contains(strings.get(8720)))
                     {
                         senderEmail = txtName.Text;
-                        App.settings.setSetting(global::A.XB.B(8438), senderEmail);
+                        App.settings.setSetting(strings.get(8438), senderEmail);
                     }
                 }
                 namePanel.Visibility = Visibility.Collapsed;
@@ -1822,7 +1821,7 @@ namespace handScan
 
         private void ConfirmLeave()
         {
-            if (!isSaved && MessageBox.Show("", AppResources.save + global::A.XB.B(2540), MessageBoxButton.OKCancel) == MessageBoxResult.OK)
+            if (!isSaved && MessageBox.Show("", AppResources.save + strings.get(2540), MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
                 btnNoSave.Visibility = Visibility.Visible;
                 ShowProgress(AppResources.saving);
@@ -1849,7 +1848,7 @@ namespace handScan
         {
             if (editMode != EditMode.None)
             {
-                Border picker = LayoutRoot.FindName(global::A.XB.B(8775)) as Border;
+                Border picker = LayoutRoot.FindName(strings.get(8775)) as Border;
                 if (picker != null && picker.Visibility == Visibility.Visible)
                 {
                     picker.Visibility = Visibility.Collapsed;
@@ -1939,7 +1938,7 @@ namespace handScan
             editMode = EditMode.None;
             if (isNewScan)
             {
-                if (App.settings.getSetting(global::A.XB.B(2132), global::A.XB.B(1795)) == global::A.XB.B(1795) || App.signatureMode)
+                if (App.settings.getSetting(strings.get(2132), strings.get(1795)) == strings.get(1795) || App.signatureMode)
                 {
                     App.capturedImage = new MemoryStream();
                     currentImage.SaveJpeg(App.capturedImage, currentImage.PixelWidth, currentImage.PixelHeight, 0, -1);
@@ -1968,7 +1967,7 @@ namespace handScan
             waitPanel.Visibility = Visibility.Collapsed;
             if (isNewScan)
             {
-                txtTitle.Text = App.document + global::A.XB.B(5616) + string.Format(AppResources.pageXofN, (currentPage + 1).ToString(), App.PAGES.Count.ToString());
+                txtTitle.Text = App.document + strings.get(5616) + string.Format(AppResources.pageXofN, (currentPage + 1).ToString(), App.PAGES.Count.ToString());
                 App.PAGES[currentPage].setImage(currentImage);
             }
         }
@@ -1982,17 +1981,17 @@ namespace handScan
 
         private void mnuDelete_Click(object sender, EventArgs e)
         {
-            if (MessageBox.Show(AppResources.confirmDelete, AppResources.delete + global::A.XB.B(2540), MessageBoxButton.OKCancel) == MessageBoxResult.OK)
+            if (MessageBox.Show(AppResources.confirmDelete, AppResources.delete + strings.get(2540), MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
                 IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
                 if (App.document.Length > 0 && store.DirectoryExists(App.document))
                 {
-                    string[] files = store.GetFileNames(App.document + global::A.XB.B(6506));
+                    string[] files = store.GetFileNames(App.document + strings.get(6506));
                     if (files.Length > 0)
                     {
                         for (int i = 0; i < files.Length; i++)
                         {
-                            store.DeleteFile(App.document + global::A.XB.B(2387) + files[i]);
+                            store.DeleteFile(App.document + strings.get(2387) + files[i]);
                         }
                     }
                     store.DeleteDirectory(App.document);
@@ -2102,7 +2101,7 @@ namespace handScan
 
         private void ApplicationBarMenuItem_Click_4(object sender, EventArgs e)
         {
-            importParam = global::A.XB.B(1795);
+            importParam = strings.get(1795);
             StartScan(true);
         }
 
@@ -2115,7 +2114,7 @@ namespace handScan
         private void btnSign_Click(object sender, RoutedEventArgs e)
         {
             IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
-            if (store.DirectoryExists(global::A.XB.B(2071)))
+            if (store.DirectoryExists(strings.get(2071)))
             {
                 btnApply.Visibility = Visibility.Visible;
                 btnTrash.Visibility = Visibility.Visible;
@@ -2132,10 +2131,10 @@ namespace handScan
                 editMode = EditMode.Signature;
                 foreach (page._drawing drawing in App.PAGES[currentPage].drawings)
                 {
-                    if (drawing.type == global::A.XB.B(8601) && store.FileExists(global::A.XB.B(8608) + drawing.text))
+                    if (drawing.type == strings.get(8601) && store.FileExists(strings.get(8608) + drawing.text))
                     {
                         signature sign = new signature();
-                        Stream file = new IsolatedStorageFileStream(global::A.XB.B(8608) + drawing.text, FileMode.Open, store);
+                        Stream file = new IsolatedStorageFileStream(strings.get(8608) + drawing.text, FileMode.Open, store);
                         WriteableBitmap bitmap = CleanBackground(file, 0, true);
                         file.Close();
                         sign.setSignature = bitmap;
@@ -2148,13 +2147,13 @@ namespace handScan
                 }
                 App.PAGES[currentPage].drawings = new List<page._drawing>(App.PAGES[currentPage].drawings.Where(IsNotSignature));
                 viewer.Source = RenderPreview();
-                if (LayoutRoot.FindName(global::A.XB.B(8775)) as Border == null)
+                if (LayoutRoot.FindName(strings.get(8775)) as Border == null)
                 {
                     IsolatedStorageFile signatureStore = IsolatedStorageFile.GetUserStoreForApplication();
-                    string[] files = store.GetFileNames(global::A.XB.B(8786));
+                    string[] files = store.GetFileNames(strings.get(8786));
                     StackPanel list = new StackPanel();
                     Button close = new Button();
-                    close.Content = global::A.XB.B(8821);
+                    close.Content = strings.get(8821);
                     close.FontSize = 60;
                     close.BorderThickness = new Thickness(0);
                     close.Margin = new Thickness(-12, -30, 0, 0);
@@ -2162,7 +2161,7 @@ namespace handScan
                     close.Foreground = new SolidColorBrush(Colors.Black);
                     close.Click += (s, args) =>
                     {
-                        ((Border)LayoutRoot.FindName(global::A.XB.B(8775))).Visibility = Visibility.Collapsed;
+                        ((Border)LayoutRoot.FindName(strings.get(8775))).Visibility = Visibility.Collapsed;
                     };
                     list.Children.Add(close);
                     TextBlock hint = new TextBlock();
@@ -2172,9 +2171,9 @@ namespace handScan
                     list.Children.Add(hint);
                     foreach (string fileName in files)
                     {
-                        if (fileName.EndsWith(global::A.XB.B(2390)) && global::A.XB.B(2387) + fileName != global::A.XB.B(2399))
+                        if (fileName.EndsWith(strings.get(2390)) && strings.get(2387) + fileName != strings.get(2399))
                         {
-                            Stream file = new IsolatedStorageFileStream(global::A.XB.B(8608) + fileName, FileMode.Open, signatureStore);
+                            Stream file = new IsolatedStorageFileStream(strings.get(8608) + fileName, FileMode.Open, signatureStore);
                             Image thumb = new Image();
                             thumb.Source = CleanBackground(file, 0, true);
                             thumb.Margin = new Thickness(20);
@@ -2183,17 +2182,17 @@ namespace handScan
                             thumb.MouseLeftButtonUp += (s, args) =>
                             {
                                 Image tapped = (Image)s;
-                                Stream signatureFile = new IsolatedStorageFileStream(global::A.XB.B(8608) + tapped.Tag.ToString(), FileMode.Open, store);
+                                Stream signatureFile = new IsolatedStorageFileStream(strings.get(8608) + tapped.Tag.ToString(), FileMode.Open, store);
                                 AddSignature(CleanBackground(signatureFile, 0, true), tapped.Tag.ToString());
                                 signatureFile.Close();
-                                ((Border)LayoutRoot.FindName(global::A.XB.B(8775))).Visibility = Visibility.Collapsed;
+                                ((Border)LayoutRoot.FindName(strings.get(8775))).Visibility = Visibility.Collapsed;
                             };
                             list.Children.Add(thumb);
                         }
                     }
                     Border picker = new Border();
                     picker.CornerRadius = new CornerRadius(20);
-                    picker.Name = global::A.XB.B(8775);
+                    picker.Name = strings.get(8775);
                     picker.VerticalAlignment = VerticalAlignment.Bottom;
                     picker.BorderThickness = new Thickness(1);
                     picker.BorderBrush = new SolidColorBrush(Colors.Gray);
@@ -2204,7 +2203,7 @@ namespace handScan
                     LayoutRoot.Children.Add(picker);
                     return;
                 }
-                ((Border)LayoutRoot.FindName(global::A.XB.B(8775))).Visibility = Visibility.Visible;
+                ((Border)LayoutRoot.FindName(strings.get(8775))).Visibility = Visibility.Visible;
                 return;
             }
             if (MessageBox.Show(AppResources.nosignature2, AppResources.nosignature, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
@@ -2235,7 +2234,7 @@ namespace handScan
         private void buy_Click(object sender, EventArgs e)
         {
             App.FLAG = true;
-            NavigationService.Navigate(new Uri(global::A.XB.B(279), UriKind.Relative));
+            NavigationService.Navigate(new Uri(strings.get(279), UriKind.Relative));
         }
 
         private void ShowMessage(string message)
@@ -2261,7 +2260,7 @@ namespace handScan
         private void selectAll_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             listpages.ItemCheckedStateChanged -= listpages_ItemCheckedStateChanged;
-            if (txtSelectAll.Text.StartsWith(global::A.XB.B(8824)))
+            if (txtSelectAll.Text.StartsWith(strings.get(8824)))
             {
                 listpages.CheckedItems.UncheckRange(0, listpages.ItemCount);
                 txtSelectAll.Text = AppResources.selectAll;
@@ -2269,7 +2268,7 @@ namespace handScan
             else
             {
                 listpages.CheckedItems.CheckAll();
-                txtSelectAll.Text = global::A.XB.B(8827) + AppResources.selectAll;
+                txtSelectAll.Text = strings.get(8827) + AppResources.selectAll;
             }
             UpdateAttachmentSize();
             listpages.ItemCheckedStateChanged += listpages_ItemCheckedStateChanged;
@@ -2311,27 +2310,27 @@ namespace handScan
                 MessageBox.Show(AppResources.clouderror);
                 return;
             }
-            if (!RequireInput(App.document, global::A.XB.B(8290), 6, AppResources.docname, false))
+            if (!RequireInput(App.document, strings.get(8290), 6, AppResources.docname, false))
             {
                 return;
             }
             bool convertToPdf = !formatJPG.IsChecked.Value;
-            string fileName = App.document + (convertToPdf ? global::A.XB.B(8832) : listpages.CheckedItems.Count == 1 ? global::A.XB.B(8681) : global::A.XB.B(2448));
-            string service = App.settings.getSetting(global::A.XB.B(1781), global::A.XB.B(1792));
-            if (service == global::A.XB.B(1792))
+            string fileName = App.document + (convertToPdf ? strings.get(8832) : listpages.CheckedItems.Count == 1 ? strings.get(8681) : strings.get(2448));
+            string service = App.settings.getSetting(strings.get(1781), strings.get(1792));
+            if (service == strings.get(1792))
             {
                 App.FLAG = true;
-                NavigationService.Navigate(new Uri(global::A.XB.B(8841), UriKind.Relative));
+                NavigationService.Navigate(new Uri(strings.get(8841), UriKind.Relative));
                 return;
             }
-            string token = App.settings.getSetting(global::A.XB.B(2257), "");
-            string secret = App.settings.getSetting(global::A.XB.B(2272), "");
-            if (service == global::A.XB.B(1798) && token == "")
+            string token = App.settings.getSetting(strings.get(2257), "");
+            string secret = App.settings.getSetting(strings.get(2272), "");
+            if (service == strings.get(1798) && token == "")
             {
                 if (MessageBox.Show(AppResources.clouderror, AppResources.upload, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                 {
                     App.FLAG = true;
-                    NavigationService.Navigate(new Uri(global::A.XB.B(6642), UriKind.Relative));
+                    NavigationService.Navigate(new Uri(strings.get(6642), UriKind.Relative));
                 }
                 return;
             }
@@ -2344,16 +2343,16 @@ namespace handScan
         {
             PrepareAttachment();
             Dropbox.WP7Dropbox dropbox = null;
-            if (service == global::A.XB.B(1798))
+            if (service == strings.get(1798))
             {
-                dropbox = new Dropbox.WP7Dropbox(global::A.XB.B(2195), global::A.XB.B(2226));
+                dropbox = new Dropbox.WP7Dropbox(strings.get(2195), strings.get(2226));
                 Dropbox.Token userToken = new Dropbox.Token();
                 userToken.token = token;
                 userToken.secret = secret;
                 dropbox.userToken = userToken;
             }
             Stream upload = new MemoryStream(attachment);
-            string folder = App.settings.getSetting(global::A.XB.B(1868), global::A.XB.B(12696));
+            string folder = App.settings.getSetting(strings.get(1868), strings.get(12696));
             if (convertToPdf)
             {
                 mailer.wserverSoapClient client = new mailer.wserverSoapClient();
@@ -2362,7 +2361,7 @@ namespace handScan
                 client.pdfdwnCompleted += (s, args) => OnPdfConverted(args, fileName, service, dropbox, folder);
                 return;
             }
-            if (service == global::A.XB.B(1795))
+            if (service == strings.get(1795))
             {
                 SkyDrive.connect skyDrive = new SkyDrive.connect();
                 skyDrive.connected += ok => OnSkyDriveConnected(ok, skyDrive, upload, folder, fileName);
@@ -2375,11 +2374,11 @@ namespace handScan
         {
             try
             {
-                if (e.Result.EndsWith(global::A.XB.B(8832)))
+                if (e.Result.EndsWith(strings.get(8832)))
                 {
                     WebClient client = new WebClient();
                     client.OpenReadCompleted += (s, args) => OnPdfDownloaded(args, fileName, service, dropbox, folder);
-                    client.OpenReadAsync(new Uri(global::A.XB.B(12715) + e.Result));
+                    client.OpenReadAsync(new Uri(strings.get(12715) + e.Result));
                 }
                 else
                 {
@@ -2402,7 +2401,7 @@ namespace handScan
                 pdf.Write(buffer, 0, read);
             }
             pdf.Seek(0, SeekOrigin.Begin);
-            if (service == global::A.XB.B(1795))
+            if (service == strings.get(1795))
             {
                 SkyDrive.connect skyDrive = new SkyDrive.connect();
                 skyDrive.connected += ok =>
@@ -2441,8 +2440,8 @@ namespace handScan
         {
             IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
             int index = 0;
-            List<string> files = new List<string>(store.GetFileNames(global::A.XB.B(8646)));
-            Stream current = store.OpenFile(global::A.XB.B(8663) + files[index], FileMode.Open, FileAccess.Read);
+            List<string> files = new List<string>(store.GetFileNames(strings.get(8646)));
+            Stream current = store.OpenFile(strings.get(8663) + files[index], FileMode.Open, FileAccess.Read);
             skyDrive.session.UploadAsync(folderId, files[index], true, current, null);
             skyDrive.session.UploadCompleted += (s, args) =>
             {
@@ -2459,7 +2458,7 @@ namespace handScan
                     {
                         if (name.Length > 0)
                         {
-                            failed += global::A.XB.B(11743);
+                            failed += strings.get(11743);
                         }
                     }
                     if (failed.Length == 0)
@@ -2471,7 +2470,7 @@ namespace handScan
                     return;
                 }
                 current.Close();
-                current = store.OpenFile(global::A.XB.B(8663) + files[index], FileMode.Open, FileAccess.Read);
+                current = store.OpenFile(strings.get(8663) + files[index], FileMode.Open, FileAccess.Read);
                 skyDrive.session.UploadAsync(folderId, files[index], true, current, null);
             };
         }
@@ -2527,7 +2526,7 @@ namespace handScan
             {
                 string previous = senderEmail;
                 senderEmail = "";
-                RequireInput(senderEmail, global::A.XB.B(8723), -1, AppResources.setupemail, true);
+                RequireInput(senderEmail, strings.get(8723), -1, AppResources.setupemail, true);
                 if (previous != null)
                 {
                     txtName.Text = previous;
@@ -2537,7 +2536,7 @@ namespace handScan
             else
             {
                 App.FLAG = true;
-                NavigationService.Navigate(new Uri(global::A.XB.B(8841), UriKind.Relative));
+                NavigationService.Navigate(new Uri(strings.get(8841), UriKind.Relative));
             }
         }
 
@@ -2546,7 +2545,7 @@ namespace handScan
             if (!lic.hasLicense() && App.PAGES.Count > 2)
             {
                 App.FLAG = true;
-                NavigationService.Navigate(new Uri(global::A.XB.B(279), UriKind.Relative));
+                NavigationService.Navigate(new Uri(strings.get(279), UriKind.Relative));
                 return;
             }
             isNewScan = true;
@@ -2585,7 +2584,7 @@ namespace handScan
             currentImage = selected.RAW;
             viewer.Source = RenderPreview();
             HideAdjustPanels();
-            txtTitle.Text = App.document + global::A.XB.B(5616) + string.Format(AppResources.pageXofN, (currentPage + 1).ToString(), App.PAGES.Count.ToString());
+            txtTitle.Text = App.document + strings.get(5616) + string.Format(AppResources.pageXofN, (currentPage + 1).ToString(), App.PAGES.Count.ToString());
         }
 
         private void changePage_Completed(object sender, EventArgs e)
@@ -2629,7 +2628,7 @@ namespace handScan
         {
             if (btnGray.Visibility == Visibility.Collapsed)
             {
-                btnBW.img.Source = new BitmapImage(new Uri(global::A.XB.B(8886), UriKind.Relative));
+                btnBW.img.Source = new BitmapImage(new Uri(strings.get(8886), UriKind.Relative));
                 btnGray.Visibility = btnBW.Visibility = Visibility.Visible;
                 btnRotateL.Visibility = btnCrop.Visibility = btnText.Visibility = btnSign.Visibility = Visibility.Collapsed;
                 return;
@@ -2659,7 +2658,7 @@ namespace handScan
             }
             App.PAGES[currentPage].colorMode = 2;
             Dispatcher.BeginInvoke(() => viewer.Source = RenderPreview());
-            btnBW.img.Source = new BitmapImage(new Uri(global::A.XB.B(8913), UriKind.Relative));
+            btnBW.img.Source = new BitmapImage(new Uri(strings.get(8913), UriKind.Relative));
             btnBW2.Visibility = Visibility.Visible;
             App.PAGES[currentPage].ink = 80;
         }
@@ -2690,7 +2689,7 @@ namespace handScan
             PhotoChooserTask chooser = new PhotoChooserTask();
             chooser.ShowCamera = true;
             chooser.PixelHeight = 100;
-            State[global::A.XB.B(8125)] = DateTime.Now;
+            State[strings.get(8125)] = DateTime.Now;
             chooser.Completed += foto_Completed;
             chooser.Show();
         }
@@ -2730,7 +2729,7 @@ namespace handScan
         {
             MemoryStream stream;
             int index = 0;
-            foreach (sendlistItem item in listpages.CheckedItems.Cast<sendlistItem>())
+            foreach (sendlistItem item in listpages.CheckedItems)
             {
                 WriteableBitmap bitmap;
                 if (item.ID == -1)
@@ -2746,7 +2745,7 @@ namespace handScan
                 bitmap.SaveJpeg(stream, bitmap.PixelWidth, bitmap.PixelHeight, 0, 100);
                 stream.Seek(0, SeekOrigin.Begin);
                 Microsoft.Xna.Framework.Media.MediaLibrary library = new Microsoft.Xna.Framework.Media.MediaLibrary();
-                library.SavePicture(App.document + global::A.XB.B(8678) + index.ToString() + global::A.XB.B(8681), stream);
+                library.SavePicture(App.document + strings.get(8678) + index.ToString() + strings.get(8681), stream);
                 stream.Close();
                 index++;
             }
@@ -2768,7 +2767,7 @@ namespace handScan
 
         private static bool IsNotText(page._drawing drawing)
         {
-            return drawing.type != global::A.XB.B(8563);
+            return drawing.type != strings.get(8563);
         }
 
         private void FocusTextAsync(object state)
@@ -2794,7 +2793,7 @@ namespace handScan
             }
             try
             {
-                client.mailsendAsync(senderEmail, txtTo.Text, chkCopy.IsChecked.Value ? senderEmail : "", txtSubject.Text, txtBody.Text, attachment, name + (formatJPG.IsChecked.Value ? listpages.CheckedItems.Count == 1 ? global::A.XB.B(8681) : global::A.XB.B(2448) : global::A.XB.B(8832)));
+                client.mailsendAsync(senderEmail, txtTo.Text, chkCopy.IsChecked.Value ? senderEmail : "", txtSubject.Text, txtBody.Text, attachment, name + (formatJPG.IsChecked.Value ? listpages.CheckedItems.Count == 1 ? strings.get(8681) : strings.get(2448) : strings.get(8832)));
             }
             catch
             {
@@ -2855,7 +2854,7 @@ namespace handScan
                             if (text.text.Text != "")
                             {
                                 page._drawing drawing = new page._drawing();
-                                drawing.type = global::A.XB.B(8563);
+                                drawing.type = strings.get(8563);
                                 drawing.X1 = (text.Margin.Left - offsetX - translateX) / scale;
                                 drawing.Y1 = (text.Margin.Top - offsetY - translateY) / scale;
                                 drawing.text = text.text.Text;
@@ -2874,7 +2873,7 @@ namespace handScan
                         {
                             signature sign = (signature)element;
                             page._drawing drawing = new page._drawing();
-                            drawing.type = global::A.XB.B(8601);
+                            drawing.type = strings.get(8601);
                             drawing.X1 = (sign.Margin.Left - offsetX - translateX + 70) / scale;
                             drawing.Y1 = (sign.Margin.Top - offsetY - translateY) / scale;
                             drawing.text = sign.Tag.ToString();
@@ -2896,7 +2895,7 @@ namespace handScan
 
         private static bool IsNotSignature(page._drawing drawing)
         {
-            return drawing.type != global::A.XB.B(8601);
+            return drawing.type != strings.get(8601);
         }
 
         private void DelayedAdAsync(object state)
