@@ -78,7 +78,7 @@ namespace handScan
                 share_Click(null, null);
             }
             else {
-                T.Navigate(new Uri("http://apps.example/phone_apps/" + 1 + "/apps.php?v=1"));
+                brUpdates.Navigate(new Uri("http://apps.example/phone_apps/" + 1 + "/apps.php?v=1"));
             }
         }
 
@@ -134,7 +134,7 @@ namespace handScan
 
         private void brUpdates_LoadCompleted(object sender, NavigationEventArgs e)
         {
-            T.Visibility = System.Windows.Visibility.Visible;
+            brUpdates.Visibility = System.Windows.Visibility.Visible;
         }
 
         private  void stars_Tap(object sender, GestureEventArgs e)

@@ -1345,8 +1345,8 @@ namespace handScan
                             ScaleTransform transform = new ScaleTransform();
                             transform.ScaleX = cboSize.selectedValue;
                             transform.ScaleY = cboSize.selectedValue;
-                            transform.CenterX = sign.D.ActualWidth;
-                            sign.D.RenderTransform = transform;
+                            transform.CenterX = sign.img.ActualWidth;
+                            sign.img.RenderTransform = transform;
                         }
                     }
                 }
@@ -2138,8 +2138,8 @@ namespace handScan
                         WriteableBitmap bitmap = CleanBackground(file, 0, true);
                         file.Close();
                         sign.setSignature = bitmap;
-                        sign.D.Width = bitmap.PixelWidth * drawing.X2 * scale;
-                        sign.D.Height = bitmap.PixelHeight * drawing.X2 * scale;
+                        sign.img.Width = bitmap.PixelWidth * drawing.X2 * scale;
+                        sign.img.Height = bitmap.PixelHeight * drawing.X2 * scale;
                         sign.Tag = drawing.text;
                         sign.Margin = new Thickness(scale * drawing.X1 + offsetX + translateX - 70, scale * drawing.Y1 + offsetY + translateY, 0, 0);
                         canvas.Children.Add(sign);
@@ -2219,8 +2219,8 @@ namespace handScan
         {
             signature sign = new signature();
             sign.setSignature = bitmap;
-            sign.D.Width = bitmap.PixelWidth * scale;
-            sign.D.Height = bitmap.PixelHeight * scale;
+            sign.img.Width = bitmap.PixelWidth * scale;
+            sign.img.Height = bitmap.PixelHeight * scale;
             sign.Tag = name;
             sign.Margin = new Thickness(80, 20, 0, 0);
             sign.selected = true;
@@ -2877,7 +2877,7 @@ namespace handScan
                             drawing.X1 = (sign.Margin.Left - offsetX - translateX + 70) / scale;
                             drawing.Y1 = (sign.Margin.Top - offsetY - translateY) / scale;
                             drawing.text = sign.Tag.ToString();
-                            drawing.X2 = sign.D.ActualWidth / scale / sign.oW;
+                            drawing.X2 = sign.img.ActualWidth / scale / sign.pictureWidth;
                             App.PAGES[currentPage].drawings.Add(drawing);
                         }
                     }

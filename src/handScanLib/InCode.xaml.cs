@@ -184,7 +184,7 @@ namespace handScan
         internal TextBlock I;
         internal ListBox M;
         internal ProgressBar N;
-        internal WebBrowser T;
+        internal WebBrowser brUpdates;
         internal Grid U;
 
         private bool _contentLoaded;
@@ -206,7 +206,7 @@ namespace handScan
             this.I = ((global::System.Windows.Controls.TextBlock)(this.FindName("I")));
             this.M = ((global::System.Windows.Controls.ListBox)(this.FindName("M")));
             this.N = ((global::System.Windows.Controls.ProgressBar)(this.FindName("N")));
-            this.T = ((global::Microsoft.Phone.Controls.WebBrowser)(this.FindName("T")));
+            this.brUpdates = ((global::Microsoft.Phone.Controls.WebBrowser)(this.FindName("brUpdates")));
             this.U = ((global::System.Windows.Controls.Grid)(this.FindName("U")));
         }
     }
@@ -399,7 +399,7 @@ namespace handScan
     public partial class signature
     {
         internal Grid grid;
-        internal Image D;
+        internal Image img;
         internal Rectangle resize;
 
         private bool _contentLoaded;
@@ -414,7 +414,7 @@ namespace handScan
             _contentLoaded = true;
             global::System.Windows.Application.LoadComponent(this, new global::System.Uri("/handScan;component/handScanLib/signature.xaml", global::System.UriKind.Relative));
             this.grid = ((global::System.Windows.Controls.Grid)(this.FindName("grid")));
-            this.D = ((global::System.Windows.Controls.Image)(this.FindName("D")));
+            this.img = ((global::System.Windows.Controls.Image)(this.FindName("img")));
             this.resize = ((global::System.Windows.Shapes.Rectangle)(this.FindName("resize")));
         }
     }

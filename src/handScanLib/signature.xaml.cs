@@ -17,14 +17,14 @@ namespace handScan
         }
 
         // the width of the signature's picture
-        public double oW;
+        public double pictureWidth;
 
         public WriteableBitmap setSignature
         {
             set
             {
-                this.D.Source = value;
-                this.oW = value.PixelWidth;
+                this.img.Source = value;
+                this.pictureWidth = value.PixelWidth;
             }
         }
 
@@ -54,9 +54,9 @@ namespace handScan
         private void resize_ManipulationDelta(object sender, ManipulationDeltaEventArgs e)
         {
             e.Handled = true;
-            double width = Math.Max(20, this.D.Width + e.DeltaManipulation.Translation.X);
-            this.D.Height = this.D.Height * width / this.D.Width;
-            this.D.Width = width;
+            double width = Math.Max(20, this.img.Width + e.DeltaManipulation.Translation.X);
+            this.img.Height = this.img.Height * width / this.img.Width;
+            this.img.Width = width;
         }
     }
 }
