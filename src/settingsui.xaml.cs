@@ -38,11 +38,11 @@ namespace handScan
         public settingsui()
         {
             InitializeComponent();
-            ((ToggleButton)this.logging).IsChecked = new Nullable<bool>(App.settings.getSetting("logging", "yes") == "yes");
-            ((ToggleButton)this.update_qs_ckb).IsChecked = new Nullable<bool>(App.settings.getSetting("update_qs", "yes") == "yes");
-            ((ToggleButton)this.optimize).IsChecked = new Nullable<bool>(App.settings.getSetting("optimize", "yes") == "yes");
+            this.logging.IsChecked = App.settings.getSetting("logging", "yes") == "yes";
+            this.update_qs_ckb.IsChecked = App.settings.getSetting("update_qs", "yes") == "yes";
+            this.optimize.IsChecked = App.settings.getSetting("optimize", "yes") == "yes";
             this.zoom.Text = App.settings.getSetting("zoom", "600.0");
-            ((ContentControl)this.btnsign).Content = AppResources.scansign;
+            this.btnsign.Content = AppResources.scansign;
             Loaded += new RoutedEventHandler(settingsui_Loaded);
             ((ApplicationBarIconButton)this.ApplicationBar.Buttons[0]).Text = AppResources.save;
             ((ApplicationBarIconButton)this.ApplicationBar.Buttons[1]).Text = AppResources.cancel;
@@ -53,27 +53,27 @@ namespace handScan
         {
             IsolatedStorageFile fichStore = IsolatedStorageFile.GetUserStoreForApplication();
             bkgSet = fichStore.DirectoryExists("bkg");
-            ((ContentControl)this.btnsign).Content = bkgSet ? AppResources.editsign : AppResources.scansign;
+            this.btnsign.Content = bkgSet ? AppResources.editsign : AppResources.scansign;
             string save = App.settings.getSetting("save_dest", "none");
             if (save == "yes")
             {
-                ((ToggleButton)this.skydrive_ckb).IsChecked = new Nullable<bool>(true);
-                ((FrameworkElement)this.sync_buttons).Visibility = Visibility.Visible;
+                this.skydrive_ckb.IsChecked = true;
+                this.sync_buttons.Visibility = Visibility.Visible;
             }else if (save == "dropbox")
             {
-                ((ToggleButton)this.dropbox_ckb).IsChecked = new Nullable<bool>(true);
+                this.dropbox_ckb.IsChecked = true;
             }
-            setVisPhones(!((ToggleButton)this.none_ckb).IsChecked.Value);
-            strBkgDir = (((ToggleButton)this.skydrive_ckb).IsChecked.Value) ? "/" : "";
+            setVisPhones(!this.none_ckb.IsChecked.Value);
+            strBkgDir = (this.skydrive_ckb.IsChecked.Value) ? "/" : "";
             dbxUser.Text = App.settings.getSetting("dropbox_user","");
             if (dbxUser.Text.Length > 0)
                 dbxPass.Password = "********";
             saveDir = App.settings.getSetting("dropbox_dir", "Documents");
-            txtRutaOndrive.Text = App.settings.getSetting("skydrive_full_path", (string)AppResources.skyDefFullPath);
-            bkpDir = App.settings.getSetting("skydrive_dir", (string)AppResources.backupSky);
-            txtBkpSO.Text = App.settings.getSetting("skydrive_backup", (string)AppResources.backupSky);
+            txtRutaOndrive.Text = App.settings.getSetting("skydrive_full_path", AppResources.skyDefFullPath);
+            bkpDir = App.settings.getSetting("skydrive_dir", AppResources.backupSky);
+            txtBkpSO.Text = App.settings.getSetting("skydrive_backup", AppResources.backupSky);
             timer.Text = App.settings.getSetting("timer", "");
-            ((ToggleButton)this.bigThumbs).IsChecked = new Nullable<bool>(App.settings.getSetting("thumb_res", "yes") == "yes");
+            this.bigThumbs.IsChecked = App.settings.getSetting("thumb_res", "yes") == "yes";
             string command;
             this.NavigationContext.QueryString.TryGetValue("save_dest", out command);
             if (command != null)
@@ -93,7 +93,7 @@ namespace handScan
 
         private void btnsave_Click(object sender, EventArgs e)
         {
-            if (((FrameworkElement)this.grSave).Visibility == Visibility.Visible) //el save del panel de nube
+            if (this.grSave.Visibility == Visibility.Visible) //el save del panel de nube
             {
                 if (bDrop)
                 {
@@ -105,13 +105,13 @@ namespace handScan
                     saveDir = strBkgDir;
                     txtRutaOndrive.Text = cloudPath.Text;
                 }
-                ((FrameworkElement)this.grSave).Visibility = Visibility.Collapsed;
+                this.grSave.Visibility = Visibility.Collapsed;
                 return;
             }
 
             if (bOk == false)
             {
-                if (((ToggleButton)skydrive_ckb).IsChecked.Value && (bkpDir == AppResources.backupSky || saveDir == "Documents"))
+                if (skydrive_ckb.IsChecked.Value && (bkpDir == AppResources.backupSky || saveDir == "Documents"))
                 {
                     setSplash();
                     List<string> missingDirs = new List<string>();
@@ -157,13 +157,13 @@ namespace handScan
                     return;
                 }
             }
-            App.settings.setSetting("save_dest", ((ToggleButton)this.none_ckb).IsChecked.Value ? "none" : ((ToggleButton)this.dropbox_ckb).IsChecked.Value ? "dropbox" : "yes");
-            App.settings.setSetting("logging", ((ToggleButton)this.logging).IsChecked.Value ? "yes" : "");
-            App.settings.setSetting("update_qs", ((ToggleButton)this.update_qs_ckb).IsChecked.Value ? "yes" : "");
-            App.settings.setSetting("optimize", ((ToggleButton)this.optimize).IsChecked.Value ? "yes" : "");
+            App.settings.setSetting("save_dest", this.none_ckb.IsChecked.Value ? "none" : this.dropbox_ckb.IsChecked.Value ? "dropbox" : "yes");
+            App.settings.setSetting("logging", this.logging.IsChecked.Value ? "yes" : "");
+            App.settings.setSetting("update_qs", this.update_qs_ckb.IsChecked.Value ? "yes" : "");
+            App.settings.setSetting("optimize", this.optimize.IsChecked.Value ? "yes" : "");
             App.settings.setSetting("timer", this.timer.Text);
             App.settings.setSetting("zoom", this.zoom.Text);
-            if (!((ToggleButton)none_ckb).IsChecked.Value)
+            if (!none_ckb.IsChecked.Value)
             {
                 App.settings.setSetting("skydrive_full_path", txtRutaOndrive.Text);
                 App.settings.setSetting("dropbox_dir", saveDir);
@@ -180,9 +180,9 @@ namespace handScan
 
         void ApplicationBarIconButton_Click(object sender, EventArgs e)
         {
-            if (((FrameworkElement)this.grSave).Visibility == Visibility.Visible)
+            if (this.grSave.Visibility == Visibility.Visible)
             {
-                ((FrameworkElement)this.grSave).Visibility = Visibility.Collapsed;
+                this.grSave.Visibility = Visibility.Collapsed;
                 return;
             }
             NavigationService.GoBack();            
@@ -199,7 +199,7 @@ namespace handScan
             setSplash();
             btntest.IsEnabled = false;
             App.settings.setSetting("dropbox_user", dbxUser.Text);
-            if (((ToggleButton)this.dropbox_ckb).IsChecked.Value)
+            if (this.dropbox_ckb.IsChecked.Value)
             {
                 dropbox = new WP7Dropbox("YOUR_DROPBOX_APP_KEY", "YOUR_DROPBOX_APP_SECRET");
                 dropbox.MetadataComplete += new WP7Dropbox.metadata_complete(setCloudDir);
@@ -211,11 +211,9 @@ namespace handScan
                     dropbox.token(dbxUser.Text, dbxPass.Password);
                     return;
                 }
-                string token1 = App.settings.getSetting("dropbox_token", "");
-                string token2 = App.settings.getSetting("dropbox_identifier", "");
                 Token token = new Token();
-                token.token = token1;
-                token.secret = token2;
+                token.token = App.settings.getSetting("dropbox_token", "");
+                token.secret = App.settings.getSetting("dropbox_identifier", "");
                 dropbox.userToken = token;
                 dropbox.ensureConnect();
                 return;
@@ -403,7 +401,7 @@ namespace handScan
         {
             setSplash();
             System.Threading.ThreadPool.QueueUserWorkItem(rebuildThumbsWork);
-            App.settings.setSetting("thumb_res", ((ToggleButton)bigThumbs).IsChecked.Value ? "yes" : "");
+            App.settings.setSetting("thumb_res", bigThumbs.IsChecked.Value ? "yes" : "");
             restart = !restart;
         }
 
@@ -411,7 +409,7 @@ namespace handScan
         {
             Dispatcher.BeginInvoke(() =>
             {
-                rebuildThumbs(((ToggleButton)bigThumbs).IsChecked.Value);
+                rebuildThumbs(bigThumbs.IsChecked.Value);
                 setSplashCancel();
             });
         }
@@ -453,7 +451,7 @@ namespace handScan
             index = 0;
             new IsolatedFastZip().CreateZip("backup/backup.zip", pendingDirs[index], false, null);
             isoStream = fichStore.OpenFile("backup/backup.zip", System.IO.FileMode.Open, System.IO.FileAccess.Read);
-            if (((ToggleButton)skydrive_ckb).IsChecked.Value)
+            if (skydrive_ckb.IsChecked.Value)
             {
                 skydrive.session.UploadCompleted -= new EventHandler<LiveOperationCompletedEventArgs>(skyUplComp);
                 skydrive.session.UploadCompleted += new EventHandler<LiveOperationCompletedEventArgs>(skyUplComp);
@@ -469,21 +467,21 @@ namespace handScan
         {
             ApplicationBar.IsVisible = false;
             PhoneApplicationService.Current.UserIdleDetectionMode = IdleDetectionMode.Disabled;
-            ((FrameworkElement)this.splash).Visibility = System.Windows.Visibility.Visible;
+            this.splash.Visibility = System.Windows.Visibility.Visible;
         }
 
         void setSplashCancel() {
             ApplicationBar.IsVisible = true;
             PhoneApplicationService.Current.UserIdleDetectionMode = IdleDetectionMode.Enabled;
-            ((FrameworkElement)this.splash).Visibility = System.Windows.Visibility.Collapsed;
+            this.splash.Visibility = System.Windows.Visibility.Collapsed;
         }
 
         private void listFolders_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (((Selector)dir).SelectedIndex > -1)
+            if (dir.SelectedIndex > -1)
             {
                 setSplash();
-                DirectoryItem item = ((Selector)dir).SelectedItem as DirectoryItem;
+                DirectoryItem item = dir.SelectedItem as DirectoryItem;
                 strBkgDir = item.DirectoryId;
                 set_restoreOK(strBkgDir);
                 this.cloudPath.Text = this.cloudPath.Text + "/" + item.Directory;
@@ -494,7 +492,7 @@ namespace handScan
         private void up_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
             cloudPath.Text = "/Mis documentos/ROOT";
-            strBkgDir = (((ToggleButton)skydrive_ckb).IsChecked.Value) ? "/" : "";
+            strBkgDir = (skydrive_ckb.IsChecked.Value) ? "/" : "";
             setSplash();
             set_restoreOK(strBkgDir);
             this.showNewDir(false);
@@ -519,21 +517,21 @@ namespace handScan
 
         private void PhoneApplicationPage_BackKeyPress(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (((FrameworkElement)this.splash).Visibility == System.Windows.Visibility.Visible)
+            if (this.splash.Visibility == System.Windows.Visibility.Visible)
             {
                 setSplashCancel();
                 e.Cancel = true;
                 return;
             }
-            if (((FrameworkElement)this.newDir).Visibility == System.Windows.Visibility.Visible)
+            if (this.newDir.Visibility == System.Windows.Visibility.Visible)
             {
                 showNewDir(false);
                 e.Cancel = true;
                 return;
             }
-            if (((FrameworkElement)this.grSave).Visibility == System.Windows.Visibility.Visible)
+            if (this.grSave.Visibility == System.Windows.Visibility.Visible)
             {
-                ((FrameworkElement)this.grSave).Visibility = System.Windows.Visibility.Collapsed;
+                this.grSave.Visibility = System.Windows.Visibility.Collapsed;
                 e.Cancel = true;
                 return;
             }
@@ -542,7 +540,7 @@ namespace handScan
         private void sync_dir_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
             bDrop = true;
-            ((FrameworkElement)this.grSave).Visibility = Visibility.Visible;
+            this.grSave.Visibility = Visibility.Visible;
             up_Tap(null, null);
         }
 
@@ -555,13 +553,13 @@ namespace handScan
         private void drop_dir_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
             bDrop = false;
-            ((FrameworkElement)this.grSave).Visibility = Visibility.Visible;
+            this.grSave.Visibility = Visibility.Visible;
             up_Tap(null, null);
         }
 
         private void set_restoreOK(string strUpdDir)
         {
-            if (((ToggleButton)skydrive_ckb).IsChecked.Value)
+            if (skydrive_ckb.IsChecked.Value)
             {
                 skydrive.getFolders(strUpdDir);
                 return;
@@ -593,33 +591,33 @@ namespace handScan
         {
             setVisPhones(true);
             ((ApplicationBarIconButton)this.ApplicationBar.Buttons[0]).IsEnabled = false;
-            ((FrameworkElement)this.btntest).Visibility = Visibility.Visible;
+            this.btntest.Visibility = Visibility.Visible;
         }
 
         private void opsky_Click(object sender, RoutedEventArgs e)
         {
             setVisPhones(true);
             ((ApplicationBarIconButton)this.ApplicationBar.Buttons[0]).IsEnabled = false;
-            ((FrameworkElement)this.sync_buttons).Visibility = Visibility.Visible;
+            this.sync_buttons.Visibility = Visibility.Visible;
         }
 
         private void setVisPhones(bool sw){
-            ((FrameworkElement)this.grDropPasswd).Visibility = sw? (((ToggleButton)this.dropbox_ckb).IsChecked.Value ? Visibility.Visible : Visibility.Collapsed) : Visibility.Collapsed;
-            ((FrameworkElement)this.btntest).Visibility = sw ? Visibility.Visible : Visibility.Collapsed;
-            ((FrameworkElement)this.grTestSave).Visibility = sw ? Visibility.Visible : Visibility.Collapsed;
+            this.grDropPasswd.Visibility = sw? (this.dropbox_ckb.IsChecked.Value ? Visibility.Visible : Visibility.Collapsed) : Visibility.Collapsed;
+            this.btntest.Visibility = sw ? Visibility.Visible : Visibility.Collapsed;
+            this.grTestSave.Visibility = sw ? Visibility.Visible : Visibility.Collapsed;
             if (sw)
             {
                 saveDir = "Documents";
                 bkpDir = AppResources.backupSky;
                 txtRutaOndrive.Text = "/" + saveDir;
                 txtBkpSO.Text = "/" + bkpDir;
-                strBkgDir = (((ToggleButton)this.skydrive_ckb).IsChecked.Value) ? "/" : "";
-                ((FrameworkElement)this.grTestSave).Opacity = 0.4;
-                ((FrameworkElement)this.grTestSave).IsHitTestVisible = false;
+                strBkgDir = (this.skydrive_ckb.IsChecked.Value) ? "/" : "";
+                this.grTestSave.Opacity = 0.4;
+                this.grTestSave.IsHitTestVisible = false;
                 return;
             }
-            ((FrameworkElement)this.grTestSave).Opacity = 1;
-            ((FrameworkElement)this.grTestSave).IsHitTestVisible = true;
+            this.grTestSave.Opacity = 1;
+            this.grTestSave.IsHitTestVisible = true;
         }
 
         private void opno_Click(object sender, RoutedEventArgs e)
@@ -637,7 +635,7 @@ namespace handScan
             }
             if (this.newDir.Text.Length > 0) //crear nuevo fichero e invocar updateFolders
             {
-                if (((ToggleButton)skydrive_ckb).IsChecked.Value)
+                if (skydrive_ckb.IsChecked.Value)
                 {
                     skydrive.createFolder(newDir.Text, strBkgDir);
                     return;
@@ -654,7 +652,7 @@ namespace handScan
             if (MessageBox.Show("", AppResources.restore + " ", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
                 setSplash();
-                if (((ToggleButton)skydrive_ckb).IsChecked.Value)
+                if (skydrive_ckb.IsChecked.Value)
                 {
                     skydrive.wipeEvents();
                     skydrive.gotFolders -= new connect._gotFolders(setFolders);
@@ -701,8 +699,8 @@ namespace handScan
             this.Dispatcher.BeginInvoke(() =>
             {
                 this.btntest.IsEnabled = true;
-                ((FrameworkElement)this.grTestSave).Opacity = 1;
-                ((FrameworkElement)this.grTestSave).IsHitTestVisible = true;
+                this.grTestSave.Opacity = 1;
+                this.grTestSave.IsHitTestVisible = true;
                 ((ApplicationBarIconButton)this.ApplicationBar.Buttons[0]).IsEnabled = true;
                 this.setSplashCancel();
             });
@@ -722,10 +720,10 @@ namespace handScan
         {
             if (connected)
             {
-                ((FrameworkElement)this.grTestSave).Opacity = 1;
-                ((FrameworkElement)this.grTestSave).IsHitTestVisible = true;
+                this.grTestSave.Opacity = 1;
+                this.grTestSave.IsHitTestVisible = true;
                 ((ApplicationBarIconButton)this.ApplicationBar.Buttons[0]).IsEnabled = true;
-                ((FrameworkElement)this.btntest).Visibility = Visibility.Collapsed;
+                this.btntest.Visibility = Visibility.Collapsed;
                 setSplashCancel();
             }
             this.btntest.IsEnabled = true;
