@@ -158,10 +158,10 @@ namespace handScan
                 listScanned.ItemTemplate = Resources["gridTemplate"] as DataTemplate;
             
 
-            GenericGroupDescriptor<docslist, string> groupByName = new GenericGroupDescriptor<docslist, string>(t => t.month);
-            groupByName.SortMode = ListSortMode.Descending;
+            GenericGroupDescriptor<docslist, string> groupByMonth = new GenericGroupDescriptor<docslist, string>(t => t.month);
+            groupByMonth.SortMode = ListSortMode.Descending;
             listScanned.GroupDescriptors.Clear();
-            listScanned.GroupDescriptors.Add(groupByName);
+            listScanned.GroupDescriptors.Add(groupByMonth);
             listScanned.ItemsSource = docs;
 
             ApplicationBar.IsVisible = true;
@@ -226,7 +226,7 @@ namespace handScan
 
                     App.document = sFileName;
 
-                    NavigateToViw();
+                    NavigateToView();
 
                     listScanned.SelectedItem = null;
                 }
@@ -235,7 +235,7 @@ namespace handScan
 
         }
 
-        private void NavigateToViw()
+        private void NavigateToView()
         {
             App.signatureMode = false;
             rotator.Begin();

@@ -13,7 +13,6 @@ using handScan.locals;
 using System.Windows.Resources;
 using System.Threading;
 using System.IO.IsolatedStorage;
-using A;
 using handScan.ws;
 using System.Windows.Input;
   
@@ -25,13 +24,13 @@ namespace handScan
         public about()
         {
             InitializeComponent();
-            F.Text = "APP_TITLE";
-            E.Text = "v"+lic.getVersion();
+            txtTitle.Text = "APP_TITLE";
+            txtVersion.Text = "v"+lic.getVersion();
             Loaded += new RoutedEventHandler(about_Loaded);
 
             appSoapClient ws = new appSoapClient();
 
-            ws.getotherAsync(1,false);
+            ws.getotherAsync(lic.appID,false);
             ws.getotherCompleted += ((ss, bb) =>
             {
                 try
@@ -43,14 +42,14 @@ namespace handScan
                             continue;
                         apps.Add(new app() { name = ap2[0], id = ap2[1], path = ap2[2], img = new Uri("http://apps.example/phone_apps/" + ap2[2] + "/s-logo.png", UriKind.Absolute) });
                     }
-                    M.ItemsSource = apps;
-                    N.Visibility= System.Windows.Visibility.Collapsed;
-                    N.IsIndeterminate = false;
+                    appList.ItemsSource = apps;
+                    appListProgress.Visibility= System.Windows.Visibility.Collapsed;
+                    appListProgress.IsIndeterminate = false;
                 }
                 catch
                 {
-                    N.Visibility = System.Windows.Visibility.Collapsed;
-                    N.IsIndeterminate = false;
+                    appListProgress.Visibility = System.Windows.Visibility.Collapsed;
+                    appListProgress.IsIndeterminate = false;
                 }
         });
 
@@ -60,15 +59,15 @@ namespace handScan
         {
             if (!lic.hasLicense())
             {
-                this.I.Text = global::handScan.locals.AppResources.getFull;
-                this.H.Visibility = System.Windows.Visibility.Visible;
-                this.G.Text = global::handScan.locals.AppResources.trial;
-                this.A.RepeatBehavior = System.Windows.Media.Animation.RepeatBehavior.Forever;
-                this.A.Begin();
+                this.txtGetFull.Text = global::handScan.locals.AppResources.getFull;
+                this.getFull.Visibility = System.Windows.Visibility.Visible;
+                this.txtLicence.Text = global::handScan.locals.AppResources.trial;
+                this.trialAnimation.RepeatBehavior = System.Windows.Media.Animation.RepeatBehavior.Forever;
+                this.trialAnimation.Begin();
             }
             else
             {
-                this.G.Text = global::handScan.locals.AppResources.fullversion;
+                this.txtLicence.Text = global::handScan.locals.AppResources.fullversion;
             }
 
             string isFromShare;
@@ -78,7 +77,7 @@ namespace handScan
                 share_Click(null, null);
             }
             else {
-                brUpdates.Navigate(new Uri("http://apps.example/phone_apps/" + 1 + "/apps.php?v=1"));
+                brUpdates.Navigate(new Uri("http://apps.example/phone_apps/" + lic.appID + "/apps.php?v=1"));
             }
         }
 
@@ -86,9 +85,9 @@ namespace handScan
 
         private void PhoneApplicationPage_BackKeyPress(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (U.Visibility == System.Windows.Visibility.Visible)
+            if (sharedPanel.Visibility == System.Windows.Visibility.Visible)
             {
-                U.Visibility = System.Windows.Visibility.Collapsed;
+                sharedPanel.Visibility = System.Windows.Visibility.Collapsed;
                 e.Cancel = true;
             }
         }
@@ -105,9 +104,9 @@ namespace handScan
 
         private void applist_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (M.SelectedIndex > -1)
+            if (appList.SelectedIndex > -1)
             {
-                app x = M.SelectedItem as app;
+                app x = appList.SelectedItem as app;
                 MarketplaceDetailTask b = new MarketplaceDetailTask();
                 b.ContentIdentifier = x.id;
                 b.ContentType = MarketplaceContentType.Applications;
@@ -126,7 +125,7 @@ namespace handScan
         private  void contact_Tap(object sender, GestureEventArgs e)
         {
             EmailComposeTask ect = new EmailComposeTask();
-            ect.Subject = "Support/Suggestions: " + E.Text;
+            ect.Subject = "Support/Suggestions: " + txtVersion.Text;
             ect.To = "support@apps.example";
             ect.Show();
 
@@ -177,20 +176,20 @@ namespace handScan
             s.LinkUri = new Uri("http://apps.example/phone_apps/1/share.php", UriKind.Absolute);
             s.Message = "handScan free DL,PDF417,QR,EAN and many other barcode encryption and decryption formats decoding and encoding. To download from Windows Phone marketplace simply search for \"handScan DL PDF417\" from your phone or http://apps.example/phone_apps/1/share.php on your computer.";
             s.Show();
-            ThreadPool.QueueUserWorkItem(ne);
+            ThreadPool.QueueUserWorkItem(showSharedLater);
 
 
         }
 
-        private void ne(object b)
+        private void showSharedLater(object b)
         {
 
             Thread.Sleep(1000);
-            Dispatcher.BeginInvoke(nes);
+            Dispatcher.BeginInvoke(showShared);
         }
-        private void nes()
+        private void showShared()
         {
-            U.Visibility = System.Windows.Visibility.Visible;
+            sharedPanel.Visibility = System.Windows.Visibility.Visible;
         }
     
 

@@ -58,7 +58,7 @@ namespace handScan
 
             if (App.settings.getSetting("trg_key", "").Length == 0)
             {
-                txtDebug.Foreground = (SolidColorBrush)Resources["brushPhoneAccentColor"];
+                trg_off.Foreground = (SolidColorBrush)Resources["brushPhoneAccentColor"];
                 txt1.Text = AppResources.start;
                 txt2.Text = AppResources.trigger.ToLower() + ":";
             }
@@ -68,7 +68,7 @@ namespace handScan
                 trg_on.Foreground = (SolidColorBrush)Resources["brushPhoneAccentColor"];
             }
 
-            tcick = Convert.ToInt16(App.settings.getSetting("clk_num", "3"));
+            countdownSeconds = Convert.ToInt16(App.settings.getSetting("clk_num", "3"));
 
             intSelectedFlash = Convert.ToInt16(App.settings.getSetting("clk_fl", "2"));
 
@@ -98,7 +98,7 @@ namespace handScan
         private void doWait()
         {
             isSetting = false;
-            if (tcick > -1 && !counting)
+            if (countdownSeconds > -1 && !counting)
             {
                 counting = true;
                 ThreadPool.QueueUserWorkItem(doWait);
@@ -108,7 +108,7 @@ namespace handScan
         private IEnumerable<Size> availableResolutions;
         private int resolutionsCount;
         int intSelectedFlash = 2;
-        int tcick = 3;
+        int countdownSeconds = 3;
         private bool doTimer = true;
         private bool isSetting = false;
         private bool cancelBack = false;
@@ -140,7 +140,7 @@ namespace handScan
         {
             if (e.Succeeded)
             {
-                if (!doTimer && !isSetting && tcick > 0)
+                if (!doTimer && !isSetting && countdownSeconds > 0)
                 {
                     doWait();
                 }
@@ -181,12 +181,11 @@ namespace handScan
                             FontSize = 40,
                             Margin = new Thickness(0, 0, 30, 0)
                         };
-                        TextBlock ttt = tb;
                         if (size == selectedResolution)
                         {
-                            ttt.Foreground = (SolidColorBrush)Resources["brushPhoneAccentColor"];
+                            tb.Foreground = (SolidColorBrush)Resources["brushPhoneAccentColor"];
                         }
-                        ttt.Tap += (ab, ba) =>
+                        tb.Tap += (ab, ba) =>
                         {
                             setCamera(res, size);
                             TextBlock txt = ab as TextBlock;
@@ -194,7 +193,7 @@ namespace handScan
                             txt.Foreground = (SolidColorBrush)Resources["brushPhoneAccentColor"];
                         };
 
-                        sp_resolutions.Children.Add(ttt);
+                        sp_resolutions.Children.Add(tb);
                     });
 
                     if (size == selectedResolution)
@@ -208,7 +207,7 @@ namespace handScan
                     setBw();
                 }
 
-                if (tcick == 0 && !doTimer)
+                if (countdownSeconds == 0 && !doTimer)
                 {
                     Deployment.Current.Dispatcher.BeginInvoke(() =>
                     {
@@ -422,7 +421,7 @@ namespace handScan
         {
             doTimer = true;
             App.settings.setSetting("trg_key", "");
-            txtDebug.Foreground = (SolidColorBrush)Resources["brushPhoneAccentColor"];
+            trg_off.Foreground = (SolidColorBrush)Resources["brushPhoneAccentColor"];
             trg_on.Foreground = (SolidColorBrush)Resources["brushPhoneForegroundColor"];
             pn_setts.Visibility = Visibility.Collapsed;
             txt1.Text = handScan.locals.AppResources.start;
@@ -433,12 +432,12 @@ namespace handScan
             doTimer = false;
             App.settings.setSetting("trg_key", "1");
             trg_on.Foreground = (SolidColorBrush)Resources["brushPhoneAccentColor"];
-            txtDebug.Foreground = (SolidColorBrush)Resources["brushPhoneForegroundColor"];
+            trg_off.Foreground = (SolidColorBrush)Resources["brushPhoneForegroundColor"];
             pn_setts.Visibility = Visibility.Collapsed;
             doWait();
         }
 
-        private void txtDebug_Tap(object sender, System.Windows.Input.GestureEventArgs e)
+        private void txt1_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
             if (doTimer)
             {
@@ -557,7 +556,7 @@ namespace handScan
 
         private void doWait(object state)
         {
-            int a = tcick;
+            int a = countdownSeconds;
 
             while (a > 0)
             {

@@ -176,16 +176,16 @@ namespace handScan
     }
     public partial class about
     {
-        internal Storyboard A;
-        internal TextBlock F;
-        internal TextBlock E;
-        internal TextBlock G;
-        internal Border H;
-        internal TextBlock I;
-        internal ListBox M;
-        internal ProgressBar N;
+        internal Storyboard trialAnimation;
+        internal TextBlock txtTitle;
+        internal TextBlock txtVersion;
+        internal TextBlock txtLicence;
+        internal Border getFull;
+        internal TextBlock txtGetFull;
+        internal ListBox appList;
+        internal ProgressBar appListProgress;
         internal WebBrowser brUpdates;
-        internal Grid U;
+        internal Grid sharedPanel;
 
         private bool _contentLoaded;
 
@@ -198,16 +198,16 @@ namespace handScan
             }
             _contentLoaded = true;
             global::System.Windows.Application.LoadComponent(this, new global::System.Uri("/handScan;component/about.xaml", global::System.UriKind.Relative));
-            this.A = ((global::System.Windows.Media.Animation.Storyboard)(this.FindName("A")));
-            this.F = ((global::System.Windows.Controls.TextBlock)(this.FindName("F")));
-            this.E = ((global::System.Windows.Controls.TextBlock)(this.FindName("E")));
-            this.G = ((global::System.Windows.Controls.TextBlock)(this.FindName("G")));
-            this.H = ((global::System.Windows.Controls.Border)(this.FindName("H")));
-            this.I = ((global::System.Windows.Controls.TextBlock)(this.FindName("I")));
-            this.M = ((global::System.Windows.Controls.ListBox)(this.FindName("M")));
-            this.N = ((global::System.Windows.Controls.ProgressBar)(this.FindName("N")));
+            this.trialAnimation = ((global::System.Windows.Media.Animation.Storyboard)(this.FindName("trialAnimation")));
+            this.txtTitle = ((global::System.Windows.Controls.TextBlock)(this.FindName("txtTitle")));
+            this.txtVersion = ((global::System.Windows.Controls.TextBlock)(this.FindName("txtVersion")));
+            this.txtLicence = ((global::System.Windows.Controls.TextBlock)(this.FindName("txtLicence")));
+            this.getFull = ((global::System.Windows.Controls.Border)(this.FindName("getFull")));
+            this.txtGetFull = ((global::System.Windows.Controls.TextBlock)(this.FindName("txtGetFull")));
+            this.appList = ((global::System.Windows.Controls.ListBox)(this.FindName("appList")));
+            this.appListProgress = ((global::System.Windows.Controls.ProgressBar)(this.FindName("appListProgress")));
             this.brUpdates = ((global::Microsoft.Phone.Controls.WebBrowser)(this.FindName("brUpdates")));
-            this.U = ((global::System.Windows.Controls.Grid)(this.FindName("U")));
+            this.sharedPanel = ((global::System.Windows.Controls.Grid)(this.FindName("sharedPanel")));
         }
     }
     public sealed partial class image
@@ -360,7 +360,7 @@ namespace handScan
         internal TextBlock fl_auto;
         internal TextBlock fl_on;
         internal TextBlock fl_off;
-        internal TextBlock txtDebug;
+        internal TextBlock trg_off;
         internal TextBlock trg_on;
         internal TextBlock bw_auto;
         internal TextBlock bw_off;
@@ -389,7 +389,7 @@ namespace handScan
             this.fl_auto = ((global::System.Windows.Controls.TextBlock)(this.FindName("fl_auto")));
             this.fl_on = ((global::System.Windows.Controls.TextBlock)(this.FindName("fl_on")));
             this.fl_off = ((global::System.Windows.Controls.TextBlock)(this.FindName("fl_off")));
-            this.txtDebug = ((global::System.Windows.Controls.TextBlock)(this.FindName("txtDebug")));
+            this.trg_off = ((global::System.Windows.Controls.TextBlock)(this.FindName("trg_off")));
             this.trg_on = ((global::System.Windows.Controls.TextBlock)(this.FindName("trg_on")));
             this.bw_auto = ((global::System.Windows.Controls.TextBlock)(this.FindName("bw_auto")));
             this.bw_off = ((global::System.Windows.Controls.TextBlock)(this.FindName("bw_off")));
