@@ -243,7 +243,7 @@ namespace handScan
                 cancelBack = true;
                 pn_setts.Visibility = pb_1.Visibility = Visibility.Collapsed;
                 txt1.Text = handScan.locals.AppResources.scanning;
-                A.Begin();
+                scanAnimation.Begin();
                 try
                 {
                     myCamera.Focus();

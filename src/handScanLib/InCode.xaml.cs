@@ -348,7 +348,7 @@ namespace handScan
     }
     public sealed partial class scan
     {
-        internal Storyboard A;
+        internal Storyboard scanAnimation;
         internal Canvas cp1;
         internal System.Windows.Media.VideoBrush viewfinderBrush;
         internal Image imgBw;
@@ -377,7 +377,7 @@ namespace handScan
             }
             _contentLoaded = true;
             global::System.Windows.Application.LoadComponent(this, new global::System.Uri("/handScan;component/scan.xaml", global::System.UriKind.Relative));
-            this.A = ((global::System.Windows.Media.Animation.Storyboard)(this.FindName("A")));
+            this.scanAnimation = ((global::System.Windows.Media.Animation.Storyboard)(this.FindName("scanAnimation")));
             this.cp1 = ((global::System.Windows.Controls.Canvas)(this.FindName("cp1")));
             this.viewfinderBrush = ((global::System.Windows.Media.VideoBrush)(this.FindName("viewfinderBrush")));
             this.imgBw = ((global::System.Windows.Controls.Image)(this.FindName("imgBw")));
